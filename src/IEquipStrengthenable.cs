@@ -1,0 +1,13 @@
+/// <summary>
+/// Every member is a read-only getter.
+/// </summary>
+public interface IEquipStrengthenable
+{
+    int EquipableId { get; }
+    bool IsCanSthrengthen { get; }
+    int EquipStrengthenExp { get; }
+    int EquipStrengthenPartType { get; }
+    float EquipStrengthenPartExpEx { get; }
+    int EquipStrengthenBaseExp { get; }
+    int EquipStrengthenType { get; }
+}

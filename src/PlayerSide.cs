@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Serialized by number. Friend is 0, the default.
+/// </summary>
+[Serializable]
+public enum PlayerSide
+{
+    Friend,
+    Enemy
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIApAndHP : MonoBehaviour
+{
+    public Text text;
+    float width;
+    float hight;
+    float Pro;
+    // Use this for initialization
+    void Start()
+    {
+       SetNumAndText();
+    }
+    /// <summary>
+    /// The label always shows a denominator of 100 whatever total is; a total of 0 gives an
+    /// infinite or NaN slider value.
+    /// </summary>
+    public void SetNumAndText(float current = 100, float total = 100)
+    {
+        if (text)
+        {
+            text.text = current + "/" +100;
+        }
+        float temcurrent = (float)(current )/ (float)(total);
+        gameObject.GetComponent<Slider>().value = temcurrent;
+    }
+}
