@@ -96,6 +96,7 @@ public class PointerAction : MonoBehaviour, IPointerUpHandler, IPointerEnterHand
         isOutSide = false;
         isOutSideOnce = false;
         isPointerDown = false;
+        isPointerUp = true;
 
     }
 

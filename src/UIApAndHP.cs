@@ -13,14 +13,13 @@ public class UIApAndHP : MonoBehaviour
        SetNumAndText();
     }
     /// <summary>
-    /// The label always shows a denominator of 100 whatever total is; a total of 0 gives an
-    /// infinite or NaN slider value.
+    /// A total of 0 gives an infinite or NaN slider value.
     /// </summary>
     public void SetNumAndText(float current = 100, float total = 100)
     {
         if (text)
         {
-            text.text = current + "/" +100;
+            text.text = current + "/" + total;
         }
         float temcurrent = (float)(current )/ (float)(total);
         gameObject.GetComponent<Slider>().value = temcurrent;

@@ -1,0 +1,148 @@
+// Stand-in for UnityEngine.Animator: plays the named states of Assets/Animations/<controller>.json
+// ({"default": state, "states": {name: {"length": s, "loop": b, "events": [{"time": s, "function": f}]}}}),
+// advances normalizedTime each frame and sends each event by name to the object's components.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        internal string name;
+        public float normalizedTime;
+        public float length;
+
+        public bool IsName(string stateName)
+        {
+            return Animator.Short(stateName) == name;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        public string controller = "";
+        public float speed = 1f;
+        JsonElement states;
+        bool loaded;
+        string state;
+        float time;
+
+        internal static void TickAll()
+        {
+            foreach (var go in Engine.AllObjects())
+                if (go.activeInHierarchy)
+                    foreach (var a in go.GetComponents<Animator>())
+                        if (a.enabled)
+                            a.Tick(UnityEngine.Time.time - a.lastTime);
+        }
+
+        float lastTime = -1f;
+
+        void Load()
+        {
+            if (loaded)
+                return;
+            loaded = true;
+            var file = Path.Combine(Engine.AssetsPath, "Animations", controller + ".json");
+            if (!File.Exists(file))
+                return;
+            using var doc = JsonDocument.Parse(File.ReadAllText(file));
+            var root = doc.RootElement.Clone();
+            states = root.GetProperty("states");
+            if (state == null && root.TryGetProperty("default", out var d))
+                Enter(d.GetString());
+        }
+
+        internal static string Short(string stateName)
+        {
+            int dot = stateName.LastIndexOf('.');
+            return dot < 0 ? stateName : stateName.Substring(dot + 1);
+        }
+
+        bool Has(string name, out JsonElement s)
+        {
+            s = default(JsonElement);
+            return states.ValueKind == JsonValueKind.Object && states.TryGetProperty(name, out s);
+        }
+
+        void Enter(string stateName)
+        {
+            var name = Short(stateName);
+            if (!Has(name, out _))
+            {
+                Debug.LogError("Animator.GotoState: State could not be found: " + stateName);
+                return;
+            }
+            state = name;
+            time = 0f;
+            lastTime = UnityEngine.Time.time;
+        }
+
+        public void Play(string stateName)
+        {
+            Load();
+            Enter(stateName);
+        }
+
+        public void PlayInFixedTime(string stateName)
+        {
+            Play(stateName);
+        }
+
+        public void CrossFade(string stateName, float transitionDuration, int layer)
+        {
+            Play(stateName);
+        }
+
+        public void CrossFadeInFixedTime(string stateName, float transitionDuration)
+        {
+            Play(stateName);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            Load();
+            float length = Length();
+            return new AnimatorStateInfo { name = state, length = length, normalizedTime = length > 0 ? time / length : 1f };
+        }
+
+        float Length()
+        {
+            return state != null && Has(state, out var s) && s.TryGetProperty("length", out var l) ? l.GetSingle() : 0f;
+        }
+
+        void Tick(float dt)
+        {
+            Load();
+            if (lastTime < 0 || state == null)
+            {
+                lastTime = UnityEngine.Time.time;
+                return;
+            }
+            lastTime = UnityEngine.Time.time;
+            Has(state, out var s);
+            float from = time, to = time + dt * speed, length = Length();
+            bool loop = s.TryGetProperty("loop", out var lp) && lp.GetBoolean();
+            time = to;
+            var fired = new List<string>();
+            if (s.TryGetProperty("events", out var events))
+                foreach (var e in events.EnumerateArray())
+                {
+                    float at = e.GetProperty("time").GetSingle();
+                    for (float t = at; t <= to + 1e-6f; t += length)
+                    {
+                        if (t > from + 1e-6f || from == 0f && t == 0f)
+                            fired.Add(e.GetProperty("function").GetString());
+                        if (!loop || length <= 0)
+                            break;
+                    }
+                }
+            var current = state;
+            foreach (var f in fired)
+                if (state == current)
+                    foreach (var c in gameObject.GetComponents<MonoBehaviour>())
+                        Messages.Send(c, f);
+        }
+    }
+}

@@ -1,0 +1,188 @@
+// Stand-in for UnityEngine.UI and UnityEngine.Events: the widgets' state and events, nothing drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    [Serializable]
+    public class UnityEvent
+    {
+        [NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke()
+        {
+            foreach (var l in listeners.ToArray())
+                l();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T>
+    {
+        [NonSerialized] readonly List<Action<T>> listeners = new List<Action<T>>();
+
+        public void AddListener(Action<T> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke(T arg)
+        {
+            foreach (var l in listeners.ToArray())
+                l(arg);
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    public class InputField : Selectable
+    {
+        public class SubmitEvent : Events.UnityEvent<string>
+        {
+        }
+
+        public string text = "";
+        public SubmitEvent onEndEdit = new SubmitEvent();
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : Events.UnityEvent<bool>
+        {
+        }
+
+        [SerializeField] bool m_IsOn;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                    return;
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (enabled && gameObject.activeInHierarchy && interactable)
+                isOn = !isOn;
+        }
+    }
+
+    public class Dropdown : Selectable
+    {
+        [Serializable]
+        public class OptionData
+        {
+            public string text;
+        }
+
+        public class DropdownEvent : Events.UnityEvent<int>
+        {
+        }
+
+        public List<OptionData> options = new List<OptionData>();
+        [SerializeField] int m_Value;
+        public DropdownEvent onValueChanged = new DropdownEvent();
+
+        public int value
+        {
+            get { return m_Value; }
+            set
+            {
+                value = Math.Max(0, Math.Min(value, options.Count - 1));
+                if (m_Value == value)
+                    return;
+                m_Value = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        public bool interactable = true;
+
+        protected virtual void Awake()
+        {
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : Events.UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled() && interactable)
+                onClick.Invoke();
+        }
+
+        bool isActiveAndEnabled()
+        {
+            return enabled && gameObject.activeInHierarchy;
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public float minValue;
+        public float maxValue = 1f;
+        [SerializeField] float m_Value;
+
+        public float value
+        {
+            get { return m_Value; }
+            set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
+        }
+    }
+}
