@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using SimpleSQL;
-using Common;
-using Com.LuisPedroFonseca.ProCamera2D;
 
 public class Language : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using AssetBundles;
-using CielaSpike;
 using SimpleSQL;
 
 public class LanguageKit{
@@ -87,7 +86,7 @@ public class LanguageKit{
 		if(res.rows.Count > 0){
 			// The column index is cached on the first hit and reset only by the Lang setter.
 			if(_langColumn == -1){
-				_langColumn = res.columns.FindIndex(c => c.name == "key");
+				_langColumn = res.columns.FindIndex(c => c.name == Lang);
 			}
 			return (string)res.rows[0].fields[_langColumn];
 		}else{

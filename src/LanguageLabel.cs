@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using AssetBundles;
 using UnityEngine.UI;
-using CielaSpike;
 
 public class LanguageLabel : Text
 {

@@ -8,11 +8,10 @@ namespace UnityEngine
 {
     public enum SystemLanguage
     {
-        Chinese,
         ChineseSimplified,
         ChineseTraditional,
-        English,
-        Unknown
+        Japanese,
+        Korean
     }
 
     public static class Application
@@ -28,6 +27,11 @@ namespace UnityEngine
         public static bool HasQuit
         {
             get { return quit; }
+        }
+
+        public static string dataPath
+        {
+            get { return Engine.AssetsPath; }
         }
 
         public static string streamingAssetsPath

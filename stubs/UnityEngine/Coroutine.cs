@@ -1,6 +1,7 @@
 // Stand-in for Unity's coroutines and the yields that the game's files use.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -40,11 +41,13 @@ namespace UnityEngine
         internal object wait;
         internal bool done;
         int yieldFrame;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
             Root = routine;
+            stack.Push(routine);
         }
 
         internal override bool Ready()
@@ -59,27 +62,44 @@ namespace UnityEngine
             return Time.frameCount > yieldFrame;
         }
 
+        /// <summary>Runs to the next yield; a yielded IEnumerator runs nested until it ends.</summary>
         internal void MoveNext()
         {
-            bool more;
-            try
+            while (!done)
             {
-                more = Root.MoveNext();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-                more = false;
-            }
-            if (!more || done)
-            {
-                Stop();
+                var top = stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    more = false;
+                    stack.Clear();
+                    stack.Push(top);
+                }
+                if (done)
+                    return;
+                if (!more)
+                {
+                    stack.Pop();
+                    if (stack.Count == 0)
+                        Stop();
+                    continue;
+                }
+                wait = top.Current;
+                if (wait is IEnumerator nested)
+                {
+                    stack.Push(nested);
+                    continue;
+                }
+                yieldFrame = Time.frameCount;
+                if (wait is YieldInstruction y)
+                    y.startTime = Time.time;
                 return;
             }
-            wait = Root.Current;
-            yieldFrame = Time.frameCount;
-            if (wait is YieldInstruction y)
-                y.startTime = Time.time;
         }
 
         internal void Stop()

@@ -45,6 +45,13 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 
+    public class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake()
+        {
+        }
+    }
+
     public class BaseEventData
     {
     }

@@ -54,13 +54,27 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
+    public class Graphic : UIBehaviour
     {
+        public virtual void SetVerticesDirty()
+        {
+        }
+
+        public virtual void SetLayoutDirty()
+        {
+        }
     }
 
     public class Text : Graphic
     {
-        public string text = "";
+        [SerializeField] protected string m_Text = "";
+        public Font font;
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = value; }
+        }
     }
 
     public class Image : Graphic
@@ -136,13 +150,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public bool interactable = true;
-
-        protected virtual void Awake()
-        {
-        }
 
         public virtual void OnPointerDown(PointerEventData eventData)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Play;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,16 @@ namespace Game.Tests
             foreach (var c in commands)
                 Host.Run(c);
             Assert.Empty(Engine.Exceptions);
+        }
+
+        /// <summary>Opens the game's database, as the game does, and inserts rows: a table, its columns, and values.</summary>
+        public static void Rows(string table, string columns, params object[][] rows)
+        {
+            if (Singleton.Instance.DBH == null)
+                Singleton.Instance.InitDB();
+            var marks = string.Join(",", columns.Split(',').Select(c => "?"));
+            foreach (var row in rows)
+                Singleton.Instance.DBH.dbManager.dbManager.Execute("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + marks + ")", row);
         }
 
         public static GameObject Find(string path)

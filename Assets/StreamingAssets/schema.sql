@@ -1,0 +1,113 @@
+-- The game's tables: one for each table that the code reads, with the columns of its row class.
+CREATE TABLE `base_language` (
+    `id` INTEGER PRIMARY KEY,
+    `language` TEXT
+);
+
+CREATE TABLE `base_lang` (
+    `key` TEXT PRIMARY KEY,
+    `zh_hans` TEXT,
+    `zh_hant` TEXT,
+    `ja` TEXT,
+    `ko` TEXT,
+    `en` TEXT
+);
+
+CREATE TABLE `base_skill_bufftype` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `isSteel` INTEGER,
+    `state` INTEGER
+);
+
+CREATE TABLE `base_ride` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `groupId` INTEGER,
+    `quality` INTEGER,
+    `lvMax` INTEGER,
+    `exId` INTEGER,
+    `nextId` INTEGER,
+    `skillId` INTEGER,
+    `property` TEXT,
+    `propertyUp` TEXT,
+    `shopId` INTEGER,
+    `achvId` INTEGER,
+    `activityId` INTEGER,
+    `info` TEXT,
+    `urlPic` TEXT,
+    `urlSwf` TEXT,
+    `coin` REAL,
+    `stone` INTEGER,
+    `showMan` INTEGER,
+    `sound` TEXT,
+    `vip` INTEGER,
+    `signId` INTEGER,
+    `firstRecharge` INTEGER,
+    `tower` INTEGER,
+    `food` REAL,
+    `isPokedex` INTEGER,
+    `price` TEXT,
+    `isHatch` INTEGER
+);
+
+CREATE TABLE `base_skill` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `state` TEXT,
+    `buffIds` TEXT,
+    `atk` REAL,
+    `atkUp` REAL,
+    `atk2` REAL,
+    `hurts` TEXT,
+    `type` INTEGER,
+    `property` TEXT,
+    `property2` TEXT,
+    `priority` INTEGER,
+    `cd` INTEGER,
+    `roleType` INTEGER,
+    `distance` REAL,
+    `toDistance` INTEGER,
+    `urlPic` TEXT,
+    `info` TEXT,
+    `sort` INTEGER,
+    `anger` INTEGER,
+    `hitRecover` INTEGER
+);
+
+CREATE TABLE `base_skill_buff` (
+    `id` INTEGER PRIMARY KEY,
+    `type` INTEGER,
+    `trigger` TEXT,
+    `data` TEXT,
+    `time` REAL,
+    `eff` TEXT,
+    `eff2` TEXT,
+    `content` TEXT,
+    `ratio` REAL,
+    `roleType` INTEGER
+);
+
+CREATE TABLE `base_ride_group` (
+    `id` INTEGER PRIMARY KEY,
+    `sort` INTEGER
+);
+
+CREATE TABLE `base_runeUpgrade` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `quality` INTEGER,
+    `grow` INTEGER,
+    `type` INTEGER,
+    `gradeRune` TEXT,
+    `runeNum` TEXT
+);
+
+CREATE TABLE `base_science_person_lv` (
+    `id` INTEGER,
+    `lv` INTEGER,
+    `guildLv` INTEGER,
+    `cost` TEXT,
+    `property` TEXT,
+    `property2` TEXT
+);

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using AssetBundles;
+using UnityEngine;
+
+/// <summary>
+/// Loads asset bundles by name and in groups, and hands out their assets.
+/// </summary>
+public class LoadManager
+{
+    static readonly Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
+    static readonly Dictionary<string, List<string>> groups = new Dictionary<string, List<string>>();
+
+    static AssetBundle Bundle(string name)
+    {
+        AssetBundle bundle;
+        if (!bundles.TryGetValue(name, out bundle) || bundle == null)
+        {
+            bundle = AssetBundle.LoadFromFile(Path.Combine(Application.dataPath, "AssetBundles", name));
+            bundles[name] = bundle;
+        }
+        return bundle;
+    }
+
+    public static T GetBundleAsset<T>(string bundleName, string assetName) where T : UnityEngine.Object
+    {
+        return Bundle(bundleName).LoadAsset<T>(assetName);
+    }
+
+    /// <summary>
+    /// Loads the bundles as one group; the returned handle calls back, and ends, once they are loaded.
+    /// </summary>
+    public static AssetBundleUpdate LoadAssetBundle(string[] names, string group, Action<AssetBundleUpdate, string[]> onLoaded)
+    {
+        List<string> list;
+        if (!groups.TryGetValue(group, out list))
+        {
+            list = new List<string>();
+            groups[group] = list;
+        }
+        foreach (string name in names)
+        {
+            Bundle(name);
+            if (!list.Contains(name))
+            {
+                list.Add(name);
+            }
+        }
+        AssetBundleUpdate update = new GameObject("AssetBundleUpdate").AddComponent<AssetBundleUpdate>();
+        update.names = names;
+        update.onLoaded = onLoaded;
+        return update;
+    }
+
+    public static void UnloadAssetBundleGroup(string group)
+    {
+        List<string> list;
+        if (!groups.TryGetValue(group, out list))
+        {
+            return;
+        }
+        foreach (string name in list)
+        {
+            AssetBundle bundle;
+            if (bundles.TryGetValue(name, out bundle) && bundle != null)
+            {
+                bundle.Unload(false);
+            }
+            bundles.Remove(name);
+        }
+        groups.Remove(group);
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's lasting object: the database and the server's clock.
+/// </summary>
+public class Singleton : MonoBehaviour
+{
+    static Singleton instance;
+
+    public DBHelper DBH;
+
+    int serverTime;
+    float serverTimeAt;
+
+    public static Singleton Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                GameObject go = new GameObject("Singleton");
+                DontDestroyOnLoad(go);
+                instance = go.AddComponent<Singleton>();
+            }
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// Opens the game's tables; the database is built from the schema on its first opening.
+    /// </summary>
+    public void InitDB()
+    {
+        DBH = new DBHelper();
+    }
+
+    /// <summary>
+    /// The server's time in seconds, as last sent by the server, run on by the time since.
+    /// </summary>
+    public int curServerTime
+    {
+        get { return serverTime + (int)(Time.realtimeSinceStartup - serverTimeAt); }
+        set
+        {
+            serverTime = value;
+            serverTimeAt = Time.realtimeSinceStartup;
+        }
+    }
+
+    /// <summary>
+    /// The server time of the start of the current day.
+    /// </summary>
+    public int dayZero
+    {
+        get
+        {
+            int now = curServerTime;
+            int offset = (int)System.TimeZoneInfo.Local.GetUtcOffset(System.DateTimeOffset.FromUnixTimeSeconds(now).UtcDateTime).TotalSeconds;
+            return now - ((now + offset) % 86400 + 86400) % 86400;
+        }
+    }
+}
