@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
-/// Rides: the base_ride table.
+/// Rides: the base_ride table and the player's rides (user_ride).
 /// </summary>
 public class Port_ride : IPort
 {
     private List<Base_ride> listBase;
+    private List<User_ride> list = new List<User_ride>();
 
     /// <summary>
     /// Every base_ride row, read once.
@@ -22,8 +24,19 @@ public class Port_ride : IPort
         }
     }
 
+    public User_ride GetUserRideId(int rid)
+    {
+        return list.Find(d => d.rid == rid);
+    }
+
+    public void Load(JsonData json)
+    {
+        JsonRow.Merge(list, json, d => d.rid);
+    }
+
     public void Destroy()
     {
         listBase = null;
+        list.Clear();
     }
 }

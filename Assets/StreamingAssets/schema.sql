@@ -111,3 +111,72 @@ CREATE TABLE `base_science_person_lv` (
     `property` TEXT,
     `property2` TEXT
 );
+
+CREATE TABLE `base_item` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `info` TEXT,
+    `type` INTEGER,
+    `property` TEXT,
+    `urlPic` TEXT
+);
+
+CREATE TABLE `base_equip` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `info` TEXT,
+    `urlPic` TEXT,
+    `compose` TEXT,
+    `career` INTEGER,
+    `type` INTEGER,
+    `quality` INTEGER
+);
+
+CREATE TABLE `base_equip_lv` (
+    `id` INTEGER PRIMARY KEY,
+    `quality` INTEGER,
+    `levelDown` INTEGER,
+    `levelMax` INTEGER,
+    `coin` REAL,
+    `coe` REAL,
+    `stone` INTEGER
+);
+
+CREATE TABLE `base_vip` (
+    `id` INTEGER PRIMARY KEY,
+    `lv` INTEGER,
+    `needRMB` REAL,
+    `needspar` REAL,
+    `goldenTotal` INTEGER,
+    `buyPhyT` INTEGER,
+    `addRingT` INTEGER,
+    `resetEliteT` INTEGER,
+    `addarea1` INTEGER,
+    `addarea2` INTEGER,
+    `addarea3` INTEGER,
+    `dartsTimes` INTEGER,
+    `shopTimes` INTEGER,
+    `guildTimes` INTEGER,
+    `raidsMaxNum` INTEGER,
+    `friendLimit` INTEGER,
+    `skillMaxTime` INTEGER,
+    `headoff` INTEGER,
+    `highLv` INTEGER,
+    `conNum` INTEGER,
+    `buyHeadOff` INTEGER,
+    `touch` INTEGER,
+    `pigClean` INTEGER,
+    `chestTime` INTEGER,
+    `signNum` INTEGER,
+    `flowerNum` INTEGER,
+    `flowerNum9` INTEGER,
+    `crapsNum` INTEGER,
+    `manitoNum` INTEGER,
+    `raidsMonster` TEXT,
+    `soulSP` INTEGER,
+    `soulMax` INTEGER,
+    `skillTimes` INTEGER,
+    `goldBoxOpen` INTEGER,
+    `thumbs` INTEGER,
+    `openlimit` INTEGER
+);

@@ -1,0 +1,8 @@
+/// <summary>
+/// An activity section (user_copyActivity), by its copy id.
+/// </summary>
+public class User_copyActivity
+{
+    public int id { get; set; }
+    public string starMissionStatus { get; set; }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Runes held (user_rune), by their base id rid.
+/// </summary>
+public class User_rune
+{
+    public int rid { get; set; }
+    public int num { get; set; }
+}
