@@ -3,7 +3,7 @@ using SimpleSQL;
 /// <summary>
 /// A piece of equipment (base_equip); compose is "award:count".
 /// </summary>
-public class Base_equip
+public class Base_equip : styleCell
 {
     [PrimaryKey]
     public int id { get; set; }
@@ -14,4 +14,5 @@ public class Base_equip
     public int career { get; set; }
     public int type { get; set; }
     public int quality { get; set; }
+    public string property { get; set; }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EkterSocket;
 using System.Collections.Generic;
 using System;
 

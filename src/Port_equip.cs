@@ -29,6 +29,15 @@ public class Port_equip : IPort
         return list.FindAll(d => d.position == position);
     }
 
+    /// <summary>
+    /// The values of a base equipment, one "name:value" a line.
+    /// </summary>
+    public string BasePropertyStr(Base_equip baseEquip, int lv)
+    {
+        Property property = new Property();
+        property.InitValueFromJson(baseEquip.property, string.Empty, false, false);
+        return property.ToStringArray(":", false).ToString("\n");
+    }
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.id);

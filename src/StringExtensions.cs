@@ -14,7 +14,7 @@ public static class StringExtensions
         return str.Split(separator, options);
     }
 
-    public static string ToString(int[] array, string separator)
+    public static string ToString<T>(this T[] array, string separator)
     {
         return string.Join(separator, array);
     }

@@ -92,6 +92,7 @@ public class TipDialog : MonoBehaviour
             txtCancel.text = ((!empty.Equals(string.Empty)) ? Language.Get(2, null, '#') : LanguageCoverData.GetCover(95, null, '#'));
         }
         TipDialogVoType type = tipVo.type;
+        btnRichEnter.gameObject.SetActive(false);
         if (type == TipDialogVoType.RICH)
         {
             btnEnter.gameObject.SetActive(false);

@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Top-layer version of TipDialog. The title is never defaulted and the cancel label is never set
-/// here.
+/// Top-layer version of TipDialog. The title is never defaulted.
 /// </summary>
 public class TipDialogTop : MonoBehaviour
 {
@@ -67,6 +66,10 @@ public class TipDialogTop : MonoBehaviour
         {
             empty = Language.Get(1, null, '#');
             txtEnter.text = ((!empty.Equals(string.Empty)) ? Language.Get(1, null, '#') : LanguageCoverData.GetCover(94, null, '#'));
+        }
+        if (tipVo.cancelBtnName != string.Empty)
+        {
+            txtCancel.text = tipVo.cancelBtnName;
         }
         TipDialogVoType type = tipVo.type;
         if (type == TipDialogVoType.RICH)

@@ -23,7 +23,9 @@ public class TipDress : UIViewController<Base_dress>
   public override void UpdateUI () {
     base.UpdateUI();
 
-    // A new cell is made on every UpdateUI; only the last one is cleared in OnDestroy.
+    if (cell != null) {
+      cell.Clear();
+    }
     cell = CommonCell.Create(conComCell, data);
 
     Property prop = new Property();

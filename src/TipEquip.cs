@@ -23,6 +23,9 @@ public class TipEquip : UIViewController<object>
       CardAnimEquipEff.instance.showHideEff(false);
     }
     base.UpdateUI();
+    if (cell != null) {
+      cell.Clear();
+    }
     cell = CommonCell.Create(conComCell, this.data);
     Type type = this.data.GetType();
     if (type == typeof(User_equip)) {

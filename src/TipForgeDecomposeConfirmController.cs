@@ -49,6 +49,7 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
         vo = UIViewPipeline.Get(typeof(TipForgeDecomposeConfirm).Name) as TipForgeDecomposeConfirmVo;
         dataList = vo.data;
         Reload();
+        txtReminder.text = DecompRemider();
 
     }
 
@@ -213,6 +214,10 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
 
     public void OnClickBtnCancel()
     {
+        if (vo.OnCancel != null)
+        {
+            vo.OnCancel();
+        }
         MainController.CloseUI(typeof(TipForgeDecomposeConfirm).Name);
     }
     #endregion

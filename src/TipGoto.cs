@@ -95,6 +95,7 @@ public class TipGoto : MonoBehaviour
 	/// </summary>
 	private void ShowTip()
 	{
+		instance.gameObject.SetActive(true);
 		Reset(queueData.Dequeue());
 	}
 	/// <summary>

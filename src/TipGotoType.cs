@@ -4,5 +4,7 @@
 public enum TipGotoType
 {
     GulfTreasure,
-    Flower999
+    Flower999,
+    三国历练,
+    藏宝海湾 = GulfTreasure
 }

@@ -54,6 +54,7 @@ public class TipInBag : MonoBehaviour
     static System.Action closeCB = null;
     public void OnBeforeEnter()
     {
+        instance = this;
         object data = UIViewPipeline.Get(typeof(TipInBag).Name);
         // The pipeline payload can be a TipInBagVO or a plain award string. Other types do
         // nothing, and a null payload throws.

@@ -28,6 +28,10 @@ public class TipItem : UIViewController<object>
     public override void UpdateUI()
     {
         base.UpdateUI();
+        if (comCell != null)
+        {
+            comCell.Clear();
+        }
         comCell = CommonCell.Create(conComCell, data);
 
         // Exact type matching is used, so subclasses of these types fall through and show no name
@@ -104,6 +108,7 @@ public class TipItem : UIViewController<object>
         }
         // The get-way button is hidden when no route exists, outside the main scene, or while the
         // ResetHero view is active.
+        btn_getWay.gameObject.SetActive(true);
         if (DataPort.getWay.GetData(comCell.Data.award) == null || MainController.instance == null
             || (ResetHero.Instance != null && ResetHero.Instance.gameObject.activeSelf))
         {

@@ -36,7 +36,7 @@ public class TipLuckyGameAwardsController : UIViewController<Dictionary<string,o
 
     private void Start()
     {
-        Common.Utils.BaseISingleton<Common.SoundManager>.I.PlayKeySound2D(audios[0]);
+        BaseISingleton<Common.SoundManager>.I.PlayKeySound2D(audios[0]);
     }
 
     private void Update()

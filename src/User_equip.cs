@@ -11,6 +11,34 @@ public class User_equip
     public int energy { get; set; }
     public int position { get; set; }
 
+    /// <summary>
+    /// The equipment's values, from its base row.
+    /// </summary>
+    public Property BaseProperty
+    {
+        get
+        {
+            Property property = new Property();
+            property.InitValueFromJson(BaseEquip.property, string.Empty, false, false);
+            return property;
+        }
+    }
+    /// <summary>
+    /// The bonus of its refine rank, from the base_equip_refine row of its rank and quality; 0
+    /// before the first rank.
+    /// </summary>
+    public float RankCoefficient
+    {
+        get
+        {
+            if (rank == 0)
+            {
+                return 0f;
+            }
+            Base_equip_refine refine = Singleton.Instance.DBH.SelectFirstDB<Base_equip_refine>("base_equip_refine", "`rank`=" + rank + " AND `quality`=" + BaseEquip.quality, string.Empty);
+            return refine == null ? 0f : refine.coefficient;
+        }
+    }
     public Base_equip BaseEquip
     {
         get { return Singleton.Instance.DBH.GetBaseData<Base_equip>(eid); }

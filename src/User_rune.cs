@@ -5,4 +5,8 @@ public class User_rune
 {
     public int rid { get; set; }
     public int num { get; set; }
+    public Base_rune BaseRune
+    {
+        get { return Singleton.Instance.DBH.GetBaseData<Base_rune>(rid); }
+    }
 }

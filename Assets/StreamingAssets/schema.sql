@@ -116,6 +116,7 @@ CREATE TABLE `base_item` (
     `id` INTEGER PRIMARY KEY,
     `name` TEXT,
     `info` TEXT,
+    `quality` INTEGER,
     `type` INTEGER,
     `property` TEXT,
     `urlPic` TEXT
@@ -129,7 +130,8 @@ CREATE TABLE `base_equip` (
     `compose` TEXT,
     `career` INTEGER,
     `type` INTEGER,
-    `quality` INTEGER
+    `quality` INTEGER,
+    `property` TEXT
 );
 
 CREATE TABLE `base_equip_lv` (
@@ -179,4 +181,76 @@ CREATE TABLE `base_vip` (
     `goldBoxOpen` INTEGER,
     `thumbs` INTEGER,
     `openlimit` INTEGER
+);
+
+CREATE TABLE `base_pet` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `quality` INTEGER,
+    `info` TEXT,
+    `urlPic` TEXT
+);
+
+CREATE TABLE `base_rune` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `quality` INTEGER,
+    `lv` INTEGER,
+    `type` INTEGER,
+    `property` TEXT,
+    `info` TEXT,
+    `urlPic` TEXT,
+    `isBox` INTEGER,
+    `compose` TEXT,
+    `reviveCost` REAL
+);
+
+CREATE TABLE `base_openFunc` (
+    `id` INTEGER PRIMARY KEY,
+    `name2` TEXT,
+    `openType` INTEGER,
+    `mid` INTEGER,
+    `lv` INTEGER,
+    `vipLv` INTEGER,
+    `info` TEXT
+);
+
+CREATE TABLE `base_getWay` (
+    `id` INTEGER PRIMARY KEY,
+    `award` TEXT,
+    `type` INTEGER,
+    `lv` INTEGER
+);
+
+CREATE TABLE `base_equip_refine` (
+    `id` INTEGER PRIMARY KEY,
+    `rank` INTEGER,
+    `quality` INTEGER,
+    `coin` INTEGER,
+    `exp2` INTEGER,
+    `coefficient` REAL
+);
+
+CREATE TABLE `base_point_exchange` (
+    `id` INTEGER PRIMARY KEY,
+    `num` INTEGER,
+    `exchange` INTEGER
+);
+
+CREATE TABLE `base_cost_get` (
+    `id` INTEGER PRIMARY KEY,
+    `type` INTEGER,
+    `num` INTEGER,
+    `cost` INTEGER
+);
+
+CREATE TABLE `base_explain` (
+    `id` INTEGER PRIMARY KEY,
+    `eid` INTEGER,
+    `content` TEXT
+);
+
+CREATE TABLE `base_mission` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT
 );

@@ -159,6 +159,17 @@ namespace UnityEngine
                 return System.Convert.ChangeType(v.ValueKind == JsonValueKind.True ? true : v.ValueKind == JsonValueKind.False ? (object)false : v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
                 return Reference(v.GetString(), type, top);
+            if (typeof(Events.UnityEvent).IsAssignableFrom(type))
+            {
+                // Persistent calls: "@Path>Method" sends Method to the components at Path.
+                var ev = (Events.UnityEvent)Activator.CreateInstance(type, true);
+                foreach (var x in v.EnumerateArray())
+                {
+                    var parts = x.GetString().Split('>');
+                    ev.calls.Add(new Events.PersistentCall { target = (GameObject)Reference(parts[0], typeof(GameObject), top), method = parts[1] });
+                }
+                return ev;
+            }
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color) || type == typeof(Quaternion))
             {
                 var n = new float[4];

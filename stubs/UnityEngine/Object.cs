@@ -170,6 +170,15 @@ namespace UnityEngine
             destroyed = true;
         }
 
+        /// <summary>The first active object, or component on one, of that type.</summary>
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (var go in Engine.AllObjects())
+                if (go.activeInHierarchy && go.GetComponent(typeof(T)) is T found)
+                    return found;
+            return null;
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target is Component c ? c.gameObject : target as GameObject;

@@ -7,9 +7,19 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
+    /// <summary>A call set in a layout: a method by name ("Method", or "Type.Method") of one of the
+    /// target's components, the first that has it.</summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject target;
+        public string method;
+    }
+
     [Serializable]
     public class UnityEvent
     {
+        public List<PersistentCall> calls = new List<PersistentCall>();
         [NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call)
@@ -24,6 +34,14 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            foreach (var c in calls)
+                if (c.target)
+                {
+                    var parts = c.method.Split('.');
+                    foreach (var m in c.target.GetComponents<MonoBehaviour>())
+                        if ((parts.Length == 1 || m.GetType().Name == parts[0]) && Messages.Send(m, parts[parts.Length - 1]))
+                            break;
+                }
             foreach (var l in listeners.ToArray())
                 l();
         }
@@ -56,6 +74,8 @@ namespace UnityEngine.UI
 {
     public class Graphic : UIBehaviour
     {
+        public Color color = Color.white;
+
         public virtual void SetVerticesDirty()
         {
         }
@@ -69,6 +89,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected string m_Text = "";
         public Font font;
+        public TextAnchor alignment;
 
         public virtual string text
         {
@@ -80,6 +101,10 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
+
+        public void SetNativeSize()
+        {
+        }
     }
 
     public class InputField : Selectable
@@ -165,6 +190,7 @@ namespace UnityEngine.UI
 
     public class Button : Selectable, IPointerClickHandler
     {
+        [Serializable]
         public class ButtonClickedEvent : Events.UnityEvent
         {
         }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view named EquipsRefine.
+/// </summary>
+public class EquipsRefine : UIView
+{
+}

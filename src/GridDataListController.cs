@@ -1,0 +1,6 @@
+/// <summary>
+/// A data list laid out as a grid.
+/// </summary>
+public class GridDataListController<T> : DataListController<T>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view named HeroUpExp.
+/// </summary>
+public class HeroUpExp : UIView
+{
+}

@@ -1,0 +1,50 @@
+using System.IO;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// The texts of the cover scene, read before the game's tables are there: languageCover.json in
+/// the streaming assets, {id: {language: text}}.
+/// </summary>
+public static class LanguageCoverData
+{
+    static JsonData texts;
+
+    /// <summary>
+    /// The text of that id in the chosen language, with each # filled in order; empty if there
+    /// is none.
+    /// </summary>
+    public static string GetCover(int id, string[] replaceStrings = null, char split = '#')
+    {
+        if (texts == null)
+        {
+            string path = Path.Combine(Application.streamingAssetsPath, "languageCover.json");
+            texts = File.Exists(path) ? JsonMapper.ToObject(File.ReadAllText(path)) : new JsonData();
+        }
+        string key = id.ToString();
+        if (!texts.Contains(key) || !texts[key].Contains(LanguageKit.Lang))
+        {
+            return string.Empty;
+        }
+        string str = texts[key][LanguageKit.Lang].ToString();
+        if (replaceStrings == null)
+        {
+            return str;
+        }
+        string[] parts = str.Split(split);
+        string result = string.Empty;
+        for (int i = 0; i < parts.Length; i++)
+        {
+            result += parts[i] + (i < parts.Length - 1 && i < replaceStrings.Length ? replaceStrings[i] : string.Empty);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The cover's fonts: 0 for titles and buttons, 1 for the rest.
+    /// </summary>
+    public static Font GetFontLanguage(int index)
+    {
+        return Resources.Load<Font>("font/cover" + index);
+    }
+}

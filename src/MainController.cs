@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Opens and closes the game's views, keeping the order they were opened in.
+/// </summary>
+public class MainController : MonoBehaviour
+{
+    public static MainController instance;
+
+    static readonly List<string> opened = new List<string>();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public static void OpenUI(string name, Transform parent = null, object data = null, bool isCloseOther = false, bool isTop = false, Action<GameObject> onLoaded = null)
+    {
+        opened.Remove(name);
+        opened.Add(name);
+        UIViewSwitcher.LoadToState(parent, name, ViewState.Show, data, true, false, isTop, onLoaded);
+    }
+
+    public static void directOpen(string name, Transform parent, object data)
+    {
+        OpenUI(name, parent, data);
+    }
+
+    /// <summary>
+    /// Closes the view: it is hidden and destroyed, and the next open loads it anew.
+    /// </summary>
+    public static void CloseUI(string name, bool isForce = false)
+    {
+        opened.Remove(name);
+        UIView view = UIViewManager.FindPanel(name);
+        UIViewSwitcher.LoadToState(null, name, ViewState.Hide);
+        if (view != null)
+        {
+            Destroy(view.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Closes every view opened after the named one, which stays open.
+    /// </summary>
+    public static void CloseUIToView(string name, bool isForce)
+    {
+        while (opened.Count > 0 && opened[opened.Count - 1] != name)
+        {
+            CloseUI(opened[opened.Count - 1], isForce);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Shortcuts for a component's RectTransform and its size and place.
+/// </summary>
+public static class RectTransformExtends
+{
+    public static RectTransform rectTransform(this Component component)
+    {
+        return component.transform as RectTransform;
+    }
+
+    public static void SetWdith(this RectTransform rect, float width)
+    {
+        rect.sizeDelta = new Vector2(width, rect.sizeDelta.y);
+    }
+
+    public static void SetAnchorPositionX(this RectTransform rect, float x)
+    {
+        rect.anchoredPosition = new Vector2(x, rect.anchoredPosition.y);
+    }
+
+    public static void SetLocalPositionY(this Transform transform, float y)
+    {
+        Vector3 p = transform.localPosition;
+        transform.localPosition = new Vector3(p.x, y, p.z);
+    }
+}

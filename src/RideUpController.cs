@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The controller of its view while the view is open.
+/// </summary>
+public class RideUpController : MonoBehaviour
+{
+    public static RideUpController Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void OnClose()
+    {
+        MainController.CloseUI(GetComponentInParent<UIView>().name);
+    }
+
+    void OnDestroy()
+    {
+        Instance = null;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view named TipForgeDecomposeConfirm.
+/// </summary>
+public class TipForgeDecomposeConfirm : UIView
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The view named TipLuckyGameAwards.
+/// </summary>
+public class TipLuckyGameAwards : UIView
+{
+}

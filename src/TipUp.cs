@@ -1,0 +1,6 @@
+/// <summary>
+/// The view of rising messages (TipManage).
+/// </summary>
+public class TipUp : UIView
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Goes to a scene.
+/// </summary>
+public static class UISceneLoader
+{
+    public static void Create(UISceneLoadConfig scene, UISceneLoadConfig ui, bool isShowLoading, string tag, bool isClear = false)
+    {
+        SceneManager.LoadScene(scene.name);
+    }
+}

@@ -1,0 +1,33 @@
+/// <summary>
+/// A view's controller: when its view is shown it gets the view's data and updates the UI.
+/// </summary>
+public class UIViewController<T> : UIDataController<T>, IViewController
+{
+    protected virtual void OnBeforeShow()
+    {
+    }
+
+    protected virtual void OnAfterShow()
+    {
+    }
+
+    protected virtual void OnBeforeHide()
+    {
+    }
+
+    public void Show(object viewData)
+    {
+        OnBeforeShow();
+        if (viewData is T)
+        {
+            data = (T)viewData;
+        }
+        UpdateUI();
+        OnAfterShow();
+    }
+
+    public void Hide()
+    {
+        OnBeforeHide();
+    }
+}

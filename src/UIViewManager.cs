@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The views loaded so far, by name, shown or hidden.
+/// </summary>
+public static class UIViewManager
+{
+    static readonly Dictionary<string, UIView> views = new Dictionary<string, UIView>();
+
+    /// <summary>
+    /// The view of that name, moved under the parent if one is given; loaded the first time from
+    /// its layout (Resources/views/NAME), under the main canvas by default. Null when there is no
+    /// such view.
+    /// </summary>
+    public static UIView Load(string name, Transform parent)
+    {
+        UIView view;
+        if (views.TryGetValue(name, out view) && view != null)
+        {
+            if (parent != null)
+            {
+                view.transform.SetParent(parent, false);
+            }
+            return view;
+        }
+        GameObject prefab = Resources.Load<GameObject>("views/" + name);
+        if (prefab == null)
+        {
+            return null;
+        }
+        if (parent == null && UIController.instance != null)
+        {
+            parent = UIController.instance.canvasMain.transform;
+        }
+        GameObject go = Object.Instantiate(prefab, parent);
+        go.name = name;
+        view = go.GetComponent<UIView>() ?? go.AddComponent<UIView>();
+        views[name] = view;
+        return view;
+    }
+
+    /// <summary>
+    /// The view of that name while it is shown, else null.
+    /// </summary>
+    public static UIView FindPanel(string name)
+    {
+        UIView view;
+        if (views.TryGetValue(name, out view) && view != null && view.gameObject.activeSelf)
+        {
+            return view;
+        }
+        return null;
+    }
+
+    public static void Stop(string name)
+    {
+        UIViewSwitcher.LoadToState(null, name, ViewState.Hide);
+    }
+}

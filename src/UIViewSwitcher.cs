@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shows and hides views by name. Showing runs the view's before-enter events (where its layout
+/// joins hooks such as OnBeforeEnter), hands the data to its controllers, then runs its after-enter
+/// events (CallAfterEnterState and the like).
+/// </summary>
+public static class UIViewSwitcher
+{
+    public static void LoadToState(Transform parent, string name, ViewState state, object data = null, bool isCache = true, bool isAsync = false, bool isTop = false, Action<GameObject> onLoaded = null, bool isClear = false)
+    {
+        if (state == ViewState.Hide || state == ViewState.ToggleOut)
+        {
+            Hide(name);
+            return;
+        }
+        UIView view = UIViewManager.Load(name, parent);
+        if (view == null)
+        {
+            Debug.LogError("No view named " + name);
+            return;
+        }
+        UIViewPipeline.Set(name, data);
+        view.transform.SetSiblingIndex(int.MaxValue);
+        if (onLoaded != null)
+        {
+            onLoaded(view.gameObject);
+        }
+        view.stateTransform[0].callBeforeEnterState.Invoke();
+        view.gameObject.SetActive(true);
+        foreach (IViewController controller in view.GetComponentsInChildren<IViewController>())
+        {
+            controller.Show(data);
+        }
+        view.stateTransform[0].callAfterEnterState.Invoke();
+    }
+
+    public static void SetState(string name, ViewState state = ViewState.Show, object data = null, bool isCache = true, bool isAsync = false, bool isTop = false, Action<GameObject> onLoaded = null)
+    {
+        LoadToState(null, name, state, data, isCache, isAsync, isTop, onLoaded);
+    }
+
+    static void Hide(string name)
+    {
+        UIView view = UIViewManager.FindPanel(name);
+        if (view == null)
+        {
+            return;
+        }
+        view.stateTransform[1].callBeforeEnterState.Invoke();
+        foreach (IViewController controller in view.GetComponentsInChildren<IViewController>())
+        {
+            controller.Hide();
+        }
+        view.gameObject.SetActive(false);
+        view.stateTransform[1].callAfterEnterState.Invoke();
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The light guide: it waits for the player to reach a named step.
+/// </summary>
+public static class WeakTip
+{
+    static string waitStep = string.Empty;
+
+    /// <summary>
+    /// Tells the guide that the object of a step was reached; a guide waiting for it goes on.
+    /// </summary>
+    public static void onClickBtnNext(GameObject go, string step)
+    {
+        if (waitStep == step)
+        {
+            waitStep = string.Empty;
+        }
+    }
+}
