@@ -1,4 +1,3 @@
-using AI;
 using System;
 using UnityEngine;
 

@@ -19,9 +19,21 @@ public class BaseISingleton<T> : MonoBehaviour where T : MonoBehaviour
         }
     }
 
-    public static bool IsValid
+    /// <summary>
+    /// Makes the one component on a new object; isDontDestroy keeps it through scene loads.
+    /// </summary>
+    public static void CreateInstance(bool isDontDestroy)
     {
-        get { return instance != null; }
+        instance = new GameObject(typeof(T).Name).AddComponent<T>();
+        if (isDontDestroy)
+        {
+            DontDestroyOnLoad(instance.gameObject);
+        }
+    }
+
+    public static bool IsValid()
+    {
+        return instance != null;
     }
 
     protected virtual void Awake()

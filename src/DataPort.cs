@@ -8,6 +8,7 @@ public static class DataPort
     public static Port_ride ride = new Port_ride();
     public static Port_tip tip = new Port_tip();
     public static Port_getWay getWay = new Port_getWay();
+    public static Port_gameConfig gameConfig = new Port_gameConfig();
     public static Base_init BaseInit;
     public static PortFirstChargeAward firstCharge;
     public static int openServerTime;

@@ -1,9 +1,4 @@
 using UnityEngine;
-using Module.Log;
-using Game.Event;
-using Game.UI.New5;
-using Module.stat;
-using Module.Pattern;
 
 /// <summary>
 /// Result data for a normal fight end; win is an int, not a bool.

@@ -29,6 +29,16 @@ public class LoadManager
     }
 
     /// <summary>
+    /// The asset, handed out by a request that is done at once (bundles are folders here).
+    /// </summary>
+    public static AssetBundleRequest GetBundleAssetAsync<T>(string bundleName, string assetName) where T : UnityEngine.Object
+    {
+        AssetBundleRequest request = new AssetBundleRequest();
+        request.asset = GetBundleAsset<T>(bundleName, assetName);
+        return request;
+    }
+
+    /// <summary>
     /// Loads the bundles as one group; the returned handle calls back, and ends, once they are loaded.
     /// </summary>
     public static AssetBundleUpdate LoadAssetBundle(string[] names, string group, Action<AssetBundleUpdate, string[]> onLoaded)

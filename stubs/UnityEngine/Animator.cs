@@ -146,3 +146,11 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>Stand-in for an animator controller asset: the name of its data in Assets/Animations.</summary>
+    public sealed class RuntimeAnimatorController : Object
+    {
+    }
+}

@@ -79,6 +79,7 @@ namespace UnityEngine
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 Send("FixedUpdate");
+                Rigidbody2D.StepAll(Time.fixedDeltaTime);
             }
             Send("Update");
             RunInvokes();

@@ -75,6 +75,7 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
+        public Material material;
 
         public virtual void SetVerticesDirty()
         {

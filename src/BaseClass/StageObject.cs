@@ -1,0 +1,6 @@
+namespace BaseClass
+{
+    public class StageObject
+    {
+    }
+}

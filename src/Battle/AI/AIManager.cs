@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Battle.AI
+{
+    public class AIManager : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Battle
+{
+    public static class AppearManager
+    {
+    }
+}

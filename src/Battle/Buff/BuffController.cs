@@ -1,0 +1,6 @@
+namespace Battle.Buff
+{
+    public class BuffController
+    {
+    }
+}

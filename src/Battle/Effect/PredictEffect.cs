@@ -1,0 +1,6 @@
+namespace Battle.Effect
+{
+    public class PredictEffect
+    {
+    }
+}

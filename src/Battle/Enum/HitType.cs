@@ -1,0 +1,6 @@
+namespace Battle.Enum
+{
+    public enum HitType
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Battle
+{
+    public class Hit
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Battle.UI
+{
+    public class BuffUIController : MonoBehaviour
+    {
+    }
+}

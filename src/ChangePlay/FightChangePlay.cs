@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ChangePlay
+{
+    public class FightChangePlay : BaseISingleton<FightChangePlay>
+    {
+    }
+}

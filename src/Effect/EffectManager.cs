@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Effect
+{
+    public class EffectManager : BaseISingleton<EffectManager>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LayerM
+{
+    public class LayerManager
+    {
+    }
+}

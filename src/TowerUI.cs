@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TowerUI : MonoBehaviour
+{
+    public class TowerPetVO
+    {
+        public User_pet pvo;
+    }
+}

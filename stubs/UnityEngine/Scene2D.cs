@@ -1,0 +1,101 @@
+// Stand-in for the battle scene's engine parts: Camera, SpriteRenderer, TextMesh, Material,
+// ParticleSystem (nothing is drawn or emitted), and Rigidbody2D, which moves by its velocity and
+// gravity each fixed step.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Camera : Behaviour
+    {
+        /// <summary>The first enabled camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (var go in Engine.AllObjects())
+                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() is Camera c && c.enabled)
+                        return c;
+                return null;
+            }
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+    }
+
+    public sealed class TextMesh : Component
+    {
+        public string text = "";
+    }
+
+    public sealed class Material : Object
+    {
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Clear()
+        {
+        }
+
+        public void Play(bool withChildren)
+        {
+            isPlaying = true;
+        }
+    }
+
+    public static class Physics2D
+    {
+        public static Vector2 gravity = new Vector2(0, -9.81f);
+    }
+
+    public sealed class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float gravityScale = 1f;
+        public float mass = 1f;
+
+        /// <summary>Moves every active body by one fixed step.</summary>
+        internal static void StepAll(float dt)
+        {
+            foreach (var go in Engine.AllObjects())
+                if (go.activeInHierarchy)
+                    foreach (var body in go.GetComponents<Rigidbody2D>())
+                    {
+                        body.velocity += Physics2D.gravity * (body.gravityScale * dt);
+                        go.transform.position += (Vector3)(body.velocity * dt);
+                    }
+        }
+    }
+
+    public static class LayerMask
+    {
+        static readonly List<string> names = new List<string> { "Default" };
+
+        /// <summary>Each layer name gets its own number, "Default" 0.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            if (!names.Contains(layerName))
+                names.Add(layerName);
+            return names.IndexOf(layerName);
+        }
+    }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>The screen point of a world point: the camera's view is the world's x and y.</summary>
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+        {
+            return worldPoint;
+        }
+    }
+
+    public sealed class MultilineAttribute : PropertyAttribute
+    {
+    }
+}
