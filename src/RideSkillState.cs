@@ -7,5 +7,6 @@ public enum RideSkillState
 {
     CanNot,
     Once,
-    Infinity
+    Infinity,
+    Off
 }
