@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BaseISingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
-    static T instance;
+    public static T instance;
 
     public static T I
     {

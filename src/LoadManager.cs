@@ -11,6 +11,37 @@ public class LoadManager
 {
     static readonly Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
     static readonly Dictionary<string, List<string>> groups = new Dictionary<string, List<string>>();
+    static LoadManager instance;
+    LoadProgressUI loadSceneUI;
+
+    public static LoadManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new LoadManager();
+            }
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// The loading screen of scene changes, made the first time and kept through scene loads.
+    /// </summary>
+    public LoadProgressUI LoadSceneUI
+    {
+        get
+        {
+            if (loadSceneUI == null)
+            {
+                GameObject go = new GameObject("LoadSceneUI");
+                UnityEngine.Object.DontDestroyOnLoad(go);
+                loadSceneUI = go.AddComponent<LoadProgressUI>();
+            }
+            return loadSceneUI;
+        }
+    }
 
     static AssetBundle Bundle(string name)
     {
@@ -60,6 +91,26 @@ public class LoadManager
         AssetBundleUpdate update = new GameObject("AssetBundleUpdate").AddComponent<AssetBundleUpdate>();
         update.names = names;
         update.onLoaded = onLoaded;
+        return update;
+    }
+
+    /// <summary>
+    /// Loads a bundle, with the bundles it depends on, as one group: onStart runs at once, onProgress
+    /// as the load goes on, onLoaded at its end.
+    /// </summary>
+    public static AssetBundleUpdate LoadAssetBundle(string name, string group, string[] depends, Action<AssetBundleUpdate, string[]> onStart, Action<AssetBundleUpdate, string[]> onProgress, Action<AssetBundleUpdate, string[]> onLoaded)
+    {
+        List<string> names = new List<string> { name };
+        if (depends != null)
+        {
+            names.AddRange(depends);
+        }
+        AssetBundleUpdate update = LoadAssetBundle(names.ToArray(), group, onLoaded);
+        update.onProgress = onProgress;
+        if (onStart != null)
+        {
+            onStart(update, update.names);
+        }
         return update;
     }
 

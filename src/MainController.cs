@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Opens and closes the game's views, keeping the order they were opened in.
@@ -26,6 +28,26 @@ public class MainController : MonoBehaviour
     public static void directOpen(string name, Transform parent, object data)
     {
         OpenUI(name, parent, data);
+    }
+
+    /// <summary>
+    /// Back to the town: the player's town scene ("scene_" + town, as ControllerScene names them) is
+    /// loaded, then the view opened with its data, if a name is given. type says how the player
+    /// comes back (FIGHT: from a copy's fight); nothing in the town asks it yet.
+    /// </summary>
+    public static void loadMainSceneF(string name, object data, InCityType type)
+    {
+        SceneManager.LoadScene("scene_" + DataPort.user.data.town);
+        if (!string.IsNullOrEmpty(name))
+        {
+            Singleton.Instance.StartCoroutine(OpenAfterLoad(name, data));
+        }
+    }
+
+    static IEnumerator OpenAfterLoad(string name, object data)
+    {
+        yield return null;
+        OpenUI(name, null, data);
     }
 
     /// <summary>

@@ -1,3 +1,13 @@
+/// <summary>
+/// The objects made ahead for a fight from its preparation list (GameInfo.resourcesPreparation).
+/// </summary>
 public static class PreparationManager
 {
+    /// <summary>
+    /// Lets the prepared objects go when the fight ends: the stand-in makes an object from its layout
+    /// when it is first used, so none is made ahead and there is none to let go.
+    /// </summary>
+    public static void Clean(bool isDestroy)
+    {
+    }
 }

@@ -1,3 +1,12 @@
+/// <summary>
+/// Views kept hidden to be shown again without being made anew.
+/// </summary>
 public static class UICache
 {
+    /// <summary>
+    /// Lets the kept views go before a fight loads: no line keeps one yet, so there is none.
+    /// </summary>
+    public static void ClearCache()
+    {
+    }
 }

@@ -23,6 +23,7 @@ namespace UnityEngine
     {
         public string controller = "";
         public float speed = 1f;
+        RuntimeAnimatorController runtimeController;
         JsonElement states;
         bool loaded;
         string state;
@@ -77,6 +78,20 @@ namespace UnityEngine
             state = name;
             time = 0f;
             lastTime = UnityEngine.Time.time;
+        }
+
+        /// <summary>The controller asset: setting one plays its data (its name) from its default state.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return runtimeController; }
+            set
+            {
+                runtimeController = value;
+                controller = value == null ? "" : value.name;
+                loaded = false;
+                state = null;
+                states = default(JsonElement);
+            }
         }
 
         public void Play(string stateName)

@@ -8,6 +8,7 @@ namespace UnityEngine
     public class YieldInstruction
     {
         internal float startTime;
+        internal float startRealtime;
 
         internal virtual bool Ready()
         {
@@ -27,6 +28,22 @@ namespace UnityEngine
         internal override bool Ready()
         {
             return Time.time >= startTime + seconds - 1e-6f;
+        }
+    }
+
+    /// <summary>Waits that many seconds of real time, whatever Time.timeScale is.</summary>
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        readonly float seconds;
+
+        public WaitForSecondsRealtime(float time)
+        {
+            seconds = time;
+        }
+
+        internal override bool Ready()
+        {
+            return Time.realtimeSinceStartup >= startRealtime + seconds - 1e-6f;
         }
     }
 
@@ -97,7 +114,10 @@ namespace UnityEngine
                 }
                 yieldFrame = Time.frameCount;
                 if (wait is YieldInstruction y)
+                {
                     y.startTime = Time.time;
+                    y.startRealtime = Time.realtimeSinceStartup;
+                }
                 return;
             }
         }

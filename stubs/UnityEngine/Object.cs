@@ -179,6 +179,16 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Every active object, or component on one, of that type.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (var go in Engine.AllObjects())
+                if (go.activeInHierarchy)
+                    found.AddRange(go.GetComponents<T>());
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target is Component c ? c.gameObject : target as GameObject;

@@ -1,6 +1,6 @@
 // Stand-in for the battle scene's engine parts: Camera, SpriteRenderer, TextMesh, Material,
 // ParticleSystem (nothing is drawn or emitted), and Rigidbody2D, which moves by its velocity and
-// gravity each fixed step.
+// gravity each fixed step (a kinematic body by its velocity only).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -59,6 +59,7 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
+        public bool isKinematic;
 
         /// <summary>Moves every active body by one fixed step.</summary>
         internal static void StepAll(float dt)
@@ -67,7 +68,8 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (var body in go.GetComponents<Rigidbody2D>())
                     {
-                        body.velocity += Physics2D.gravity * (body.gravityScale * dt);
+                        if (!body.isKinematic)
+                            body.velocity += Physics2D.gravity * (body.gravityScale * dt);
                         go.transform.position += (Vector3)(body.velocity * dt);
                     }
         }
@@ -92,6 +94,13 @@ namespace UnityEngine
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
         {
             return worldPoint;
+        }
+
+        /// <summary>The world point of a screen point on the rectangle's plane: x and y as on the screen.</summary>
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect.position.z);
+            return true;
         }
     }
 
