@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SimpleSQL;
 
 /// <summary>
@@ -15,4 +16,43 @@ public class Base_pet : styleCell
     public string info { get; set; }
 
     public string urlPic { get; set; }
+
+    public string urlSwf { get; set; }
+
+    public int career { get; set; }
+
+    public AIAtkType AI { get; set; }
+
+    public float hp { get; set; }
+
+    public float atk { get; set; }
+
+    public float defW { get; set; }
+
+    public float defM { get; set; }
+
+    public float mov { get; set; }
+
+    public float viewDis { get; set; }
+
+    public float focusDis { get; set; }
+
+    public float hitRecover { get; set; }
+
+    /// <summary>
+    /// The ids of its attacks and of its skills, "101,102".
+    /// </summary>
+    public string atks { get; set; }
+
+    public string skill { get; set; }
+
+    public List<Base_skill> listAtks
+    {
+        get { return Singleton.Instance.DBH.GetBaseDataList<Base_skill>(atks); }
+    }
+
+    public List<Base_skill> skills
+    {
+        get { return Singleton.Instance.DBH.GetBaseDataList<Base_skill>(skill); }
+    }
 }

@@ -35,7 +35,7 @@ public class CommonCell : UIDataController<CommonCellData>, IPointerDownHandler,
     public override void UpdateUI()
     {
         styleCell style = data.Style;
-        imgIcon.sprite = style == null ? null : LoadManager.GetBundleAsset<Sprite>("icon", style.urlPic);
+        imgIcon.sprite = style == null ? null : LoadManager.GetBundleAsset<Sprite>(data.urlPicBundle, style.urlPic);
         txtNum.text = data.hideNum || data.num == 0 ? string.Empty : Func.NumAddUint(data.num);
     }
 

@@ -84,6 +84,14 @@ public class CommonCellData
         get { return originData as styleCell ?? (id != 0 ? Award2BaseData(strType, id) as styleCell : null); }
     }
 
+    /// <summary>
+    /// The bundle of its icon.
+    /// </summary>
+    public string urlPicBundle
+    {
+        get { return "icon"; }
+    }
+
     public string name
     {
         get { return Style != null ? Style.name : award; }

@@ -58,4 +58,17 @@ public class DBHelper
     {
         return dbManager.dbManager.QueryFirst<T>("SELECT * FROM `" + typeof(T).Name.ToLower() + "` WHERE `id`=?", id);
     }
+
+    /// <summary>
+    /// The rows of a list of ids ("101,102"), in its order; an empty list for none.
+    /// </summary>
+    public List<T> GetBaseDataList<T>(string ids) where T : new()
+    {
+        List<T> list = new List<T>();
+        foreach (string id in (ids ?? string.Empty).ToArray(',', true, true))
+        {
+            list.Add(GetBaseData<T>(int.Parse(id)));
+        }
+        return list;
+    }
 }

@@ -9,6 +9,8 @@ public static class DataPort
     public static Port_tip tip = new Port_tip();
     public static Port_getWay getWay = new Port_getWay();
     public static Port_gameConfig gameConfig = new Port_gameConfig();
+    public static Port_fightProperty fightProperty = new Port_fightProperty();
+    public static Port_titleRecevie titleRecevie = new Port_titleRecevie();
     public static Base_init BaseInit;
     public static PortFirstChargeAward firstCharge;
     public static int openServerTime;

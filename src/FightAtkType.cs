@@ -1,3 +1,4 @@
 public enum FightAtkType
 {
+    Passive = 3
 }

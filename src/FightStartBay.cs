@@ -1,3 +1,10 @@
-public class FightStartBay
+/// <summary>
+/// A fight in the bay.
+/// </summary>
+public class FightStartBay : FightStartPve
 {
+    public FightStartBay()
+    {
+        type = FightStartTypeEnum.Bay;
+    }
 }

@@ -1,3 +1,10 @@
-public class FightStartBossGuild
+/// <summary>
+/// A fight against the guild boss.
+/// </summary>
+public class FightStartBossGuild : FightStartPve
 {
+    public FightStartBossGuild()
+    {
+        type = FightStartTypeEnum.BossGuild;
+    }
 }

@@ -1,3 +1,10 @@
-public class FightStartBossWorld
+/// <summary>
+/// A fight against the world boss.
+/// </summary>
+public class FightStartBossWorld : FightStartPve
 {
+    public FightStartBossWorld()
+    {
+        type = FightStartTypeEnum.BossWorld;
+    }
 }

@@ -1,3 +1,10 @@
-public class FightStartGuild
+/// <summary>
+/// A fight of the guild.
+/// </summary>
+public class FightStartGuild : FightStartPve
 {
+    public FightStartGuild()
+    {
+        type = FightStartTypeEnum.Guild;
+    }
 }

@@ -1,3 +1,10 @@
-public class FightStartMaid
+/// <summary>
+/// A raid on a maid.
+/// </summary>
+public class FightStartMaid : FightStartPve
 {
+    public FightStartMaid()
+    {
+        type = FightStartTypeEnum.Maid;
+    }
 }

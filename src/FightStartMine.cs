@@ -1,3 +1,10 @@
-public class FightStartMine
+/// <summary>
+/// A fight for a mine.
+/// </summary>
+public class FightStartMine : FightStartPve
 {
+    public FightStartMine()
+    {
+        type = FightStartTypeEnum.Mine;
+    }
 }

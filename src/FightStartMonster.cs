@@ -1,3 +1,12 @@
-public class FightStartMonster
+/// <summary>
+/// A fight of the monster copies.
+/// </summary>
+public class FightStartMonster : FightStartPve
 {
+    public int part;
+
+    public FightStartMonster()
+    {
+        type = FightStartTypeEnum.Monster;
+    }
 }

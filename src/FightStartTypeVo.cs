@@ -1,3 +1,25 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// What starts a fight, of any kind: its scene, star missions, mount, the two sides' power, and
+/// whether heroes start at part hp.
+/// </summary>
 public class FightStartTypeVo
 {
+    public FightStartTypeEnum type;
+    public string scene = string.Empty;
+    public List<int> listStarMission = new List<int>();
+    public int rid = -1;
+    public int myFight;
+    public int enemyFight;
+    public bool hpPStart;
+    public List<User_pet> pets = new List<User_pet>();
+
+    /// <summary>
+    /// Drops what the fight held.
+    /// </summary>
+    public virtual void Destroy()
+    {
+        pets = null;
+    }
 }

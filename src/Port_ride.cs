@@ -24,6 +24,26 @@ public class Port_ride : IPort
         }
     }
 
+    public Base_ride SelectFirstBase(int rid)
+    {
+        return ListBase.Find(d => d.id == rid);
+    }
+
+    /// <summary>
+    /// The mount ridden in a formation: the first hero there riding one; null when none does.
+    /// </summary>
+    public User_ride GetEquipedUserRide(FormationType formation, int pid)
+    {
+        foreach (User_pet pet in DataPort.pet.GetUserPetsInPosition(formation))
+        {
+            if (pet.ride != 0 && (pid == -1 || pet.pid == pid))
+            {
+                return pet.UserRide;
+            }
+        }
+        return null;
+    }
+
     public User_ride GetUserRideId(int rid)
     {
         return list.Find(d => d.rid == rid);

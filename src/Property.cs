@@ -13,21 +13,61 @@ public class Property
     public float hp
     {
         get { return GetValue(PropertyField.Hp); }
+        set { values[PropertyField.Hp] = value; }
     }
 
     public float attack
     {
         get { return GetValue(PropertyField.Attack); }
+        set { values[PropertyField.Attack] = value; }
     }
 
     public float pDef
     {
         get { return GetValue(PropertyField.PDef); }
+        set { values[PropertyField.PDef] = value; }
     }
 
     public float mDef
     {
         get { return GetValue(PropertyField.MDef); }
+        set { values[PropertyField.MDef] = value; }
+    }
+
+    public Property()
+    {
+    }
+
+    /// <summary>
+    /// An enemy's values from its row, each by its ratio.
+    /// </summary>
+    public Property(Base_enemy e, float hpR, float atkR, float defWR, float defMR) : this(e.hp * hpR, e.atk * atkR, e.defW * defWR, e.defM * defMR)
+    {
+    }
+
+    /// <summary>
+    /// A hero's values from its row, each by its ratio.
+    /// </summary>
+    public Property(Base_pet b, float hpR, float atkR, float defWR, float defMR) : this(b.hp * hpR, b.atk * atkR, b.defW * defWR, b.defM * defMR)
+    {
+    }
+
+    Property(float hp, float attack, float pDef, float mDef)
+    {
+        this.hp = hp;
+        this.attack = attack;
+        this.pDef = pDef;
+        this.mDef = mDef;
+    }
+
+    public Property Copy()
+    {
+        return this * 1f;
+    }
+
+    public Property Clone()
+    {
+        return Copy();
     }
 
     public float GetValue(PropertyField field)
@@ -77,6 +117,33 @@ public class Property
         foreach (KeyValuePair<PropertyField, float> pair in property.values)
         {
             result.values[pair.Key] = pair.Value * n;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The values raised by the rates of another: each field times one plus its rate (a rate of
+    /// 0.1 gives 110 %).
+    /// </summary>
+    public static Property operator *(Property property, Property rates)
+    {
+        Property result = property.Copy();
+        foreach (KeyValuePair<PropertyField, float> pair in rates.values)
+        {
+            result.values[pair.Key] = result.GetValue(pair.Key) * (1f + pair.Value);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The sum of two sets of values, field by field.
+    /// </summary>
+    public static Property operator +(Property a, Property b)
+    {
+        Property result = a.Copy();
+        foreach (KeyValuePair<PropertyField, float> pair in b.values)
+        {
+            result.values[pair.Key] = result.GetValue(pair.Key) + pair.Value;
         }
         return result;
     }

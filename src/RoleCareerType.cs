@@ -1,3 +1,4 @@
 public enum RoleCareerType
 {
+    Tank = 1
 }

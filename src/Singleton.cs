@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -32,6 +33,15 @@ public class Singleton : MonoBehaviour
     public void InitDB()
     {
         DBH = new DBHelper();
+    }
+
+    /// <summary>
+    /// Loads the fight's battle scene a frame later, once the closed one has gone.
+    /// </summary>
+    public IEnumerator LoadBattleScene(FightStartPve data)
+    {
+        yield return null;
+        GameInfo.LoadBattleScene(true, data);
     }
 
     /// <summary>

@@ -5,4 +5,8 @@ public class User_copyActivity
 {
     public int id { get; set; }
     public string starMissionStatus { get; set; }
+    public Base_copyActivity baseData
+    {
+        get { return Singleton.Instance.DBH.GetBaseData<Base_copyActivity>(id); }
+    }
 }

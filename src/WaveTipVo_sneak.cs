@@ -1,3 +1,9 @@
+/// <summary>
+/// The Sneak banner.
+/// </summary>
 public class WaveTipVo_sneak : WaveTipVo
 {
+    public WaveTipVo_sneak() : base(WaveTipType.Sneak)
+    {
+    }
 }

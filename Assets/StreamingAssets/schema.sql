@@ -188,7 +188,20 @@ CREATE TABLE `base_pet` (
     `name` TEXT,
     `quality` INTEGER,
     `info` TEXT,
-    `urlPic` TEXT
+    `urlPic` TEXT,
+    `urlSwf` TEXT,
+    `career` INTEGER,
+    `AI` INTEGER,
+    `hp` REAL,
+    `atk` REAL,
+    `defW` REAL,
+    `defM` REAL,
+    `mov` REAL,
+    `viewDis` REAL,
+    `focusDis` REAL,
+    `hitRecover` REAL,
+    `atks` TEXT,
+    `skill` TEXT
 );
 
 CREATE TABLE `base_rune` (
@@ -253,4 +266,69 @@ CREATE TABLE `base_explain` (
 CREATE TABLE `base_mission` (
     `id` INTEGER PRIMARY KEY,
     `name` TEXT
+);
+
+CREATE TABLE `base_gameConfig` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `value` TEXT
+);
+
+CREATE TABLE `base_enemy` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `carrer` INTEGER,
+    `urlPic` TEXT,
+    `hp` REAL,
+    `atk` REAL,
+    `defW` REAL,
+    `defM` REAL,
+    `mov` REAL,
+    `viewDis` REAL,
+    `focusDis` REAL,
+    `hitRecover` REAL,
+    `hitRecoverT` REAL,
+    `atks` TEXT,
+    `skill` TEXT
+);
+
+CREATE TABLE `base_fight` (
+    `id` INTEGER PRIMARY KEY,
+    `data` TEXT
+);
+
+CREATE TABLE `base_grow` (
+    `id` INTEGER PRIMARY KEY,
+    `phase` INTEGER,
+    `grow` INTEGER
+);
+
+CREATE TABLE `base_copy` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `scene` TEXT,
+    `type` INTEGER,
+    `part` INTEGER,
+    `nextPass` INTEGER,
+    `fightAdvice` INTEGER,
+    `starMission` TEXT,
+    `fid` INTEGER
+);
+
+CREATE TABLE `base_copyActivity` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `scene` TEXT,
+    `type` INTEGER,
+    `part` INTEGER,
+    `nextPass` INTEGER,
+    `fightAdvice` INTEGER,
+    `starMission` TEXT,
+    `fid` INTEGER
+);
+
+CREATE TABLE `base_fetter` (
+    `id` INTEGER PRIMARY KEY,
+    `pids` TEXT,
+    `property` TEXT
 );
