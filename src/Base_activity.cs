@@ -4,4 +4,14 @@
 public class Base_activity
 {
     public int id { get; set; }
+
+    /// <summary>
+    /// The server time it ends.
+    /// </summary>
+    public int endTime { get; set; }
+
+    public bool IsEnd
+    {
+        get { return endTime <= Singleton.Instance.curServerTime; }
+    }
 }

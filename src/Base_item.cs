@@ -1,3 +1,4 @@
+using LitJson;
 using SimpleSQL;
 
 /// <summary>
@@ -14,4 +15,12 @@ public class Base_item : styleCell
     public int type { get; set; }
     public string property { get; set; }
     public string urlPic { get; set; }
+
+    /// <summary>
+    /// The property JSON, parsed.
+    /// </summary>
+    public JsonData propertyData
+    {
+        get { return JsonMapper.ToObject(property); }
+    }
 }

@@ -6,4 +6,9 @@ public class Base_mission
     public int id { get; set; }
 
     public string name { get; set; }
+
+    /// <summary>
+    /// The progress that completes it.
+    /// </summary>
+    public int c_num { get; set; }
 }

@@ -67,6 +67,9 @@ public static class DataPort
     public static Port_chat chat = new Port_chat();
     public static Port_worldBoss worldBoss = new Port_worldBoss();
     public static Port_guildFight guildFight = new Port_guildFight();
+    public static Port_guideStrengthen guideStrengthen = new Port_guideStrengthen();
+    // Last: it hooks the ports above when it is made.
+    public static Port_RedMessage redMessage = new Port_RedMessage();
 
     /// <summary>
     /// Empties every port and the login's settings, before a new login.
@@ -84,5 +87,7 @@ public static class DataPort
         BaseInit = null;
         firstCharge = null;
         openServerTime = 0;
+        // A destroyed red-dot port keeps no tables, so the next login gets a new one.
+        redMessage = new Port_RedMessage();
     }
 }

@@ -25,6 +25,12 @@ public class GameVO
     public static GameStatus status = GameStatus.OutWorld;
     public static Dictionary<string, int> channelC = new Dictionary<string, int>();
 
+    /// <summary>The server's time in seconds now.</summary>
+    public static int TIME_SERVER_TIMESTAMP
+    {
+        get { return Singleton.Instance.curServerTime; }
+    }
+
     /// <summary>Takes the URLs of the environment (a DataEnv.env) from the settings file.</summary>
     public static void setEnv(int env)
     {

@@ -25,10 +25,28 @@ public static class JsonRow
             }
             string text = json[key].ToString();
             Type type = property.PropertyType;
-            object value = type == typeof(string[]) ? text.Split(',') : type == typeof(string) ? text : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            object value = type == typeof(string[]) ? Strings(json[key], text) : type == typeof(string) ? text : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
             property.SetValue(row, value);
         }
         return row;
+    }
+
+    /// <summary>
+    /// A list column: a JSON array's entries (a hero's godGem, one comma list a god), or a text
+    /// split on ','.
+    /// </summary>
+    static string[] Strings(JsonData json, string text)
+    {
+        if (!json.IsArray)
+        {
+            return text.Split(',');
+        }
+        string[] list = new string[json.Count];
+        for (int i = 0; i < json.Count; i++)
+        {
+            list[i] = json[i].ToString();
+        }
+        return list;
     }
 
     /// <summary>

@@ -106,7 +106,7 @@ public class Port_RedMessage : IPort
         {
             DataPort.chat.onReceivedFlower += onUpdateReceiveFlower;
         }
-        if (DataPort.chat.onReceivedPrivate != null)
+        if (DataPort.chat != null)
         {
             DataPort.chat.onReceivedPrivate += onUpdateReceiveChatPrivte;
         }
@@ -369,12 +369,12 @@ public class Port_RedMessage : IPort
                 if (rma.onMenuTitleFlowerNew != null) rma.onMenuTitleFlowerNew(v, -1);
                 break;
             case "activity/firstCharge":
-                if (rma.onActivityNewNew != null) rma.onActivityNewNew(v, -1);
-                SaveRedRecord(DataPort.user.GetUser().uid.ToString(), "activity/firstCharge", string.Empty, 0);
+                if (rma.onFirstChargeNew != null) rma.onFirstChargeNew(v, -1);
+                SaveRedRecord(DataPort.user.GetUser().uid.ToString(), "activity/firstCharge", Singleton.Instance.dayZero.ToString(), 0);
                 break;
             case "actSeven":
                 if (rma.OnActSevenNew != null) rma.OnActSevenNew(v, -1);
-                SaveRedRecord(DataPort.user.GetUser().uid.ToString(), "actSeven", string.Empty, 0);
+                SaveRedRecord(DataPort.user.GetUser().uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), 0);
                 break;
         }
         dicHasRed[name]= v ? 1 : 0;
@@ -1717,12 +1717,12 @@ public class Port_RedMessage : IPort
     }
 
     /// <summary>
-    /// The early return needs both the maid level gate and the travel gate to be closed. When only
-    /// one is closed the method continues.
+    /// Returns early when either the maid level gate or the travel gate is closed, as its siblings
+    /// do.
     /// </summary>
     void UpdateMaidOutGetAwardsRedMessage()
     {
-        if (!IsEnoughLvOpen(BtnFuncCellType.n女仆)&&!OpenFunc.IsOpen(BtnFuncCellType.mis女仆出游))
+        if (!IsEnoughLvOpen(BtnFuncCellType.n女仆)||!OpenFunc.IsOpen(BtnFuncCellType.mis女仆出游))
         {
             return;
         }
@@ -3411,7 +3411,7 @@ public class Port_RedMessage : IPort
 
     void UpdateRoleOneEquipReadMessage()
     {
-        string name = "role/oneEquip";
+        string name = "role/oneStrengthen";
         int RedIndex = -1;
         List<User_pet> listData = DataPort.pet.GetUserPetsInPosition(FormationType.NORMAL);
         foreach (User_pet up in listData)
@@ -3439,7 +3439,7 @@ public class Port_RedMessage : IPort
 
     void UpdateRoleOneEquipsStrengRedMessage()
     {
-        string name = "role/oneStrengthen";
+        string name = "role/oneEquip";
         int RedIndex = -1;
         List<User_pet> listData = DataPort.pet.GetUserPetsInPosition(FormationType.NORMAL);
         foreach (User_pet up in listData)
@@ -3980,10 +3980,10 @@ public class Port_RedMessage : IPort
         }
         string name = "activity/new/limitTimeActivity";
         int RedIndex = -1;
-        // Activity 11 shows its badge while not ended.
+        // Activity 9 shows its badge while not ended.
         Base_activity ba = DataPort.activity.baseActivList.Find((Base_activity p) =>
         {
-            return p.id == 11;
+            return p.id == 9;
         });
         if (ba != null)
         {
@@ -4278,9 +4278,9 @@ public class Port_RedMessage : IPort
             HasNew = true;
         }
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
-        if (rma.onMenuRideNew != null)
+        if (rma.onMenuRideHatchNew != null)
         {
-            rma.onMenuRideNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuRideHatchNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -5196,9 +5196,9 @@ public class Port_RedMessage : IPort
         string name = "artifact/input/max";
         HasNew = DataPort.artifact.IsCheckSoulMax(50);
         HandlerNewDic(name, HasNew ? 1 : 0);
-        if (rma.onArtifactInputNew != null)
+        if (rma.onArtifactInputMaxNew != null)
         {
-            rma.onArtifactInputNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onArtifactInputMaxNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -5256,9 +5256,9 @@ public class Port_RedMessage : IPort
         string name = "artifact/input/buy";
         HasNew = DataPort.artifact.IsCheckSoulSave();
         HandlerNewDic(name, HasNew ? 1 : 0);
-        if (rma.onArtifactInputNew != null)
+        if (rma.onArtifactInputBuyNew != null)
         {
-            rma.onArtifactInputNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onArtifactInputBuyNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -5324,9 +5324,9 @@ public class Port_RedMessage : IPort
         {
             DataPort.chat.MyReceived -= onRecieveChatNotice;
         }
-        if (DataPort.title.OnValueChange != null)
+        if (DataPort.title.OnReceiveTitle != null)
         {
-            DataPort.title.OnValueChange -= onUpdateTitle;
+            DataPort.title.OnReceiveTitle -= onUpdateTitleRec;
         }
 
         if (DataPort.mail.actionGetMailPrize != null)

@@ -14,6 +14,14 @@ public class Port_activity : IPort
     public List<Base_activity> baseActivList = new List<Base_activity>();
     public User_activity_action userActivityAction;
 
+    /// <summary>
+    /// A stamina gift of the action record can be taken (a status of 1).
+    /// </summary>
+    public bool GetActionStatus()
+    {
+        return userActivityAction != null && System.Array.IndexOf(userActivityAction.status, "1") != -1;
+    }
+
     public void LoadBaseList(JsonData json)
     {
         baseActivList = JsonRow.List<Base_activity>(json);

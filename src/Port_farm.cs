@@ -1,13 +1,25 @@
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// Farms (user_farm, friend_farm, user_wish, friend, user_social_visit). No file reads a column
-/// of these rows, so nothing is kept.
+/// Farms: the player's fields (user_farm). No file reads a column of friend_farm, user_wish,
+/// friend or user_social_visit, so their loads keep nothing.
 /// </summary>
 public class Port_farm : IPort
 {
+    private List<User_farm> list = new List<User_farm>();
+
+    /// <summary>
+    /// A field whose crop is ripe: sown (time above 0) and its time come.
+    /// </summary>
+    public bool isCanGaher()
+    {
+        return list.Exists(d => d.time > 0 && d.time <= Singleton.Instance.curServerTime);
+    }
+
     public void Load(JsonData json)
     {
+        JsonRow.Merge(list, json, d => d.id);
     }
 
     public void LoadFriendFarm(JsonData json)
@@ -28,5 +40,6 @@ public class Port_farm : IPort
 
     public void Destroy()
     {
+        list.Clear();
     }
 }

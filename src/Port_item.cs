@@ -13,6 +13,30 @@ public class Port_item : IPort
         return list.Find(d => d.iid == id);
     }
 
+    /// <summary>
+    /// The items whose base type is one of types.
+    /// </summary>
+    public List<User_item> GetAllUserByType(int[] types)
+    {
+        return list.FindAll(d => System.Array.IndexOf(types, d.BaseItem.type) != -1);
+    }
+
+    /// <summary>
+    /// The exp bottles held (BaseIDSet.ITEM_EXP_BOTTLE).
+    /// </summary>
+    public List<User_item> GetAllExpBottle()
+    {
+        return list.FindAll(d => d.num > 0 && System.Array.IndexOf(BaseIDSet.ITEM_EXP_BOTTLE, d.iid) != -1);
+    }
+
+    /// <summary>
+    /// The refine dust in the bag (BaseIDSet.ITEM_EQUIP_REFINE_DUST).
+    /// </summary>
+    public List<User_item> GetAllEquipRefineDust()
+    {
+        return list.FindAll(d => System.Array.IndexOf(BaseIDSet.ITEM_EQUIP_REFINE_DUST, d.iid) != -1);
+    }
+
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.iid);

@@ -1,12 +1,22 @@
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// The boss copies: the boss bonus record (user_monster_info). No file reads a column of the
-/// bosses (user_monster) or their copies (user_monster_copy), so their loads keep nothing.
+/// The boss copies: the bosses (user_monster) and the boss bonus record (user_monster_info). No
+/// file reads a column of their copies (user_monster_copy), so that load keeps nothing.
 /// </summary>
 public class Port_monsterC : IPort
 {
     public User_monster_info userInfo;
+    private List<User_monster> list = new List<User_monster>();
+
+    /// <summary>
+    /// A boss of the book that can be activated (status 1).
+    /// </summary>
+    public bool Red_HasActiv()
+    {
+        return list.Exists(d => d.status == 1);
+    }
 
     public void LoadUserInfo(JsonData json)
     {
@@ -15,6 +25,7 @@ public class Port_monsterC : IPort
 
     public void LoadMonster(JsonData json)
     {
+        JsonRow.Merge(list, json, d => d.id);
     }
 
     public void LoadUserCopy(JsonData json)
@@ -24,5 +35,6 @@ public class Port_monsterC : IPort
     public void Destroy()
     {
         userInfo = null;
+        list.Clear();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LitJson;
 
@@ -7,8 +8,42 @@ using LitJson;
 public class Port_pet : IPort
 {
     private List<User_pet> list = new List<User_pet>();
+    private List<Base_grow> listBaseGrow;
+    private List<Base_god> listBaseGod;
 
     public List<string> UpdateKeyWord = new List<string>();
+    public Action<User_pet> onValueChanged;
+    public Action onUpdateUserFightPower;
+
+    /// <summary>
+    /// Every base_grow row, read once.
+    /// </summary>
+    public List<Base_grow> ListBaseGrow
+    {
+        get
+        {
+            if (listBaseGrow == null)
+            {
+                listBaseGrow = Singleton.Instance.DBH.SelectDB<Base_grow>("base_grow", string.Empty, string.Empty);
+            }
+            return listBaseGrow;
+        }
+    }
+
+    /// <summary>
+    /// Every base_god row, read once.
+    /// </summary>
+    public List<Base_god> ListBaseGod
+    {
+        get
+        {
+            if (listBaseGod == null)
+            {
+                listBaseGod = Singleton.Instance.DBH.SelectDB<Base_god>("base_god", string.Empty, string.Empty);
+            }
+            return listBaseGod;
+        }
+    }
 
     public List<User_pet> GetAllUserPet()
     {
@@ -20,9 +55,151 @@ public class Port_pet : IPort
         return list.Find(d => d.pid == pid);
     }
 
+    /// <summary>
+    /// The heroes in a lineup, in their order. The rows keep the normal lineup's places (position),
+    /// the one that a line asks for.
+    /// </summary>
+    public List<User_pet> GetUserPetsInPosition(FormationType type)
+    {
+        List<User_pet> heroes = list.FindAll(d => d.position > 0);
+        heroes.Sort((a, b) => a.position.CompareTo(b.position));
+        return heroes;
+    }
+
+    /// <summary>
+    /// The fight power of all the heroes.
+    /// </summary>
+    public int GetAllHeroPetFight()
+    {
+        int fight = 0;
+        foreach (User_pet up in list)
+        {
+            fight += up.fight;
+        }
+        return fight;
+    }
+
+    /// <summary>
+    /// A hero not called up yet (lv 0) whose cards reach its callNum.
+    /// </summary>
+    public bool IsPetCanCallUp(User_pet up)
+    {
+        return up.lv == 0 && up.card >= up.BasePet.callNum;
+    }
+
+    public bool IsHasCanCallHero()
+    {
+        return list.Exists(IsPetCanCallUp);
+    }
+
+    /// <summary>
+    /// The next grow row's lvLimit is reached and its material ("key:count" pairs: gold, "i_" items,
+    /// and the hero's own cards for the rest) is all there, as the grow dot of HeroUpgrade reads it.
+    /// </summary>
+    public bool IsPetCanRiseUp(User_pet up)
+    {
+        Base_grow next = ListBaseGrow.Find(d => d.grow == up.grow + 1);
+        if (next == null || up.lv < next.lvLimit)
+        {
+            return false;
+        }
+        foreach (string cost in next.material.ToArray(',', true, true))
+        {
+            string[] pair = cost.ToArray(':', true, true);
+            int num = int.Parse(pair[1]);
+            int have = up.card;
+            if (pair[0] == "gold")
+            {
+                have = DataPort.user.data.gold;
+            }
+            else if (pair[0].StartsWith("i_"))
+            {
+                User_item item = DataPort.item.GetUserBag(int.Parse(pair[0].Substring(2)));
+                have = item == null ? 0 : item.num;
+            }
+            if (have < num)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// An empty rune slot ("0") whose rune of the next rank (the base_runeUpgrade row of the next
+    /// upgrade and the hero's type) is held in the number that slot takes, as RuneCell fits one.
+    /// </summary>
+    public bool IsCanEquipRune(User_pet up)
+    {
+        int type = up.BasePet.type;
+        Base_runeUpgrade next = Singleton.Instance.DBH.SelectDB<Base_runeUpgrade>("base_runeUpgrade", string.Empty, string.Empty).Find(d => d.grow == up.upgrade + 1 && d.type == type);
+        if (next == null)
+        {
+            return false;
+        }
+        for (int i = 0; i < up.rune.Length && i < next.runeIdList.Count; i++)
+        {
+            User_rune held = DataPort.rune.getUserRune(next.runeIdList[i]);
+            if (up.rune[i] == "0" && held != null && held.num > 0 && held.num >= next.runeNumList[i])
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A god's war soul that can rise. No row of the build keeps a god's level or its costs (the god
+    /// panels are not in it), so none is seen to.
+    /// </summary>
+    public bool IsGodCanUpgrade(User_pet up)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A god of the hero that can rise a level: as IsGodCanUpgrade, nothing in the build keeps it.
+    /// </summary>
+    public bool IsPetGodCanUpgrade(User_pet up)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A skill not learned yet (lv 0), with a skill scroll in the bag to learn it.
+    /// </summary>
+    public bool IsPetCanStudySkill(User_pet up)
+    {
+        User_item scroll = DataPort.item.GetUserBag(BaseIDSet.ITEM_SKILL_SCROLL);
+        return scroll != null && scroll.num > 0 && up.Skills.Exists(d => d.lv == 0);
+    }
+
+    /// <summary>
+    /// A learned skill below the hero's level, with skill points (skillCount) to raise it.
+    /// </summary>
+    public bool IsPetCanUpgradeSkills(User_pet up)
+    {
+        return DataPort.user.data.skillCount > 0 && up.Skills.Exists(d => d.lv > 0 && d.lv < up.lv);
+    }
+
+    /// <summary>
+    /// Merges the rows, tells onValueChanged of each hero in the reply, then onUpdateUserFightPower.
+    /// </summary>
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.pid);
+        for (int i = 0; i < json.Count; i++)
+        {
+            User_pet up = GetUserPetPID(int.Parse(json[i]["pid"].ToString()));
+            if (onValueChanged != null)
+            {
+                onValueChanged(up);
+            }
+        }
+        if (onUpdateUserFightPower != null)
+        {
+            onUpdateUserFightPower();
+        }
     }
 
     public void AddKeyWord(string key)
@@ -42,5 +219,7 @@ public class Port_pet : IPort
     {
         list.Clear();
         UpdateKeyWord.Clear();
+        listBaseGrow = null;
+        listBaseGod = null;
     }
 }

@@ -29,6 +29,30 @@ public class Port_ride : IPort
         return list.Find(d => d.rid == rid);
     }
 
+    /// <summary>
+    /// The player's rides; with isEgg the eggs not hatched yet (lv 0) too.
+    /// </summary>
+    public List<User_ride> GetUserRides(bool isEgg)
+    {
+        return isEgg ? list : list.FindAll(d => d.lv > 0);
+    }
+
+    /// <summary>
+    /// The gold that raising a ride to lv takes: its coin a level.
+    /// </summary>
+    public int GetRideNextCostCoin(Base_ride baseRide, int lv)
+    {
+        return (int)(baseRide.coin * lv);
+    }
+
+    /// <summary>
+    /// The food that raising a ride to lv takes: its food a level.
+    /// </summary>
+    public int GetRideNextCostFood(Base_ride baseRide, int lv)
+    {
+        return (int)(baseRide.food * lv);
+    }
+
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.rid);

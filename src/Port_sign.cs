@@ -13,6 +13,14 @@ public class Port_sign : IPort
         return list;
     }
 
+    /// <summary>
+    /// The base_sign rows of a type (1: the days, else the week).
+    /// </summary>
+    public List<Base_sign> BaseListBuyType(int type)
+    {
+        return Singleton.Instance.DBH.SelectDB<Base_sign>("base_sign", string.Empty, string.Empty).FindAll(d => d.type == type);
+    }
+
     public void Load(JsonData json)
     {
         list = JsonRow.List<User_sign>(json);

@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class Port_user : IPort
 {
     public User data;
+    public System.Action<User> onValueChanged;
 
     public User GetUser()
     {
@@ -23,7 +24,8 @@ public class Port_user : IPort
     }
 
     /// <summary>
-    /// Sets the keys the reply holds; the rest of the user keeps its values.
+    /// Sets the keys the reply holds; the rest of the user keeps its values. A charge total tells
+    /// the user's OnRMBNew, and every load onValueChanged.
     /// </summary>
     public void Load(JsonData json)
     {
@@ -32,6 +34,14 @@ public class Port_user : IPort
             data = new User();
         }
         JsonRow.Fill(data, json);
+        if (json.Contains("totalCharge") && data.OnRMBNew != null)
+        {
+            data.OnRMBNew();
+        }
+        if (onValueChanged != null)
+        {
+            onValueChanged(data);
+        }
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ public class Singleton : MonoBehaviour
     static Singleton instance;
 
     public DBHelper DBH;
+    public GlobalTimer globalTimer;
 
     int serverTime;
     float serverTimeAt;
@@ -21,9 +22,18 @@ public class Singleton : MonoBehaviour
                 GameObject go = new GameObject("Singleton");
                 DontDestroyOnLoad(go);
                 instance = go.AddComponent<Singleton>();
+                instance.globalTimer = go.AddComponent<GlobalTimer>();
             }
             return instance;
         }
+    }
+
+    /// <summary>
+    /// Whether the lasting object is there (Instance makes it).
+    /// </summary>
+    public static bool isValue
+    {
+        get { return instance != null; }
     }
 
     /// <summary>

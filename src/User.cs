@@ -1,8 +1,19 @@
+using System;
+using System.Collections.Generic;
+
 /// <summary>
 /// The player (user, updateUser): one row, updated key by key.
 /// </summary>
 public class User
 {
+    /// <summary>
+    /// The server's red-dot flags, one a RedType, in its order.
+    /// </summary>
+    public List<int> ListReds = new List<int>();
+    public Action<List<int>> OnRedNew;
+    public Action OnMissionDailyNew;
+    public Action OnRMBNew;
+
     public int uid { get; set; }
     public string name { get; set; }
     public int lv { get; set; }
@@ -32,4 +43,20 @@ public class User
     public int teachID { get; set; }
     public int totalCharge { get; set; }
     public int town { get; set; }
+
+    /// <summary>
+    /// The red-dot flags as the server sends them, a comma list ("1,0,0,1"): setting it fills
+    /// ListReds and tells OnRedNew.
+    /// </summary>
+    public string red
+    {
+        set
+        {
+            ListReds = new List<int>(Array.ConvertAll(value.ToArray(',', true, true), int.Parse));
+            if (OnRedNew != null)
+            {
+                OnRedNew(ListReds);
+            }
+        }
+    }
 }

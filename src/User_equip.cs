@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// A piece of equipment (user_equip, updateEquips), by its own id; eid is its base id, position
 /// the hero wearing it (0 in the bag).
@@ -10,6 +12,38 @@ public class User_equip
     public int rank { get; set; }
     public int energy { get; set; }
     public int position { get; set; }
+
+    /// <summary>
+    /// Its gem slots, one entry each: a gem's base id, "0" empty, "-1" not open.
+    /// </summary>
+    public string[] gem { get; set; } = new string[0];
+
+    /// <summary>
+    /// The gems set in it, by slot.
+    /// </summary>
+    public Dictionary<int, User_gem> Gems
+    {
+        get
+        {
+            Dictionary<int, User_gem> gems = new Dictionary<int, User_gem>();
+            for (int i = 0; i < gem.Length; i++)
+            {
+                if (int.Parse(gem[i]) > 0)
+                {
+                    gems.Add(i, new User_gem { gid = int.Parse(gem[i]), num = 1 });
+                }
+            }
+            return gems;
+        }
+    }
+
+    /// <summary>
+    /// Its place among pieces of a slot, strongest last: quality first, then level.
+    /// </summary>
+    public int SortOrder
+    {
+        get { return BaseEquip.quality * 1000 + lv; }
+    }
 
     /// <summary>
     /// The equipment's values, from its base row.

@@ -5,4 +5,9 @@ public class User_gem
 {
     public int gid { get; set; }
     public int num { get; set; }
+
+    public Base_gem BaseGem
+    {
+        get { return Singleton.Instance.DBH.GetBaseData<Base_gem>(gid); }
+    }
 }

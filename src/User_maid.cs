@@ -9,4 +9,9 @@ public class User_maid
     public int giftlv { get; set; }
     public int goldlv { get; set; }
     public int boxlv { get; set; }
+
+    public Base_maid baseData
+    {
+        get { return Singleton.Instance.DBH.GetBaseData<Base_maid>(mid); }
+    }
 }

@@ -7,4 +7,9 @@ public class User_mission
     public int status { get; set; }
     public int progress { get; set; }
     public bool isReceive { get; set; }
+
+    public Base_mission BaseMission
+    {
+        get { return Singleton.Instance.DBH.GetBaseData<Base_mission>(mid); }
+    }
 }

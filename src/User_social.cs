@@ -5,4 +5,9 @@ public class User_social
 {
     public int rankid { get; set; }
     public bool isGet { get; set; }
+
+    /// <summary>
+    /// The social notices not read yet.
+    /// </summary>
+    public int notice { get; set; }
 }

@@ -188,7 +188,10 @@ CREATE TABLE `base_pet` (
     `name` TEXT,
     `quality` INTEGER,
     `info` TEXT,
-    `urlPic` TEXT
+    `urlPic` TEXT,
+    `career` INTEGER,
+    `type` INTEGER,
+    `callNum` INTEGER
 );
 
 CREATE TABLE `base_rune` (
@@ -252,5 +255,88 @@ CREATE TABLE `base_explain` (
 
 CREATE TABLE `base_mission` (
     `id` INTEGER PRIMARY KEY,
-    `name` TEXT
+    `name` TEXT,
+    `c_num` INTEGER
+);
+
+CREATE TABLE `base_grow` (
+    `id` INTEGER PRIMARY KEY,
+    `grow` INTEGER,
+    `lvLimit` INTEGER,
+    `material` TEXT
+);
+
+CREATE TABLE `base_god` (
+    `id` INTEGER PRIMARY KEY,
+    `gem` TEXT,
+    `openNeed` TEXT
+);
+
+CREATE TABLE `base_guide_strengthen` (
+    `id` INTEGER PRIMARY KEY,
+    `type` INTEGER,
+    `lv` INTEGER,
+    `grade` INTEGER,
+    `fight` INTEGER
+);
+
+CREATE TABLE `base_maid` (
+    `id` INTEGER PRIMARY KEY,
+    `giftNum` INTEGER,
+    `max` INTEGER
+);
+
+CREATE TABLE `base_maid_other` (
+    `id` INTEGER PRIMARY KEY,
+    `openCon` INTEGER,
+    `openHigh` INTEGER
+);
+
+CREATE TABLE `base_gem` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `info` TEXT,
+    `type` INTEGER,
+    `lv` INTEGER,
+    `nextStoneID` INTEGER
+);
+
+CREATE TABLE `base_title` (
+    `id` INTEGER PRIMARY KEY,
+    `sort` INTEGER,
+    `name` TEXT,
+    `type` INTEGER,
+    `timeType` INTEGER,
+    `genre` INTEGER,
+    `info` TEXT,
+    `property` TEXT,
+    `condition` INTEGER,
+    `num` INTEGER,
+    `prevId` INTEGER,
+    `nextId` INTEGER,
+    `urlPic` TEXT,
+    `orderfunc` INTEGER,
+    `eff` TEXT
+);
+
+CREATE TABLE `base_artifact_soul` (
+    `id` INTEGER PRIMARY KEY,
+    `aid` INTEGER,
+    `lv` INTEGER,
+    `soul` INTEGER
+);
+
+CREATE TABLE `base_power_award` (
+    `id` INTEGER PRIMARY KEY,
+    `lv` INTEGER,
+    `fight` INTEGER
+);
+
+CREATE TABLE `base_sign` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `day` INTEGER,
+    `type` INTEGER,
+    `prize` TEXT,
+    `property` TEXT
 );

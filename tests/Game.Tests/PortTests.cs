@@ -115,6 +115,7 @@ namespace Game.Tests
         [Fact]
         public void HeroPortsFillPetsRidesAndRunesAndQueueKeywordsOnce()
         {
+            DataPort.user.Load(Reply["user"]);
             DataPort.pet.Load(Reply["user_pet"]);
             DataPort.ride.Load(Reply["user_ride"]);
             DataPort.rune.Load(Reply["user_rune"]);

@@ -1,0 +1,8 @@
+/// <summary>
+/// The language versions of the game: CN is 0.
+/// </summary>
+public enum LanguageType
+{
+    CN,
+    TW
+}
