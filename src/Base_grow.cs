@@ -1,7 +1,8 @@
 using SimpleSQL;
 
 /// <summary>
-/// A grow step of heroes (base_grow): its phase and grow value.
+/// A hero's grow step (base_grow): its phase and grow value, the level it needs and its material,
+/// "key:count" pairs.
 /// </summary>
 public class Base_grow
 {
@@ -11,4 +12,8 @@ public class Base_grow
     public int phase { get; set; }
 
     public int grow { get; set; }
+
+    public int lvLimit { get; set; }
+
+    public string material { get; set; }
 }

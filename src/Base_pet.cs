@@ -55,4 +55,14 @@ public class Base_pet : styleCell
     {
         get { return Singleton.Instance.DBH.GetBaseDataList<Base_skill>(skill); }
     }
+
+    /// <summary>
+    /// Its rune kind, the type of its base_runeUpgrade rows.
+    /// </summary>
+    public int type { get; set; }
+
+    /// <summary>
+    /// The cards that calling it up takes.
+    /// </summary>
+    public int callNum { get; set; }
 }

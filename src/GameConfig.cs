@@ -2,11 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// The game's settings from the platform: the cover's logo, anti-addiction notice and SDK image,
-/// whether paying is on, and the frame rate.
+/// whether paying is on, the highest hero level and the frame rate.
 /// </summary>
 public static class GameConfig
 {
-    public const int PET_LV_MAX = 100;
+    /// <summary>
+    /// The highest level of a hero (equipment rises to twice it, 120; skills stop below it).
+    /// </summary>
+    public const int PET_LV_MAX = 60;
 
     public static bool playCoverLogo = true;
     public static bool playCoverFangChenMi;

@@ -13,41 +13,88 @@ public class User_pet
     public int upgrade { get; set; }
     public int card { get; set; }
     public string[] rune { get; set; }
+
+    /// <summary>
+    /// One comma list of gem slots a god (a JSON array): a gem id, "0" empty, "-1" shut.
+    /// </summary>
     public string[] godGem { get; set; }
+
     /// <summary>
-    /// The mount it rides (a base ride id, 0 for none).
+    /// Its skills, "sid:lv" each (lv 0: not learned yet), with ":equip" after where the skill has a
+    /// slot (1 to 3 on the skill bar, 5 for the mount's).
     /// </summary>
-    public int ride { get; set; }
+    public string[] skill { get; set; } = new string[0];
+
     /// <summary>
-    /// Its skills, "sid:lv:equip" each; equip is the skill's slot (1 to 3, 5 for the mount's), 0 for
-    /// none.
+    /// The base id of the ride it rides.
     /// </summary>
-    public string skill { get; set; }
+    public int rid { get; set; }
+    public int fight { get; set; }
+
     /// <summary>
     /// The share of its hp it starts a fight with.
     /// </summary>
     public float hpPStart { get; set; } = 1f;
     public bool forceFirstControlRole;
     private Property equipProperty;
+
+    /// <summary>
+    /// Whether it is the player's own hero.
+    /// </summary>
+    public bool IsRole()
+    {
+        return DataPort.user.data != null && pid == DataPort.user.data.roleId;
+    }
+
     public Base_pet BasePet
     {
         get { return Singleton.Instance.DBH.GetBaseData<Base_pet>(pid); }
     }
+
     public Base_grow BGrow
     {
         get { return Singleton.Instance.DBH.dbManager.dbManager.QueryFirst<Base_grow>("SELECT * FROM `base_grow` WHERE `grow`=?", grow); }
     }
+
     public User_ride UserRide
     {
-        get { return DataPort.ride.GetUserRideId(ride); }
+        get { return DataPort.ride.GetUserRideId(rid); }
     }
-    /// <summary>
-    /// Whether it is the player's own role.
-    /// </summary>
-    public bool IsRole()
+
+    public List<User_skill> Skills
     {
-        return DataPort.user.data != null && DataPort.user.data.roleId == pid;
+        get
+        {
+            List<User_skill> list = new List<User_skill>();
+            foreach (string entry in skill)
+            {
+                string[] parts = entry.ToArray(':', true, true);
+                User_skill us = new User_skill(0, pid, int.Parse(parts[0]), int.Parse(parts[1]));
+                us.equip = parts.Length > 2 ? int.Parse(parts[2]) : 0;
+                list.Add(us);
+            }
+            return list;
+        }
     }
+
+    public List<User_skill> EquipedSkills
+    {
+        get { return Skills.FindAll(s => s.equip > 0); }
+    }
+
+    public List<User_skill> PassiveSkills
+    {
+        get { return Skills.FindAll(s => s.BaseSkill.type == (int)FightAtkType.Passive); }
+    }
+
+    /// <summary>
+    /// The equipment it wears: the pieces at its position (none off the lineup).
+    /// </summary>
+    public List<User_equip> Equips
+    {
+        get { return position > 0 ? DataPort.equip.GetUserEquipList(position) : new List<User_equip>(); }
+    }
+
     /// <summary>
     /// Its own values, from its base row.
     /// </summary>
@@ -55,8 +102,9 @@ public class User_pet
     {
         get { return new Property(BasePet, 1f, 1f, 1f, 1f); }
     }
+
     /// <summary>
-    /// The values of the equipment it wears (by its pid), summed once.
+    /// The values of the equipment it wears, summed once.
     /// </summary>
     public Property EquipProperty
     {
@@ -65,7 +113,7 @@ public class User_pet
             if (equipProperty == null)
             {
                 equipProperty = new Property();
-                foreach (User_equip equip in DataPort.equip.GetUserEquipList(pid))
+                foreach (User_equip equip in Equips)
                 {
                     equipProperty = equipProperty + equip.BaseProperty;
                 }
@@ -73,10 +121,12 @@ public class User_pet
             return equipProperty;
         }
     }
+
     public Property FightProperty
     {
         get { return Property + EquipProperty; }
     }
+
     /// <summary>
     /// Its power: the sum of its fighting values.
     /// </summary>
@@ -88,30 +138,7 @@ public class User_pet
             return (int)(p.hp + p.attack + p.pDef + p.mDef);
         }
     }
-    public List<User_skill> Skills
-    {
-        get
-        {
-            List<User_skill> list = new List<User_skill>();
-            string[] entries = (skill ?? string.Empty).ToArray(',', true, true);
-            for (int i = 0; i < entries.Length; i++)
-            {
-                string[] parts = entries[i].ToArray(':');
-                User_skill us = new User_skill(i, pid, int.Parse(parts[0]), int.Parse(parts[1]));
-                us.equip = parts.Length > 2 ? int.Parse(parts[2]) : 0;
-                list.Add(us);
-            }
-            return list;
-        }
-    }
-    public List<User_skill> EquipedSkills
-    {
-        get { return Skills.FindAll(s => s.equip > 0); }
-    }
-    public List<User_skill> PassiveSkills
-    {
-        get { return Skills.FindAll(s => s.BaseSkill.type == (int)FightAtkType.Passive); }
-    }
+
     public User_pet Copy()
     {
         return (User_pet)MemberwiseClone();

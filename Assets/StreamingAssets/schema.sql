@@ -201,7 +201,9 @@ CREATE TABLE `base_pet` (
     `focusDis` REAL,
     `hitRecover` REAL,
     `atks` TEXT,
-    `skill` TEXT
+    `skill` TEXT,
+    `type` INTEGER,
+    `callNum` INTEGER
 );
 
 CREATE TABLE `base_rune` (
@@ -265,7 +267,8 @@ CREATE TABLE `base_explain` (
 
 CREATE TABLE `base_mission` (
     `id` INTEGER PRIMARY KEY,
-    `name` TEXT
+    `name` TEXT,
+    `c_num` INTEGER
 );
 
 CREATE TABLE `base_gameConfig` (
@@ -300,7 +303,9 @@ CREATE TABLE `base_fight` (
 CREATE TABLE `base_grow` (
     `id` INTEGER PRIMARY KEY,
     `phase` INTEGER,
-    `grow` INTEGER
+    `grow` INTEGER,
+    `lvLimit` INTEGER,
+    `material` TEXT
 );
 
 CREATE TABLE `base_copy` (
@@ -330,5 +335,80 @@ CREATE TABLE `base_copyActivity` (
 CREATE TABLE `base_fetter` (
     `id` INTEGER PRIMARY KEY,
     `pids` TEXT,
+    `property` TEXT
+);
+
+CREATE TABLE `base_god` (
+    `id` INTEGER PRIMARY KEY,
+    `gem` TEXT,
+    `openNeed` TEXT
+);
+
+CREATE TABLE `base_guide_strengthen` (
+    `id` INTEGER PRIMARY KEY,
+    `type` INTEGER,
+    `lv` INTEGER,
+    `grade` INTEGER,
+    `fight` INTEGER
+);
+
+CREATE TABLE `base_maid` (
+    `id` INTEGER PRIMARY KEY,
+    `giftNum` INTEGER,
+    `max` INTEGER
+);
+
+CREATE TABLE `base_maid_other` (
+    `id` INTEGER PRIMARY KEY,
+    `openCon` INTEGER,
+    `openHigh` INTEGER
+);
+
+CREATE TABLE `base_gem` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `info` TEXT,
+    `type` INTEGER,
+    `lv` INTEGER,
+    `nextStoneID` INTEGER
+);
+
+CREATE TABLE `base_title` (
+    `id` INTEGER PRIMARY KEY,
+    `sort` INTEGER,
+    `name` TEXT,
+    `type` INTEGER,
+    `timeType` INTEGER,
+    `genre` INTEGER,
+    `info` TEXT,
+    `property` TEXT,
+    `condition` INTEGER,
+    `num` INTEGER,
+    `prevId` INTEGER,
+    `nextId` INTEGER,
+    `urlPic` TEXT,
+    `orderfunc` INTEGER,
+    `eff` TEXT
+);
+
+CREATE TABLE `base_artifact_soul` (
+    `id` INTEGER PRIMARY KEY,
+    `aid` INTEGER,
+    `lv` INTEGER,
+    `soul` INTEGER
+);
+
+CREATE TABLE `base_power_award` (
+    `id` INTEGER PRIMARY KEY,
+    `lv` INTEGER,
+    `fight` INTEGER
+);
+
+CREATE TABLE `base_sign` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT,
+    `day` INTEGER,
+    `type` INTEGER,
+    `prize` TEXT,
     `property` TEXT
 );
