@@ -1665,6 +1665,7 @@ public class GameInfo
     /// <returns></returns>
     public static List<HelpRole> ChangeLowstRole(List<FightChange> _listMyChange)
     {
+        helpList.Clear();
         // With three or more on the field, the weakest by fight power is replaced; eids 1001 and
         // 3000 are passed over for the second weakest.
         bool has3 = SelfSideStageObjects.RoleList.Count >= 3 ? true : false;
@@ -1698,9 +1699,7 @@ public class GameInfo
                 }
                 else
                 {
-                    // Indexes FightChangeManage.listMyChange with i from _listMyChange; the two
-                    // lists are assumed to line up.
-                    FightRoleVo roleVo = FightChangeManage.Change2FightRoleVo(new FightRoleVo(), FightChangeManage.listMyChange[i]);
+                    FightRoleVo roleVo = FightChangeManage.Change2FightRoleVo(new FightRoleVo(), _listMyChange[i]);
                     Battle.AppearVo appear = new Battle.AppearVo();
                     help.pos = Battle.AppearManager.AppearPos(roleVo, appear, GameInfo.SelfSideStageObjects.RoleList.Count);
                     help.c = _listMyChange[i];
@@ -1717,8 +1716,6 @@ public class GameInfo
                 helpList.Add(help);
             }
         }
-        // helpList is static and never cleared here, so results from earlier calls remain in the
-        // returned list.
         return helpList;
 
     }

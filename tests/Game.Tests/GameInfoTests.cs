@@ -117,5 +117,88 @@ namespace Game.Tests
             Assert.Equal(new[] { 2003, 3002 }, GameInfo.listEnemy.ConvertAll(r => r.eid));
             Assert.Equal(new[] { 450f, 300f }, GameInfo.listEnemy.ConvertAll(r => r.property.hp));
         }
+
+        [Fact]
+        public void StageDataBecomesRolesWaveByWave()
+        {
+            Open();
+            World.Rows("base_copyActivity", "id,name,part,nextPass,fightAdvice,starMission,fid,scene", new object[] { 5, "Cave", 1, 6, 900, "1,2", 9, "Scene_Cave" });
+            var start = GameInfo.Copy2FightStart(new User_copyActivity { id = 5, starMissionStatus = "1,0" }, 0, 700);
+            Assert.Equal((true, 5, "Cave", 6, 900, 700, "1,0", "Scene_Fight_2"), (start.isAct, start.id, start.name, start.nextPass, start.enemyFight, start.myFight, start.lastPassMission, start.scene));
+            Assert.Equal(new List<int> { 1, 2 }, start.listStarMission);
+            GameInfo.fightSType.Init(start);
+            GameInfo.Reset();
+            FightData fight = start.curFight;
+
+            var wave = GameInfo.FightwaveList(fight.listWave[0]);
+            Assert.Equal(new[] { 70001, 70001, 70002 }, wave.ConvertAll(r => r.eid));
+            Assert.Equal(("Wolf", false, "enemy"), (wave[0].name, wave[0].isAppear, wave[0].type));
+            Assert.Equal(200f * 2f / (1f + Mathf.Pow(10f, -200f / 700f / 0.5f)), wave[0].property.hp, 1);
+            Assert.Equal(new[] { "Attack" }, new List<string>(wave[0].skills.Keys));
+            Assert.True(wave[2].IsBoss && wave[2].isZoomAppear);
+            Assert.Equal(20, wave[2].skills["Skill1"].cdMax);
+            Assert.Equal("Role", GameInfo.FightwaveListFriendEnemy(fight.listWave[0])[0].type);
+            Assert.Empty(GameInfo.FightwaveListSelfBuilding(fight.listWave[0]));
+            Assert.Equal(new[] { "Trap", "Trap" }, GameInfo.FightTrapList(fight.listTrap[0]).ConvertAll(r => r.roleType));
+            var gate = GameInfo.Fe2FightRoleVo(fight.listThing[0]);
+            Assert.Equal(("Transfer", "fight/ui", 3, 7f), (gate.name, gate.assetBundle, gate.posId, gate.RP.x));
+
+            FightTypeFights.OnLoadBattleScene(0, 1);
+            Assert.Equal(3, GameInfo.FightTotWaveEmneyList(start).Count);
+            FightTypeFights.OnLoadBattleScene(0, 2);
+            Assert.Equal(4, GameInfo.FightTotWaveEmneyList(start).Count);
+
+            FightWaveManager.InitWaveData(fight.listWave);
+            var first = FightWaveManager.I.GetPartData(0, 0);
+            var second = FightWaveManager.I.GetPartData(0, 1);
+            Assert.Equal((2, 0f), (first.fightRoleVo.Count, first.delay));
+            Assert.Equal((1, 3f, WaveTipType.Warning), (second.fightRoleVo.Count, second.delay, second.tip.type));
+        }
+
+        [Fact]
+        public void BannersAndDropsAreReadFromTheirText()
+        {
+            Assert.Equal(WaveTipType.Warning, FightWaveTip.Json2Vo("Warning").type);
+            Assert.IsType<WaveTipVo_next>(FightWaveTip.Json2Vo("Next"));
+            var over = (WaveTipVo_sceneOver)FightWaveTip.Json2Vo("{\"type\":\"SceneOver\",\"appear\":0}");
+            Assert.False(over.appear);
+            var drops = DorpGoods.ItemAnalysis("gold:1_5_9,i_1001:3");
+            Assert.Equal(("gold", "icon/money", 1, 5, 9), (drops[0].name, drops[0].url, drops[0].id, drops[0].num, drops[0].cost));
+            Assert.Equal(("i", "icon", 1001, 3, 0), (drops[1].name, drops[1].url, drops[1].id, drops[1].num, drops[1].cost));
+        }
+
+        [Fact]
+        public void FormationPutsTanksAheadOfTheRoleAndTheRestByHp()
+        {
+            Open();
+            World.Rows("base_pet", "id,career,hp", new object[] { 3001, 1, 800 }, new object[] { 3002, 3, 200 }, new object[] { 3003, 2, 400 });
+            DataPort.user.Load(JsonMapper.ToObject("{\"roleId\":1001}"));
+            var team = new List<FormationOBJ>();
+            foreach (int pid in new[] { 3002, 1001, 3003, 3001 })
+            {
+                team.Add(new FormationOBJ { userPet = new User_pet { pid = pid } });
+            }
+            GameInfo.SortRoleFormation(team);
+            Assert.Equal(new[] { 3001, 1001, 3003, 3002 }, team.ConvertAll(f => f.userPet.pid));
+        }
+
+        [Fact]
+        public void HelpersComeBesideThePlayerOrInPlaceOfTheWeakest()
+        {
+            Open(new FightStartPvp());
+            DataPort.user.Load(JsonMapper.ToObject("{\"roleId\":1001}"));
+            DataPort.pet.Load(JsonMapper.ToObject("[{\"pid\":2003}]"));
+            GameInfo.Reset();
+            var player = new GameObject("Player").AddComponent<RoleBase>();
+            player.transform.position = new Vector3(4, 0, 0);
+            FightEntrance.MainPlayer = player;
+            var changes = new List<FightChange> { new FightChange(JsonMapper.ToObject("{\"pid\":2003,\"isTarget\":1}")), new FightChange(JsonMapper.ToObject("{\"pid\":2003}")) };
+            var help = GameInfo.ChangeLowstRole(changes);
+            Assert.Equal(2, help.Count);
+            Assert.Equal(new Vector3(4, 0, 0), help[1].pos);
+            Assert.Same(player, help[1].r);
+            Assert.Equal(-5f, help[0].pos.x);
+            Assert.Equal(2, GameInfo.ChangeLowstRole(changes).Count);
+        }
     }
 }
