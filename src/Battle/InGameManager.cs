@@ -240,14 +240,13 @@ namespace Battle
                 {                   
                     Singleton.Instance.InitDB();
                     DemoInit demoInit = GetComponent<DemoInit>();
-                    demoInit.SetWaveString();
-                    if (GameInfo.IsText)
-                    {
-                        demoInit.SetData();
-                    }
-
                     if (demoInit != null)
                     {
+                        demoInit.SetWaveString();
+                        if (GameInfo.IsText)
+                        {
+                            demoInit.SetData();
+                        }
                         demoInit.Init();
                     }
 
