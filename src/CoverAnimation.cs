@@ -1,6 +1,4 @@
 using UnityEngine;
-using Func;
-using VelvaRaSDK;
 using Sound;
 using Animation;
 using AssetBundles;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Func;
-using VelvaRaSDK;
 
 public class CoverHandle:MonoBehaviour {
 	bool playCoverLogo;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Func;
-using Func.UI;
-using VelvaRaSDK;
 
 public class CoverSceneAnimation:MonoBehaviour {
 

@@ -37,12 +37,12 @@ public class PushMessage : MonoBehaviour
 				}
 
 				//中午
-				System.DateTime now = Func.Func.GetTime(Singleton.Instance.curServerTime.ToString());
+				System.DateTime now = Func.GetTime(Singleton.Instance.curServerTime.ToString());
 				int year = now.Year;
 				int month = now.Month;
 				int day = now.Day;
 				System.DateTime today_dt = new System.DateTime(year, month, day, 0, 0, 0);
-				long today = Func.Func.ConvertDateTime2Long(today_dt);
+				long today = Func.ConvertDateTime2Long(today_dt);
 				// Seconds elapsed since midnight of the current server day.
 				long currTime = Singleton.Instance.curServerTime - today;
 				long resetTime = 86400L - currTime;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using SimpleSQL;
-using VelvaRaSDK;
 using System.Collections.Generic;
 using UniRx;
 

@@ -5,7 +5,6 @@ using com.pelsalio.starsdk;
 using com.pelsalio.starutil;
 using com.pelsalio.util;
 using UnityEngine.SceneManagement;
-using Loader;
 using LitJson;
 
 /// <summary>
