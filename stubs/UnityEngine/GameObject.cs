@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, activation, tags and lookups.
+// Stand-in for UnityEngine.GameObject: components, activation, tags, lookups and SendMessage.
 using System;
 using System.Collections.Generic;
 
@@ -195,6 +195,19 @@ namespace UnityEngine
                 if (go.name == name && go.activeInHierarchy)
                     return go;
             return null;
+        }
+
+        /// <summary>Calls the method by name on every script of the active object; an error is logged when none has it.</summary>
+        public void SendMessage(string methodName, object value)
+        {
+            if (!activeInHierarchy)
+                return;
+            bool received = false;
+            foreach (var c in components.ToArray())
+                if (c is MonoBehaviour && !c.destroyed && Messages.Send(c, methodName, value))
+                    received = true;
+            if (!received)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject FindWithTag(string tag)
