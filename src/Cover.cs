@@ -3,14 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using MyFramework;
 using com.pelsalio.starutil;
 using System.Text.RegularExpressions;
 using LitJson;
 using AssetBundles;
 using UnityEngine.SceneManagement;
 using System;
-using StarExtendInfo;
 using System.Linq;
 
 public class Cover : MonoBehaviour
@@ -1077,7 +1075,7 @@ public class Cover : MonoBehaviour
         {
             if (DataPort.user.data.teachID <= 2)
             {
-                GameInfo.LoadBattleScene(DataPort.copy.GetSection(1011));
+                GameInfo.LoadBattleScene(DataPort.copy.GetSection(1011), 0);
             }
             else
             {

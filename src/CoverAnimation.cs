@@ -1,6 +1,4 @@
 using UnityEngine;
-using Sound;
-using Animation;
 using AssetBundles;
 using Common;
 using Game.Utils.Extends;

@@ -22,6 +22,22 @@ public static class Func
         return num < 100000 ? num.ToString() : (num / 10000) + "万";
     }
 
+    /// <summary>
+    /// A time's seconds since 1970 (server time).
+    /// </summary>
+    public static long ConvertDateTime2Long(DateTime time)
+    {
+        return new DateTimeOffset(time).ToUnixTimeSeconds();
+    }
+
+    /// <summary>
+    /// The screen's quality level, as saved in the settings.
+    /// </summary>
+    public static void SetScreenQuality(int level)
+    {
+        QualitySettings.SetQualityLevel(level);
+    }
+
     public static void SetGameObjectLayer(GameObject go, int layer)
     {
         foreach (Transform t in go.GetComponentsInChildren<Transform>(true))

@@ -10,17 +10,22 @@ public static class LanguageCoverData
 {
     static JsonData texts;
 
-    /// <summary>
-    /// The text of that id in the chosen language, with each # filled in order; empty if there
-    /// is none.
-    /// </summary>
-    public static string GetCover(int id, string[] replaceStrings = null, char split = '#')
+    static void Load()
     {
         if (texts == null)
         {
             string path = Path.Combine(Application.streamingAssetsPath, "languageCover.json");
             texts = File.Exists(path) ? JsonMapper.ToObject(File.ReadAllText(path)) : new JsonData();
         }
+    }
+
+    /// <summary>
+    /// The text of that id in the chosen language, with each # filled in order; empty if there
+    /// is none.
+    /// </summary>
+    public static string GetCover(int id, string[] replaceStrings = null, char split = '#')
+    {
+        Load();
         string key = id.ToString();
         if (!texts.Contains(key) || !texts[key].Contains(LanguageKit.Lang))
         {
@@ -38,6 +43,29 @@ public static class LanguageCoverData
             result += parts[i] + (i < parts.Length - 1 && i < replaceStrings.Length ? replaceStrings[i] : string.Empty);
         }
         return result;
+    }
+
+    /// <summary>
+    /// The careers' names by id: the text of "CAREER", a comma list.
+    /// </summary>
+    public static string[] CAREER
+    {
+        get { return GetCover(ENumber2String.CAREER).ToArray(','); }
+    }
+
+    /// <summary>
+    /// The guild duties' names by duty: the text of "GUILD_DUTY", a comma list.
+    /// </summary>
+    public static string[] GUILD_DUTY
+    {
+        get { return GetCover(ENumber2String.GUILD_DUTY).ToArray(','); }
+    }
+
+    static string GetCover(ENumber2String key)
+    {
+        Load();
+        string name = key.ToString();
+        return texts.Contains(name) && texts[name].Contains(LanguageKit.Lang) ? texts[name][LanguageKit.Lang].ToString() : string.Empty;
     }
 
     /// <summary>

@@ -4,5 +4,10 @@
 public enum LanguageType
 {
     CN,
-    TW
+    TW,
+    HK,
+    ZH,
+    ZH_HANT,
+    SIMP,
+    Korean
 }

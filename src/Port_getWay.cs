@@ -1,31 +1,51 @@
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
-/// Where each item can be got: the base_getWay rows of an award, by kind of place.
+/// Where each item can be got: the routes the server sends ("getWays": award, kind of place, the
+/// level it opens at), by kind of place.
 /// </summary>
 public class Port_getWay : IPort
 {
+    private readonly List<JsonData> routes = new List<JsonData>();
+
     /// <summary>
-    /// The routes to the award ("i_1001"), each open once the player's level reaches its row's;
-    /// null when there are none.
+    /// Takes the routes of the reply's "getWays".
+    /// </summary>
+    public void Load(JsonData reply)
+    {
+        routes.Clear();
+        JsonData ways = reply["getWays"];
+        for (int i = 0; i < ways.Count; i++)
+        {
+            routes.Add(ways[i]);
+        }
+    }
+
+    /// <summary>
+    /// The routes to the award ("i_1001"), each open once the player's level reaches its own; null
+    /// when there are none.
     /// </summary>
     public Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> GetData(string award)
     {
-        List<Base_getWay> rows = Singleton.Instance.DBH.dbManager.dbManager.Query<Base_getWay>("SELECT * FROM `base_getWay` WHERE `award`=?", award);
-        if (rows.Count == 0)
+        Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> dic = null;
+        foreach (JsonData route in routes)
         {
-            return null;
-        }
-        Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> dic = new Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>>();
-        foreach (Base_getWay row in rows)
-        {
-            GetWayTo.GoToType type = (GetWayTo.GoToType)row.type;
+            if (route["award"].ToString() != award)
+            {
+                continue;
+            }
+            if (dic == null)
+            {
+                dic = new Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>>();
+            }
+            GetWayTo.GoToType type = (GetWayTo.GoToType)(int)route["type"];
             if (!dic.ContainsKey(type))
             {
                 dic[type] = new List<GetWayTo.GetWayToVo>();
             }
             GetWayTo.GetWayToVo vo = new GetWayTo.GetWayToVo();
-            vo.isOpen = DataPort.user.GetUser().lv >= row.lv;
+            vo.isOpen = DataPort.user.GetUser().lv >= (int)route["lv"];
             dic[type].Add(vo);
         }
         return dic;
@@ -33,5 +53,6 @@ public class Port_getWay : IPort
 
     public void Destroy()
     {
+        routes.Clear();
     }
 }

@@ -250,6 +250,26 @@ public class Port_pet : IPort
     /// <summary>
     /// Merges the rows, tells onValueChanged of each hero in the reply, then onUpdateUserFightPower.
     /// </summary>
+    /// <summary>
+    /// After a reply changed what the heroes' values come from (the keywords), their values are
+    /// worked out anew, and the listeners of the power told.
+    /// </summary>
+    public void UpdateRolePet(List<string> keyWords)
+    {
+        if (keyWords.Count == 0)
+        {
+            return;
+        }
+        foreach (User_pet pet in list)
+        {
+            pet.ResetEquipProperty();
+        }
+        if (onUpdateUserFightPower != null)
+        {
+            onUpdateUserFightPower();
+        }
+    }
+
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.pid);

@@ -8,6 +8,11 @@ public class Port_sign : IPort
 {
     private List<User_sign> list = new List<User_sign>();
 
+    /// <summary>
+    /// Whether the player has entered the game since it started.
+    /// </summary>
+    public static bool isLand;
+
     public List<User_sign> GetDataAll()
     {
         return list;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
@@ -6,6 +7,8 @@ using LitJson;
 public class Port_social : IPort
 {
     public User_social uSocial;
+    public List<User_friend> Friends = new List<User_friend>();
+    public List<User_friend> BlackFriends = new List<User_friend>();
 
     /// <summary>
     /// The social notices not read yet.
@@ -18,6 +21,18 @@ public class Port_social : IPort
     public void LoadUserSocial(JsonData json)
     {
         uSocial = JsonRow.Fill(new User_social(), json);
+    }
+
+    /// <summary>
+    /// Tells that someone sent 999 flowers (the push's "msg"), in the goto tip with its flowers.
+    /// </summary>
+    public void CreateFlower999Tip(JsonData push)
+    {
+        TipGotoData vo = new TipGotoData();
+        vo.info = push.Contains("msg") ? push["msg"].ToString() : string.Empty;
+        vo.isShowBtn = false;
+        vo.tipGotoType = TipGotoType.Flower999;
+        UIViewSwitcher.LoadToState(null, typeof(TipGoto).Name, ViewState.Show, vo);
     }
 
     public void Destroy()

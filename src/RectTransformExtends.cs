@@ -20,6 +20,17 @@ public static class RectTransformExtends
         rect.anchoredPosition = new Vector2(x, rect.anchoredPosition.y);
     }
 
+    /// <summary>
+    /// Removes every child.
+    /// </summary>
+    public static void Clear(this Transform transform)
+    {
+        foreach (Transform child in transform)
+        {
+            Object.Destroy(child.gameObject);
+        }
+    }
+
     public static void SetLocalPositionY(this Transform transform, float y)
     {
         Vector3 p = transform.localPosition;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TapTapSDK;
 using System.Security.Cryptography;
 using System.Text;
 using BestHTTP.JSON;

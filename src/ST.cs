@@ -4,6 +4,7 @@ using System;
 using SimpleSQL;
 using System.Collections.Generic;
 using UniRx;
+using static VelvaRaSDK;
 
 /// <summary>
 /// Server load-test driver. Each routine loops forever and sends one request per wait.

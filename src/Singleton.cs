@@ -68,15 +68,7 @@ public class Singleton : MonoBehaviour
     }
 
     /// <summary>
-    /// The server time of the start of the current day.
+    /// The server time of the start of the current day, as the server sends it.
     /// </summary>
-    public int dayZero
-    {
-        get
-        {
-            int now = curServerTime;
-            int offset = (int)System.TimeZoneInfo.Local.GetUtcOffset(System.DateTimeOffset.FromUnixTimeSeconds(now).UtcDateTime).TotalSeconds;
-            return now - ((now + offset) % 86400 + 86400) % 86400;
-        }
-    }
+    public int dayZero { get; set; }
 }

@@ -1,12 +1,8 @@
 using UnityEngine;
-using Ideal.Network;
-using Ideal.Serialization;
 using Server;
-using SA;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using FluorineFx.AMF3;
 using LitJson;
 
 /// <summary>

@@ -122,6 +122,14 @@ public class User_pet
         }
     }
 
+    /// <summary>
+    /// Forgets the summed equipment values, to sum them again when next read.
+    /// </summary>
+    public void ResetEquipProperty()
+    {
+        equipProperty = null;
+    }
+
     public Property FightProperty
     {
         get { return Property + EquipProperty; }

@@ -230,13 +230,6 @@ CREATE TABLE `base_openFunc` (
     `info` TEXT
 );
 
-CREATE TABLE `base_getWay` (
-    `id` INTEGER PRIMARY KEY,
-    `award` TEXT,
-    `type` INTEGER,
-    `lv` INTEGER
-);
-
 CREATE TABLE `base_equip_refine` (
     `id` INTEGER PRIMARY KEY,
     `rank` INTEGER,
@@ -411,4 +404,10 @@ CREATE TABLE `base_sign` (
     `type` INTEGER,
     `prize` TEXT,
     `property` TEXT
+);
+
+CREATE TABLE `base_loadInfo` (
+    `id` INTEGER PRIMARY KEY,
+    `info` TEXT,
+    `openLv` INTEGER
 );

@@ -11,6 +11,14 @@ namespace AssetBundles
     /// </summary>
     public class AssetBundleUpdate : MonoBehaviour, IEnumerator
     {
+        /// <summary>
+        /// The channel the game was published on (the platform's setting).
+        /// </summary>
+        public static int ChannelID
+        {
+            get { return VelvaRaSDK.ChannelID; }
+        }
+
         public string[] names;
         public Action<AssetBundleUpdate, string[]> onLoaded;
         public Action<AssetBundleUpdate, string[]> onProgress;

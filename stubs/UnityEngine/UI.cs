@@ -159,6 +159,12 @@ namespace UnityEngine.UI
         }
 
         public List<OptionData> options = new List<OptionData>();
+        public Text captionText;
+
+        /// <summary>Closes the option list (nothing is drawn here).</summary>
+        public void Hide()
+        {
+        }
         [SerializeField] int m_Value;
         public DropdownEvent onValueChanged = new DropdownEvent();
 

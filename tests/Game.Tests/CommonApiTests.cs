@@ -12,8 +12,8 @@ namespace Game.Tests
             new World();
             World.Rows("base_equip_lv", "id,quality,levelDown,levelMax", new object[] { 1, 2, 1, 10 });
             World.Rows("base_equip", "id,career,type,quality,compose", new object[] { 501, 1, 1, 1, "i_900:3" }, new object[] { 502, 1, 1, 2, "i_901:3" });
-            World.Rows("base_getWay", "id,award,type,lv", new object[] { 1, "i_900", 0, 1 }, new object[] { 2, "i_901", 0, 9 });
             DataPort.Reset();
+            DataPort.getWay.Load(JsonMapper.ToObject("{\"getWays\":[{\"award\":\"i_900\",\"type\":0,\"lv\":1},{\"award\":\"i_901\",\"type\":0,\"lv\":9}]}"));
             DataPort.user.Load(JsonMapper.ToObject("{\"lv\":5}"));
             Assert.Equal(501, CommonAPI.GetRecommonBaseEquip(new System.Collections.Generic.List<User_equip>(), 1, 1, 1).id);
             var spare = new User_equip { eid = 501 };

@@ -35,7 +35,7 @@ namespace Game.Tests
         public void ItemTipShowsTheItemWithTheBagCountAndAGetWayOnlyWhereThereIsOne()
         {
             var world = Open();
-            World.Rows("base_getWay", "id,award,type,lv", new object[] { 1, "i_1001", 0, 1 });
+            DataPort.getWay.Load(JsonMapper.ToObject("{\"getWays\":[{\"award\":\"i_1001\",\"type\":0,\"lv\":1}]}"));
             DataPort.item.Load(JsonMapper.ToObject("[{\"iid\":1001,\"num\":4}]"));
             GameObject loaded = null;
             DataPort.tip.ViewData(Singleton.Instance.DBH.GetBaseData<Base_item>(1002), go => loaded = go);
