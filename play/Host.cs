@@ -16,10 +16,27 @@ namespace Play
     {
         readonly TextWriter output;
 
+        /// <summary>With real time on, wait runs its frames at the pace of the clock, so that replies
+        /// from the servers come in between them.</summary>
+        public bool RealTime;
+
         public Host(string assetsPath, string dataPath, TextWriter output)
         {
             this.output = output;
             Engine.Reset(assetsPath, dataPath);
+        }
+
+        /// <summary>Builds the game's database, if it is not there yet, from the schema and a file of
+        /// rows (SQL inserts): the rows a run starts with.</summary>
+        public static void InsertRows(string database, string schema, string rows)
+        {
+            if (File.Exists(database))
+                return;
+            var db = new SimpleSQL.SimpleSQLManager(database);
+            foreach (var file in new[] { schema, rows })
+                foreach (var statement in File.ReadAllText(file).Split(';'))
+                    if (statement.Trim().Length > 0)
+                        db.Execute(statement);
         }
 
         /// <summary>Loads a scene layout and runs its first frame.</summary>
@@ -55,7 +72,7 @@ namespace Play
                         Show(rest);
                         break;
                     case "wait":
-                        Engine.Run(Number(rest));
+                        Wait(Number(rest));
                         return !Application.HasQuit;
                     case "click":
                         Click(Find(rest));
@@ -87,6 +104,23 @@ namespace Play
             }
             Engine.Step();
             return !Application.HasQuit;
+        }
+
+        void Wait(float seconds)
+        {
+            if (!RealTime)
+            {
+                Engine.Run(seconds);
+                return;
+            }
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 1; i <= (int)Math.Round(seconds / Engine.FrameTime) && !Application.HasQuit; i++)
+            {
+                Engine.Step();
+                int ahead = (int)(i * Engine.FrameTime * 1000 - clock.ElapsedMilliseconds);
+                if (ahead > 0)
+                    System.Threading.Thread.Sleep(ahead);
+            }
         }
 
         static string Before(string s)

@@ -18,6 +18,14 @@ public class UIView : MonoBehaviour
     public StateTransform[] stateTransform = new StateTransform[] { new StateTransform(), new StateTransform() };
 
     /// <summary>
+    /// Shows the view, as a state of its group: the buttons that lead to it call this.
+    /// </summary>
+    public void OnClickShow()
+    {
+        UIViewSwitcher.SetState(name);
+    }
+
+    /// <summary>
     /// Hides the view: its close button calls this.
     /// </summary>
     public void OnClickClose()

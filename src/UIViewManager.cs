@@ -24,6 +24,12 @@ public static class UIViewManager
             }
             return view;
         }
+        view = InScene(name);
+        if (view != null)
+        {
+            views[name] = view;
+            return view;
+        }
         GameObject prefab = Resources.Load<GameObject>("views/" + name);
         if (prefab == null)
         {
@@ -38,6 +44,40 @@ public static class UIViewManager
         view = go.GetComponent<UIView>() ?? go.AddComponent<UIView>();
         views[name] = view;
         return view;
+    }
+
+    /// <summary>
+    /// A view of the scene by that name, hidden ones too.
+    /// </summary>
+    static UIView InScene(string name)
+    {
+        foreach (GameObject root in Engine.Roots())
+        {
+            foreach (UIView view in root.GetComponentsInChildren<UIView>(true))
+            {
+                if (view.name == name)
+                {
+                    return view;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The shown views whose names start with the prefix.
+    /// </summary>
+    public static List<string> ShownWith(string prefix)
+    {
+        List<string> names = new List<string>();
+        foreach (KeyValuePair<string, UIView> pair in views)
+        {
+            if (pair.Key.StartsWith(prefix) && pair.Value != null && pair.Value.gameObject.activeSelf)
+            {
+                names.Add(pair.Key);
+            }
+        }
+        return names;
     }
 
     /// <summary>

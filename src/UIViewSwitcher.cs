@@ -36,8 +36,23 @@ public static class UIViewSwitcher
         view.stateTransform[0].callAfterEnterState.Invoke();
     }
 
+    /// <summary>
+    /// Sets a state of a group of views ("Account.Login" of "Account"): showing it hides the
+    /// group's other views.
+    /// </summary>
     public static void SetState(string name, ViewState state = ViewState.Show, object data = null, bool isCache = true, bool isAsync = false, bool isTop = false, Action<GameObject> onLoaded = null)
     {
+        int dot = name.IndexOf('.');
+        if (state == ViewState.Show && dot > 0)
+        {
+            foreach (string other in UIViewManager.ShownWith(name.Substring(0, dot + 1)))
+            {
+                if (other != name)
+                {
+                    Hide(other);
+                }
+            }
+        }
         LoadToState(null, name, state, data, isCache, isAsync, isTop, onLoaded);
     }
 

@@ -24,8 +24,7 @@ namespace GameServer
                 Console.Error.WriteLine("usage: GameServer --state FILE [--settings FILE]");
                 return 2;
             }
-            JsonNode s = JsonNode.Parse(File.ReadAllText(settings));
-            using (Servers servers = new Servers(state, (int)s["WORLD_PORT"], new Uri((string)s["env"]["t"]["authURL"]).Port))
+            using (Servers servers = Servers.OnSettings(state, settings))
             {
                 Console.WriteLine("socket 127.0.0.1:" + servers.SocketPort + "  http 127.0.0.1:" + servers.HttpPort);
                 Thread.Sleep(Timeout.Infinite);

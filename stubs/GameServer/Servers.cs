@@ -42,6 +42,13 @@ namespace GameServer
             Accept(http, ServeHttp);
         }
 
+        /// <summary>The servers on the ports of the game's settings file.</summary>
+        public static Servers OnSettings(string statePath, string settingsPath)
+        {
+            JsonNode s = JsonNode.Parse(File.ReadAllText(settingsPath));
+            return new Servers(statePath, (int)s["WORLD_PORT"], new Uri((string)s["env"]["t"]["authURL"]).Port);
+        }
+
         public int SocketPort
         {
             get { return ((IPEndPoint)socket.LocalEndpoint).Port; }

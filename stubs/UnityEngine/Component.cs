@@ -251,7 +251,10 @@ namespace UnityEngine
                 return false;
             try
             {
-                m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
+                var ps = m.GetParameters();
+                if (ps.Length == 1 && arg is GameObject go && typeof(Component).IsAssignableFrom(ps[0].ParameterType))
+                    arg = go.GetComponent(ps[0].ParameterType);
+                m.Invoke(target, ps.Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {

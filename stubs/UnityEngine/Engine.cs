@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
-        static string pendingScene;
+        static readonly List<string> pendingScenes = new List<string>();
 
         /// <summary>Every exception that a message, Invoke or coroutine threw, as Unity logs them.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -33,7 +33,7 @@ namespace UnityEngine
             coroutines.Clear();
             destroyQueue.Clear();
             Exceptions.Clear();
-            pendingScene = null;
+            pendingScenes.Clear();
             AssetsPath = Path.GetFullPath(assetsPath);
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = Path.GetFullPath(dataPath);
@@ -71,7 +71,7 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
-            if (pendingScene != null)
+            if (pendingScenes.Count > 0)
                 SwitchScene();
             Time.Advance(FrameTime);
             StartPending();
@@ -225,20 +225,25 @@ namespace UnityEngine
                 }
         }
 
-        // Scenes: a load takes effect at the start of the next frame.
+        // Scenes: a load takes effect at the start of the next frame; an additive one ("+name") keeps
+        // the scenes loaded.
         internal static void QueueScene(string name)
         {
-            pendingScene = name;
+            pendingScenes.Add(name);
         }
 
         static void SwitchScene()
         {
-            var name = pendingScene;
-            pendingScene = null;
-            foreach (var go in Roots())
-                if (!go.persistent)
-                    go.DestroyNow();
-            SceneManagement.SceneManager.Build(name);
+            var names = pendingScenes.ToArray();
+            pendingScenes.Clear();
+            foreach (var name in names)
+            {
+                if (!name.StartsWith("+"))
+                    foreach (var go in Roots())
+                        if (!go.persistent)
+                            go.DestroyNow();
+                SceneManagement.SceneManager.Build(name);
+            }
         }
     }
 }

@@ -159,14 +159,20 @@ namespace UnityEngine
                 return System.Convert.ChangeType(v.ValueKind == JsonValueKind.True ? true : v.ValueKind == JsonValueKind.False ? (object)false : v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
                 return Reference(v.GetString(), type, top);
-            if (typeof(Events.UnityEvent).IsAssignableFrom(type))
+            if (typeof(Events.UnityEventBase).IsAssignableFrom(type))
             {
-                // Persistent calls: "@Path>Method" sends Method to the components at Path.
-                var ev = (Events.UnityEvent)Activator.CreateInstance(type, true);
+                // Persistent calls: "@Path>Method" sends Method to a component at Path;
+                // "@Path>Method>@ArgPath" passes the object at ArgPath (or its component) as the argument.
+                var ev = (Events.UnityEventBase)Activator.CreateInstance(type, true);
                 foreach (var x in v.EnumerateArray())
                 {
                     var parts = x.GetString().Split('>');
-                    ev.calls.Add(new Events.PersistentCall { target = (GameObject)Reference(parts[0], typeof(GameObject), top), method = parts[1] });
+                    ev.calls.Add(new Events.PersistentCall
+                    {
+                        target = (GameObject)Reference(parts[0], typeof(GameObject), top),
+                        method = parts[1],
+                        argument = parts.Length > 2 ? (GameObject)Reference(parts[2], typeof(GameObject), top) : null
+                    });
                 }
                 return ev;
             }

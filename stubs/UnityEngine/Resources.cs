@@ -80,6 +80,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public enum LoadSceneMode
+    {
+        Single,
+        Additive
+    }
+
     public struct Scene
     {
         public string name { get; internal set; }
@@ -98,6 +104,15 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string name)
         {
             Engine.QueueScene(name);
+        }
+
+        /// <summary>An additive load builds the scene beside the loaded ones, at the next frame.</summary>
+        public static void LoadScene(string name, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single)
+                LoadScene(name);
+            else
+                Engine.QueueScene("+" + name);
         }
 
         /// <summary>Loads in the next frame, once allowSceneActivation is true.</summary>
@@ -121,10 +136,13 @@ namespace UnityEngine.SceneManagement
 
         internal static void Build(string name)
         {
+            bool additive = name.StartsWith("+");
+            name = name.TrimStart('+');
             var file = Path.Combine(Engine.AssetsPath, "Scenes", name + ".json");
             if (!File.Exists(file))
                 throw new ArgumentException("Scene '" + name + "' couldn't be loaded: no " + file);
-            active = name;
+            if (!additive)
+                active = name;
             Layout.LoadScene(file);
         }
     }

@@ -8,18 +8,37 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
 
     /// <summary>A call set in a layout: a method by name ("Method", or "Type.Method") of one of the
-    /// target's components, the first that has it.</summary>
+    /// target's components, the first that has it, with an object as its argument if one is set.</summary>
     [Serializable]
     public class PersistentCall
     {
         public GameObject target;
         public string method;
+        public GameObject argument;
     }
 
     [Serializable]
-    public class UnityEvent
+    public class UnityEventBase
     {
         public List<PersistentCall> calls = new List<PersistentCall>();
+
+        /// <summary>Runs the layout's calls; one with no argument of its own gets the event's.</summary>
+        protected void InvokeCalls(object arg)
+        {
+            foreach (var c in calls)
+                if (c.target)
+                {
+                    var parts = c.method.Split('.');
+                    foreach (var m in c.target.GetComponents<MonoBehaviour>())
+                        if ((parts.Length == 1 || m.GetType().Name == parts[0]) && Messages.Send(m, parts[parts.Length - 1], c.argument != null ? c.argument : arg))
+                            break;
+                }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
         [NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call)
@@ -34,21 +53,14 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (var c in calls)
-                if (c.target)
-                {
-                    var parts = c.method.Split('.');
-                    foreach (var m in c.target.GetComponents<MonoBehaviour>())
-                        if ((parts.Length == 1 || m.GetType().Name == parts[0]) && Messages.Send(m, parts[parts.Length - 1]))
-                            break;
-                }
+            InvokeCalls(null);
             foreach (var l in listeners.ToArray())
                 l();
         }
     }
 
     [Serializable]
-    public class UnityEvent<T>
+    public class UnityEvent<T> : UnityEventBase
     {
         [NonSerialized] readonly List<Action<T>> listeners = new List<Action<T>>();
 
@@ -64,6 +76,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T arg)
         {
+            InvokeCalls(arg);
             foreach (var l in listeners.ToArray())
                 l(arg);
         }
@@ -110,6 +123,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
+        [Serializable]
         public class SubmitEvent : Events.UnityEvent<string>
         {
         }
@@ -120,6 +134,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
+        [Serializable]
         public class ToggleEvent : Events.UnityEvent<bool>
         {
         }
@@ -154,6 +169,7 @@ namespace UnityEngine.UI
             public string text;
         }
 
+        [Serializable]
         public class DropdownEvent : Events.UnityEvent<int>
         {
         }
