@@ -165,12 +165,12 @@ namespace GameServer
                 {
                     case "User2.login":
                         if (user == null || (string)user["password"] != q["password"])
-                            return Err("wrong account or password");
+                            return user == null ? Err("no such account", 1003) : Err("wrong password", 1004);
                         return Session(name, user);
                     case "User2.register":
                     case "User2.register2":
                         if (user != null)
-                            return Err("the account exists");
+                            return Err("the account exists", 1009);
                         return Session(name, Add(accounts, name, q["password"], q["mobile"]));
                     case "User2.register1":
                         string password = Random.Shared.Next(100000, 1000000).ToString();
@@ -182,16 +182,16 @@ namespace GameServer
                         return reply;
                     case "User2.token":
                     case "User2.token3":
-                        return user == null ? Err("no such account") : new JsonObject();
+                        return user == null ? Err("no such account", 1003) : new JsonObject();
                     case "User2.resetPass":
                         if (user == null)
-                            return Err("no such account");
+                            return Err("no such account", 1003);
                         user["password"] = q["password"];
                         Save();
                         return new JsonObject();
                     case "User2.boundMobile":
                         if (user == null || (string)user["password"] != q["password"])
-                            return Err("wrong account or password");
+                            return user == null ? Err("no such account", 1003) : Err("wrong password", 1004);
                         user["mobile"] = q["mobile"];
                         Save();
                         return new JsonObject();
@@ -201,9 +201,11 @@ namespace GameServer
             }
         }
 
-        static JsonObject Err(string msg)
+        /// <summary>A refusal with the account service's code for it (1003 no such account, 1004 wrong
+        /// password, 1009 the account exists).</summary>
+        static JsonObject Err(string msg, int code)
         {
-            return new JsonObject { ["err"] = msg, ["code"] = 1 };
+            return new JsonObject { ["err"] = msg, ["code"] = code };
         }
 
         static JsonObject Session(string name, JsonObject user)

@@ -23,6 +23,35 @@ namespace Game.Tests
                 Host.LoadScene(scene);
         }
 
+        /// <summary>The cover scene, the start of the game, with the stand-in servers on the settings'
+        /// ports answering from a copy of the sample state, and the sample player's rows.</summary>
+        public static World Cover(out GameServer.Servers servers)
+        {
+            var world = new World();
+            var data = Application.persistentDataPath;
+            var root = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..");
+            File.Copy(Path.Combine(root, "stubs", "GameServer", "sample-state.json"), Path.Combine(data, "state.json"));
+            Host.InsertRows(Path.Combine(data, "game.db"), Path.Combine(root, "Assets", "StreamingAssets", "schema.sql"), Path.Combine(root, "play", "sample-rows.sql"));
+            servers = GameServer.Servers.OnSettings(Path.Combine(data, "state.json"), Path.Combine(root, "Assets", "StreamingAssets", "settings.json"));
+            world.Host.RealTime = true;
+            LanguageKit.Lang = "zh_hans";
+            // A new start of the game: what an earlier test's session left in the statics goes.
+            Server.SocketServer.Reset();
+            GameVO.status = GameVO.GameStatus.OutWorld;
+            VelvaRaSDK.isLogin = false;
+            world.Host.LoadScene("cover");
+            world.WaitFor(() => Find("UI/Main/Cover/Account.Init")?.activeInHierarchy == true);
+            return world;
+        }
+
+        /// <summary>Runs frames in real time, while replies come in, until the condition holds.</summary>
+        public void WaitFor(Func<bool> condition, float seconds = 10)
+        {
+            for (int i = 0; i < seconds * 10 && !condition(); i++)
+                Run("wait 0.1");
+            Assert.True(condition());
+        }
+
         public void Run(params string[] commands)
         {
             foreach (var c in commands)
