@@ -48,5 +48,43 @@ namespace Game.Tests
                 Assert.Empty(World.Find<Dropdown>(Init + "Accounts").options);
             }
         }
+
+        [Fact]
+        public void GuestLoginSavesTheMadeAccount()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "Guest");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                Assert.Equal("guest100002", World.Find<Dropdown>(Init + "Accounts").options[0].text);
+                Assert.Contains("guest100002", System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "state.json")));
+            }
+        }
+
+        [Fact]
+        public void RegisterChecksEachFieldAndTheAgreementThenEnters()
+        {
+            const string Reg = "UI/Main/Cover/Account.Register/";
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "Register", "type " + Reg + "Account ab");
+                Assert.Contains("账号至少4位", World.Find<Text>(Reg + "Reminder0").text);
+                world.Run("type " + Reg + "Account player1");
+                world.WaitFor(() => World.Find<Text>(Reg + "Reminder0").text.Contains("1009") || World.Find<Text>(Reg + "Reminder0").text.Contains("exists"));
+                world.Run("type " + Reg + "Account newbie");
+                world.WaitFor(() => World.Find<Text>(Reg + "Reminder0").text == "账号可用");
+                world.Run("type " + Reg + "Password 12345");
+                Assert.Contains("密码至少6位", World.Find<Text>(Reg + "Reminder1").text);
+                world.Run("type " + Reg + "Password 123456", "type " + Reg + "Password2 123457", "click " + Reg + "Submit");
+                Assert.Equal("两次密码不一致", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("type " + Reg + "Password2 123456", "click " + Reg + "Agree", "click " + Reg + "Submit");
+                Assert.Equal("请同意用户协议", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("click " + Reg + "Agree", "click " + Reg + "Submit");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                Assert.True(SDK.Instance.getHistory().ContainsKey("newbie"));
+            }
+        }
     }
 }
