@@ -626,7 +626,7 @@ public class Cover : MonoBehaviour
         string account = inputsForgetPwd[0].text;
         string code = inputsForgetPwd[1].text;
         string pwd = inputsForgetPwd[2].text;
-        if (account.Length < 6)
+        if (account.Length < 4)
         {
             DataPort.tip.ViewSys(LanguageCoverData.GetCover(64),false);
             return;
@@ -699,7 +699,7 @@ public class Cover : MonoBehaviour
         else
         {
             ViewCheck(forgetPwdChecks[1], true, 2);
-            forgetPwdReminders[0].text = string.Empty;
+            forgetPwdReminders[1].text = string.Empty;
             SDK.Instance.CheckToken(inputsForgetPwd[0].text, inputsForgetPwd[1].text, () =>
             {
                 forgetPwdReminders[1].text = LanguageCoverData.GetCover(69);
@@ -721,7 +721,7 @@ public class Cover : MonoBehaviour
 
     public void OnInputCheckForgetPwdPassword()
     {
-        if (inputsForgetPwd[2].text.Length < 4)
+        if (inputsForgetPwd[2].text.Length < 6)
         {
             forgetPwdReminders[2].text = "<color=red>" + LanguageCoverData.GetCover(55) + "</color>";
             ViewCheck(forgetPwdChecks[2], true, 1);
@@ -1195,7 +1195,7 @@ public class Cover : MonoBehaviour
         else
         {
             ViewCheck(register2Checks[1], true, 2);
-            register2Reminders[0].text = string.Empty;
+            register2Reminders[1].text = string.Empty;
             SDK.Instance.CheckToken2(inputsRegister2[0].text, inputsRegister2[1].text, () =>
             {
                 register2Reminders[1].text = LanguageCoverData.GetCover(69);
@@ -1368,7 +1368,7 @@ public class Cover : MonoBehaviour
         else
         {
             ViewCheck(boundMobileChecks[1], true, 2);
-            boundMobileReminders[0].text = string.Empty;
+            boundMobileReminders[1].text = string.Empty;
             SDK.Instance.CheckToken2(boundMobileInputs[0].text, boundMobileInputs[1].text, () =>
             {
                 boundMobileReminders[1].text = LanguageCoverData.GetCover(69);

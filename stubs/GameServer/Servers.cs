@@ -180,8 +180,9 @@ namespace GameServer
                         JsonObject reply = Session(name, user);
                         reply["password"] = password;
                         return reply;
-                    case "User2.checkName":
                     case "User2.checkName2":
+                        return user == null ? Err("no such account", 1003) : new JsonObject();
+                    case "User2.checkName":
                     case "User2.checkMobile":
                         return user == null ? new JsonObject() : Err("the account exists", 1009);
                     case "User2.token":

@@ -86,5 +86,32 @@ namespace Game.Tests
                 Assert.True(SDK.Instance.getHistory().ContainsKey("newbie"));
             }
         }
+
+        [Fact]
+        public void ForgottenPasswordSendsACodeCountsDownAndResetsWithTheChecksAgreeing()
+        {
+            const string Pwd = "UI/Main/Cover/Account.ForgetPwd/";
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "Forget", "type " + Pwd + "Account player1", "click " + Pwd + "SendCode");
+                world.WaitFor(() => World.Find<Text>(Pwd + "SendCode/Label").text.EndsWith("秒后重发"));
+                Assert.False(World.Find<Button>(Pwd + "SendCode").interactable);
+                world.Run("wait 2");
+                Assert.StartsWith("58", World.Find<Text>(Pwd + "SendCode/Label").text);
+                world.Run("type " + Pwd + "Account player1", "type " + Pwd + "Password 1234");
+                Assert.Contains("密码至少6位", World.Find<Text>(Pwd + "Reminder2").text);
+                world.Run("type " + Pwd + "Code 1234");
+                world.WaitFor(() => World.Find<Text>(Pwd + "Reminder1").text == "验证码正确");
+                Assert.Equal("账号存在", World.Find<Text>(Pwd + "Reminder0").text);
+                world.Run("type " + Pwd + "Account ab12", "click " + Pwd + "Submit");
+                Assert.Equal("密码至少6位", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("type " + Pwd + "Password 654321", "click " + Pwd + "Submit");
+                world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "用户不存在!");
+                world.Run("type " + Pwd + "Account player1", "click " + Pwd + "Submit");
+                world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "密码已重置");
+                Assert.Equal("654321", World.Find<InputField>(Init + "Password").text);
+            }
+        }
     }
 }
