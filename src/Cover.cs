@@ -270,7 +270,7 @@ public class Cover : MonoBehaviour
     public void onDropDownChanged()
     {
         inputsLogin[0].text = dropDownAccount.captionText.text;
-        inputsLogin[1].text = SDK.Instance.getHistory()[dropDownAccount.captionText.text];
+        inputsLogin[1].text = SDK.Instance.getHistory().GetValueOrDefault(dropDownAccount.captionText.text, "");
     }
 
     void onInputLoginClicked(GameObject go)
@@ -283,7 +283,7 @@ public class Cover : MonoBehaviour
         if (inputsLogin[0].text.Equals(""))
         {
             inputsLogin[0].text = dropDownAccount.captionText.text;
-            inputsLogin[1].text = SDK.Instance.getHistory()[dropDownAccount.captionText.text];
+            inputsLogin[1].text = SDK.Instance.getHistory().GetValueOrDefault(dropDownAccount.captionText.text, "");
         }
     }
 

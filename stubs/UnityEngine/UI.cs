@@ -193,6 +193,8 @@ namespace UnityEngine.UI
                 if (m_Value == value)
                     return;
                 m_Value = value;
+                if (captionText != null && options.Count > 0)
+                    captionText.text = options[value].text;
                 onValueChanged.Invoke(value);
             }
         }

@@ -113,5 +113,30 @@ namespace Game.Tests
                 Assert.Equal("654321", World.Find<InputField>(Init + "Password").text);
             }
         }
+
+        [Fact]
+        public void SavedAccountsCanBePickedChangedAndRemoved()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "Guest");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                string guestPassword = World.Find<InputField>(Init + "Password").text;
+                world.Run("click UI/Main/Cover/Account.Start/Change");
+                Assert.True(Shown("UI/Main/Cover/Account.Init"));
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Change", "choose " + Init + "Accounts 1");
+                Assert.Equal("guest100002", World.Find<InputField>(Init + "Account").text);
+                Assert.Equal(guestPassword, World.Find<InputField>(Init + "Password").text);
+                world.Run("click " + Init + "Remove", "click UI/Front/TipDialog/Enter");
+                Assert.Equal(new[] { "player1" }, SDK.Instance.getHistory().Keys);
+                Assert.Equal("player1", World.Find<Text>(Init + "Accounts/Caption").text);
+                world.Run("click " + Init + "Remove", "click UI/Front/TipDialog/Enter", "type " + Init + "Account ");
+                Assert.Empty(SDK.Instance.getHistory());
+                Assert.Equal("", World.Find<InputField>(Init + "Password").text);
+            }
+        }
     }
 }
