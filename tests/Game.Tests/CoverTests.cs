@@ -138,5 +138,49 @@ namespace Game.Tests
                 Assert.Equal("", World.Find<InputField>(Init + "Password").text);
             }
         }
+
+        [Fact]
+        public void RegisterByMobileChecksTheNumberCountsDownTheCodeAndEntersTheServerList()
+        {
+            const string Reg = "UI/Main/Cover/Account.Register2/";
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "RegisterMobile", "type " + Reg + "Mobile 1234", "click " + Reg + "SendCode");
+                Assert.Contains("请输入正确的手机号", World.Find<Text>(Reg + "Reminder0").text);
+                Assert.Equal("请输入正确的手机号", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("type " + Reg + "Mobile 13800000001");
+                world.WaitFor(() => World.Find<Text>(Reg + "Reminder0").text.Contains("the account exists"));
+                world.Run("type " + Reg + "Mobile 13900000009", "click " + Reg + "SendCode");
+                world.WaitFor(() => World.Find<Text>(Reg + "SendCode/Label").text == "60秒后重发");
+                Assert.Equal("手机号可用", World.Find<Text>(Reg + "Reminder0").text);
+                world.Run("type " + Reg + "Code 1234", "type " + Reg + "Password 123456", "type " + Reg + "Password2 123455");
+                world.WaitFor(() => World.Find<Text>(Reg + "Reminder1").text == "验证码正确");
+                Assert.Contains("两次密码不一致", World.Find<Text>(Reg + "Reminder3").text);
+                world.Run("type " + Reg + "Password2 123456", "click " + Reg + "Submit");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                Assert.Equal("123456", SDK.Instance.getHistory()["13900000009"]);
+            }
+        }
+
+        [Fact]
+        public void BindingAMobileNeedsASavedAccountAndSavesTheNumber()
+        {
+            const string Bind = "UI/Main/Cover/Account.BoundMobile/";
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("click " + Init + "Bind", "type " + Bind + "Mobile 13900000008", "type " + Bind + "Code 1234", "click " + Bind + "Submit");
+                Assert.Equal("请先登录账号", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("click " + Bind + "Back", "type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Change", "click " + Init + "Bind", "type " + Bind + "Mobile 13900000008");
+                world.WaitFor(() => World.Find<Text>(Bind + "Reminder0").text == "手机号可用");
+                world.Run("type " + Bind + "Code 1234", "click " + Bind + "Submit");
+                world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "手机绑定成功");
+                Assert.Equal("123456", SDK.Instance.getHistory()["13900000008"]);
+                Assert.Equal("player1", World.Find<InputField>(Init + "Account").text);
+            }
+        }
     }
 }
