@@ -182,5 +182,29 @@ namespace Game.Tests
                 Assert.Equal("player1", World.Find<InputField>(Init + "Account").text);
             }
         }
+
+        [Fact]
+        public void TheNoticeOpensByHandAndByItselfOnTheDaysSecondLoginAndTheDeclarationOpensItsPage()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                var printed = new System.IO.StringWriter();
+                var console = System.Console.Out;
+                System.Console.SetOut(printed);
+                world.Run("click " + Init + "Declare");
+                System.Console.SetOut(console);
+                Assert.Contains("OpenURL http://127.0.0.1:17351/declare", printed.ToString());
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                Assert.Null(World.Find("UI/Main/Notice"));
+                world.Run("click UI/Main/Cover/Account.Start/Notice");
+                Assert.True(Shown("UI/Main/Notice"));
+                world.Run("click UI/Main/Notice/Close");
+                Assert.False(Shown("UI/Main/Notice"));
+                world.Run("click UI/Main/Cover/Account.Start/Change", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Notice"));
+            }
+        }
     }
 }
