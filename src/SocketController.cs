@@ -644,7 +644,7 @@ public class SocketController : IAPIFlow
     /// </summary>
     public static void Close()
     {
-
+        SocketServer.Close();
     }
     //出错
     public void onAPIErr()

@@ -183,7 +183,7 @@ namespace Server
             c.ConnectAsync(ip, port).ContinueWith(t => inbox.Enqueue(() => OnConnect(c, t.Status == TaskStatus.RanToCompletion)));
         }
 
-        static void Close()
+        public static void Close()
         {
             if (client != null)
                 client.Dispose();

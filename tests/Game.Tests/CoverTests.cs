@@ -1,3 +1,4 @@
+using Server;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -204,6 +205,38 @@ namespace Game.Tests
                 Assert.False(Shown("UI/Main/Notice"));
                 world.Run("click UI/Main/Cover/Account.Start/Change", "click " + Init + "Login");
                 world.WaitFor(() => Shown("UI/Main/Notice"));
+            }
+        }
+
+        [Fact]
+        public void ErrorRepliesShowTheirDialogsASystemErrorLogsOutAndALostConnectionIsMadeAgain()
+        {
+            var world = World.Cover(out var servers, "{\"Zone.err\":{\"err\":\"The zone is full\"},\"Zone.err1\":{\"err1\":\"Try later\"},"
+                + "\"Zone.syserr\":{\"syserr\":\"Session expired\"},\"Zone.ok\":{\"serverTime\":1000}}");
+            using (servers)
+            {
+                string seen = "";
+                servers.Drop();
+                SocketController.api("Zone.ok", null, data => seen += "ok ");
+                world.WaitFor(() => seen == "ok ");
+                SocketController.api("Zone.err", null, data => seen += "err ");
+                world.WaitFor(() => World.Find("UI/Front/TipDialogTop")?.activeSelf == true);
+                Assert.Equal("The zone is full", World.Find<Text>("UI/Front/TipDialogTop/Content").text);
+                SocketController.api("Zone.err1", null, data => seen += "err1 ");
+                world.WaitFor(() => World.Find("UI/Front/TipGoto") != null && World.Find<Text>("UI/Front/TipGoto/Info").text == "Try later");
+                SocketController.api("Zone.syserr", null, data => seen += "syserr ");
+                world.WaitFor(() => World.Find("UI/Front/TipDialog") != null && World.Find<Text>("UI/Front/TipDialog/Content").text == "Session expired");
+                Assert.Equal("ok ", seen);
+                Assert.False(SocketServer.connected);
+                world.Run("click UI/Front/TipDialog/Back");
+                Assert.True(World.Find("UI/Front/TipDialog").activeSelf);
+                world.Run("click UI/Front/TipDialog/Enter");
+                world.WaitFor(() => Shown(Init));
+                SocketController.showLoading();
+                world.Run("wait 2");
+                Assert.True(SocketController.loadingStatus());
+                SocketController.hideLoading();
+                Assert.False(SocketController.loadingStatus());
             }
         }
     }
