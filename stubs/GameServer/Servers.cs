@@ -143,7 +143,7 @@ namespace GameServer
                 {
                 }
                 string body = uri.AbsolutePath.EndsWith("/pay")
-                    ? "{\"err\":\"unpaid\",\"code\":0}"
+                    ? "{\"err\":\"unpaid\",\"msg\":\"unpaid\",\"code\":0}"
                     : Account(HttpUtility.ParseQueryString(uri.Query)).ToJsonString();
                 byte[] data = Encoding.UTF8.GetBytes(body);
                 stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: "

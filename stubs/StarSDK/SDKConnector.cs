@@ -18,10 +18,10 @@ namespace com.pelsalio.starsdk
         public static string openid;
         public static string sessionkey;
 
-        /// <summary>False: no platform SDK is behind this connector.</summary>
+        /// <summary>True: purchases go through this connector, whose billing never takes payment.</summary>
         public bool IsSDK
         {
-            get { return false; }
+            get { return true; }
         }
 
         /// <summary>False: the SDK has no login screen, and the game's own accounts are used.</summary>

@@ -239,5 +239,20 @@ namespace Game.Tests
                 Assert.False(SocketController.loadingStatus());
             }
         }
+
+        [Fact]
+        public void BuyingAsksThePayUrlForAnOrderAndReportsThatItIsUnpaid()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                bool answered = false;
+                VelvaRaSDK.Instance.pay(1, "fp1", "6.00", "60 diamonds", "Diamonds", msg => answered = true, (sdk, id) => answered = true);
+                world.WaitFor(() => World.Find("UI/Front/TipDialog") != null && World.Find("UI/Front/TipDialog").activeSelf);
+                Assert.Equal("payerr:unpaid", World.Find<Text>("UI/Front/TipDialog/Content").text);
+                Assert.False(VelvaRaSDK.isPaying);
+                Assert.False(answered);
+            }
+        }
     }
 }

@@ -30,7 +30,6 @@ namespace Game.Tests
             GameObject go = new GameObject("VelvaRaSDK");
             Receiver receiver = go.AddComponent<Receiver>();
             SDKConnector sdk = go.AddComponent<SDKConnector>();
-            Assert.False(sdk.IsSDK);
             Assert.False(sdk.IsShowSDKLogin);
 
             sdk.StarSDKInit("InitSucceed", "LogoutSucceed", "doExit");
