@@ -1,5 +1,5 @@
 // The host's part of the engine: loads a scene, runs the frame loop and carries out typed commands,
-// one a line (show, click, hold, drag, type, choose, wait, quit). play and the tests both drive it.
+// one a line (show, click, hold, drag, type, choose, pause, resume, wait, quit). play and the tests both drive it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -88,6 +88,10 @@ namespace Play
                         var field = Component<InputField>(FindPath(rest, out var text));
                         field.text = text;
                         field.onEndEdit.Invoke(text);
+                        break;
+                    case "pause":
+                    case "resume":
+                        Engine.Broadcast("OnApplicationPause", args[0] == "pause");
                         break;
                     case "choose":
                         Component<Dropdown>(Find(Before(rest))).value = (int)Number(After(rest));

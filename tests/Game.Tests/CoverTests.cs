@@ -1,3 +1,4 @@
+using System.Linq;
 using Server;
 using UnityEngine;
 using UnityEngine.UI;
@@ -252,6 +253,25 @@ namespace Game.Tests
                 Assert.Equal("payerr:unpaid", World.Find<Text>("UI/Front/TipDialog/Content").text);
                 Assert.False(VelvaRaSDK.isPaying);
                 Assert.False(answered);
+            }
+        }
+
+        [Fact]
+        public void PausingInTheTownSetsTheRemindersAndResumingCancelsThem()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                world.WaitFor(() => World.Find("Town") != null);
+                world.Run("pause");
+                var reminders = com.pelsalio.starutil.StarUtil.Notifications;
+                Assert.Contains(reminders, n => n.id == 5 && n.seconds == 259200 && n.content == "好久不见，快回来看看吧");
+                Assert.Equal(7, reminders.Count(n => n.id >= 20 && n.id <= 26));
+                world.Run("resume");
+                Assert.Empty(com.pelsalio.starutil.StarUtil.Notifications);
             }
         }
     }
