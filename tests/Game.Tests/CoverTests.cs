@@ -274,5 +274,27 @@ namespace Game.Tests
                 Assert.Empty(com.pelsalio.starutil.StarUtil.Notifications);
             }
         }
+
+        [Fact]
+        public void TestChatsGoToTheServerOnlyWithTheirFieldsFilled()
+        {
+            const string Chat = "UI/Main/ChatTest/";
+            var world = World.Cover(out var servers, "{\"Chat.TestWorldChat\":{\"err1\":\"world\"},\"Chat.TestUserChat\":{\"err1\":\"user\"},\"Chat.TestSysChat\":{\"err1\":\"system\"}}");
+            using (servers)
+            {
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                world.WaitFor(() => World.Find("Town") != null);
+                world.Run("type " + Chat + "Msg hello", "click " + Chat + "Sys");
+                world.WaitFor(() => World.Find("UI/Front/TipGoto") != null && World.Find<Text>("UI/Front/TipGoto/Info").text == "system");
+                world.Run("click " + Chat + "World", "wait 0.5");
+                Assert.Equal("system", World.Find<Text>("UI/Front/TipGoto/Info").text);
+                world.Run("type " + Chat + "Uid 100002", "type " + Chat + "Name Ann", "click " + Chat + "User");
+                world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "user");
+                world.Run("click " + Chat + "World");
+                world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "world");
+            }
+        }
     }
 }
