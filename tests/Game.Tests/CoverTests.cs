@@ -296,5 +296,39 @@ namespace Game.Tests
                 world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "world");
             }
         }
+
+        static string LoginReply(string edit)
+        {
+            var root = System.IO.Path.Combine(System.AppContext.BaseDirectory, "..", "..", "..", "..", "..");
+            var state = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(root, "stubs", "GameServer", "sample-state.json")));
+            var reply = state["replies"]["Main.test"];
+            if (edit == "newuser")
+                reply["newuser"] = 1;
+            else
+                reply["user"]["teachID"] = 2;
+            return new System.Text.Json.Nodes.JsonObject { ["Main.test"] = reply.DeepClone() }.ToJsonString();
+        }
+
+        [Theory]
+        [InlineData("newuser")]
+        [InlineData("tutorial")]
+        public void ANewPlayerGetsTheOpeningAndAPlayerInTheTutorialItsFirstFight(string player)
+        {
+            var world = World.Cover(out var servers, LoginReply(player));
+            using (servers)
+            {
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                if (player == "newuser")
+                    world.WaitFor(() => World.Find("Opening") != null);
+                else
+                {
+                    world.WaitFor(() => GameInfo.isLoadFight);
+                    Assert.Equal(1011, ((FightStartCommon)GameInfo.fightSType.fightStartType).id);
+                }
+                Assert.Null(World.Find("Town"));
+            }
+        }
     }
 }
