@@ -11,6 +11,11 @@ public class MainController : MonoBehaviour
 {
     public static MainController instance;
 
+    /// <summary>
+    /// The copy selection's activity side was the way in: a fight returns through CopySelect.
+    /// </summary>
+    public static bool IsCopyClickAct;
+
     static readonly List<string> opened = new List<string>();
 
     void Awake()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LitJson;
 
@@ -11,6 +12,25 @@ public class Port_copy : IPort
     public User_copy GetSection(int id)
     {
         return list.Find(d => d.id == id);
+    }
+
+    /// <summary>
+    /// Every section held of a part's chapter is passed (the stage after it is reached).
+    /// </summary>
+    public bool isPassAll(int part, int chapter)
+    {
+        List<User_copy> sections = list.FindAll(d => d.chapter == chapter && d.baseData.part == part);
+        return sections.Count > 0 && sections.TrueForAll(d => GetSection(d.baseData.nextPass) != null);
+    }
+
+    /// <summary>
+    /// Asks the server to start a stage's fight.
+    /// </summary>
+    public void GoFightApi(int id, Action<JsonData> callback)
+    {
+        JsonData jsonData = new JsonData();
+        jsonData["cid"] = id;
+        SocketController.api("Copy.GoFight", jsonData, callback);
     }
 
     public void Load(JsonData json)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LitJson;
 
@@ -18,6 +19,16 @@ public class Port_copyAct : IPort
     public User_copyActNum GetCopyNumBuyChapter(int chapter)
     {
         return listNum.Find(d => d.chapter == chapter);
+    }
+
+    /// <summary>
+    /// Asks the server to start an activity stage's fight.
+    /// </summary>
+    public void GoFightApi(int id, Action<JsonData> callback)
+    {
+        JsonData jsonData = new JsonData();
+        jsonData["cid"] = id;
+        SocketController.api("CopyAct.GoFight", jsonData, callback);
     }
 
     public void Load(JsonData json)

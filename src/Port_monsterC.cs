@@ -2,13 +2,19 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// The boss copies: the bosses (user_monster) and the boss bonus record (user_monster_info). No
-/// file reads a column of their copies (user_monster_copy), so that load keeps nothing.
+/// The boss copies: the bosses (user_monster), the boss bonus record (user_monster_info) and their
+/// chapters (user_monster_copy).
 /// </summary>
 public class Port_monsterC : IPort
 {
     public User_monster_info userInfo;
     private List<User_monster> list = new List<User_monster>();
+    private List<User_monster_copy> listCopy = new List<User_monster_copy>();
+
+    public User_monster_copy GetCopyBuyChapter(int chapter)
+    {
+        return listCopy.Find(d => d.chapter == chapter);
+    }
 
     /// <summary>
     /// A boss of the book that can be activated (status 1).
@@ -30,11 +36,13 @@ public class Port_monsterC : IPort
 
     public void LoadUserCopy(JsonData json)
     {
+        JsonRow.Merge(listCopy, json, d => d.chapter);
     }
 
     public void Destroy()
     {
         userInfo = null;
         list.Clear();
+        listCopy.Clear();
     }
 }

@@ -50,6 +50,16 @@ public class Port_pet : IPort
         return list;
     }
 
+    /// <summary>
+    /// The heroes' cards, strongest (fight) first.
+    /// </summary>
+    public List<HeroPetCardSort> GetPetSort()
+    {
+        List<HeroPetCardSort> sort = list.ConvertAll(d => new HeroPetCardSort { userPet = d });
+        sort.Sort((a, b) => b.userPet.fight.CompareTo(a.userPet.fight));
+        return sort;
+    }
+
     public User_pet GetUserPetPID(int pid)
     {
         return list.Find(d => d.pid == pid);

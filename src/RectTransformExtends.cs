@@ -20,6 +20,11 @@ public static class RectTransformExtends
         rect.anchoredPosition = new Vector2(x, rect.anchoredPosition.y);
     }
 
+    public static void AddAnchorPositionY(this RectTransform rect, float y)
+    {
+        rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y + y);
+    }
+
     /// <summary>
     /// Removes every child.
     /// </summary>

@@ -6,4 +6,18 @@ public class TowerUI : MonoBehaviour
     {
         public User_pet pvo;
     }
+
+    /// <summary>
+    /// The tower's formation panel.
+    /// </summary>
+    public class TowerFormation
+    {
+        /// <summary>
+        /// Opens the formation panel (view TowerFormation) under the parent.
+        /// </summary>
+        public static void ShowTowerFormat(Transform parent)
+        {
+            MainController.OpenUI("TowerFormation", parent);
+        }
+    }
 }

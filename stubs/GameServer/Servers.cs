@@ -25,6 +25,9 @@ namespace GameServer
         readonly TcpListener http;
         readonly List<TcpClient> clients = new List<TcpClient>();
 
+        /// <summary>Each request the socket server has had, as it came in.</summary>
+        public readonly List<JsonNode> Received = new List<JsonNode>();
+
         /// <summary>
         /// Answers from the state file: "accounts" (name: password, uid, mobile), "servers" (each
         /// given this server's address) and "replies" (the data for each request name, Main.test's
@@ -105,6 +108,8 @@ namespace GameServer
                 while ((line = reader.ReadLine()) != null)
                 {
                     JsonNode request = JsonNode.Parse(line);
+                    lock (Received)
+                        Received.Add(request);
                     JsonObject reply = new JsonObject();
                     reply["id"] = request["id"].DeepClone();
                     reply["data"] = Answer((string)request["api"]);

@@ -90,6 +90,11 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public Material material;
 
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
         public virtual void SetVerticesDirty()
         {
         }

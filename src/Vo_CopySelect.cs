@@ -1,0 +1,12 @@
+/// <summary>
+/// What the copy selection (CopySelect) opens on.
+/// </summary>
+public class Vo_CopySelect
+{
+    public OrderActivCopyVo orderActiv;
+
+    public Vo_CopySelect(OrderActivCopyVo orderActiv)
+    {
+        this.orderActiv = orderActiv;
+    }
+}
