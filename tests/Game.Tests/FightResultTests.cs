@@ -68,8 +68,6 @@ namespace Game.Tests
             var world = InTown(out var servers);
             using (servers)
             {
-                World.Rows("base_copy", "id,name,type,part,nextPass,fid", new object[] { 1011, "Wood", 1, 1, 1012, 9 });
-                World.Rows("base_fight", "id,data", new object[] { 9, "[{\"wave\":[{\"enemys\":[]}]}]" });
                 GameInfo.fightSType = new FightStartType();
                 GameInfo.fightSType.Init(new FightStartCommon { id = 1011, data = DataPort.copy.GetSection(1011) });
                 GameInfo.isLoadFight = false;
@@ -79,7 +77,7 @@ namespace Game.Tests
                     world.Run("wait 0.02");
                 Assert.Equal("1011", Sent(servers, "Copy.GoFight")["parms"]["cid"].ToString());
                 Assert.True(GameInfo.isLoadFight, "not loaded");
-                Assert.Equal("Wood", GameInfo.fightSType.fightStartCommon.name);
+                Assert.Equal("Forest Road", GameInfo.fightSType.fightStartCommon.name);
             }
         }
 
