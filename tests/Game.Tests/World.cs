@@ -42,6 +42,7 @@ namespace Game.Tests
             Server.SocketServer.Reset();
             GameVO.status = GameVO.GameStatus.OutWorld;
             VelvaRaSDK.isLogin = false;
+            GameInfo.isLoadFight = false;
             world.Host.LoadScene("cover");
             world.WaitFor(() => Find("UI/Main/Cover/Account.Init")?.activeInHierarchy == true);
             return world;
