@@ -1,38 +1,7 @@
-using System.Collections.Generic;
-using SimpleSQL;
-
 /// <summary>
-/// A stage of the activity copies (base_copyActivity): its name, scene, part, the stage after it, the power advised, its star missions
-/// ("1,2,3") and its fight data (fid).
+/// A stage of the activity copies (base_copyActivity): the same columns as a stage of the copies
+/// (Base_copy), in its own table.
 /// </summary>
-public class Base_copyActivity
+public class Base_copyActivity : Base_copy
 {
-    [PrimaryKey]
-    public int id { get; set; }
-
-    public string name { get; set; }
-
-    public string scene { get; set; }
-
-    public int type { get; set; }
-
-    public int part { get; set; }
-
-    public int nextPass { get; set; }
-
-    public int fightAdvice { get; set; }
-
-    public string starMission { get; set; }
-
-    public int fid { get; set; }
-
-    public List<int> listStarMission
-    {
-        get { return new List<int>(System.Array.ConvertAll((starMission ?? string.Empty).ToArray(',', true, true), int.Parse)); }
-    }
-
-    public Base_fight fData
-    {
-        get { return Singleton.Instance.DBH.GetBaseData<Base_fight>(fid); }
-    }
 }
