@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using Server;
 using UnityEngine;
 using UnityEngine.UI;
@@ -212,8 +213,13 @@ namespace Game.Tests
         [Fact]
         public void ErrorRepliesShowTheirDialogsASystemErrorLogsOutAndALostConnectionIsMadeAgain()
         {
-            var world = World.Cover(out var servers, "{\"Zone.err\":{\"err\":\"The zone is full\"},\"Zone.err1\":{\"err1\":\"Try later\"},"
-                + "\"Zone.syserr\":{\"syserr\":\"Session expired\"},\"Zone.ok\":{\"serverTime\":1000}}");
+            var world = World.Cover(out var servers, replies =>
+            {
+                replies["Zone.err"] = new JsonObject { ["err"] = "The zone is full" };
+                replies["Zone.err1"] = new JsonObject { ["err1"] = "Try later" };
+                replies["Zone.syserr"] = new JsonObject { ["syserr"] = "Session expired" };
+                replies["Zone.ok"] = new JsonObject { ["serverTime"] = 1000 };
+            });
             using (servers)
             {
                 string seen = "";
@@ -279,7 +285,12 @@ namespace Game.Tests
         public void TestChatsGoToTheServerOnlyWithTheirFieldsFilled()
         {
             const string Chat = "UI/Main/ChatTest/";
-            var world = World.Cover(out var servers, "{\"Chat.TestWorldChat\":{\"err1\":\"world\"},\"Chat.TestUserChat\":{\"err1\":\"user\"},\"Chat.TestSysChat\":{\"err1\":\"system\"}}");
+            var world = World.Cover(out var servers, replies =>
+            {
+                replies["Chat.TestWorldChat"] = new JsonObject { ["err1"] = "world" };
+                replies["Chat.TestUserChat"] = new JsonObject { ["err1"] = "user" };
+                replies["Chat.TestSysChat"] = new JsonObject { ["err1"] = "system" };
+            });
             using (servers)
             {
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
@@ -297,24 +308,18 @@ namespace Game.Tests
             }
         }
 
-        static string LoginReply(string edit)
-        {
-            var root = System.IO.Path.Combine(System.AppContext.BaseDirectory, "..", "..", "..", "..", "..");
-            var state = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(root, "stubs", "GameServer", "sample-state.json")));
-            var reply = state["replies"]["Main.test"];
-            if (edit == "newuser")
-                reply["newuser"] = 1;
-            else
-                reply["user"]["teachID"] = 2;
-            return new System.Text.Json.Nodes.JsonObject { ["Main.test"] = reply.DeepClone() }.ToJsonString();
-        }
-
         [Theory]
         [InlineData("newuser")]
         [InlineData("tutorial")]
         public void ANewPlayerGetsTheOpeningAndAPlayerInTheTutorialItsFirstFight(string player)
         {
-            var world = World.Cover(out var servers, LoginReply(player));
+            var world = World.Cover(out var servers, replies =>
+            {
+                if (player == "newuser")
+                    replies["Main.test"]["newuser"] = 1;
+                else
+                    replies["Main.test"]["user"]["teachID"] = 2;
+            });
             using (servers)
             {
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");

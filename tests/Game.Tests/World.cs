@@ -24,15 +24,15 @@ namespace Game.Tests
         }
 
         /// <summary>The cover scene, the start of the game, with the stand-in servers on the settings'
-        /// ports answering from a copy of the sample state, and the sample player's rows.</summary>
-        public static World Cover(out GameServer.Servers servers, string replies = "{}")
+        /// ports answering from a copy of the sample state (its replies changed by the test, if given), and the
+        /// sample player's rows.</summary>
+        public static World Cover(out GameServer.Servers servers, Action<System.Text.Json.Nodes.JsonNode> replies = null)
         {
             var world = new World();
             var data = Application.persistentDataPath;
             var root = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..");
             var state = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "sample-state.json")));
-            foreach (var reply in System.Text.Json.Nodes.JsonNode.Parse(replies).AsObject())
-                state["replies"][reply.Key] = reply.Value.DeepClone();
+            replies?.Invoke(state["replies"]);
             File.WriteAllText(Path.Combine(data, "state.json"), state.ToJsonString());
             Host.InsertRows(Path.Combine(data, "game.db"), Path.Combine(root, "Assets", "StreamingAssets", "schema.sql"), Path.Combine(root, "play", "sample-rows.sql"));
             servers = GameServer.Servers.OnSettings(Path.Combine(data, "state.json"), Path.Combine(root, "Assets", "StreamingAssets", "settings.json"));
