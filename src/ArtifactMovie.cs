@@ -56,7 +56,7 @@ public class ArtifactMovie : MonoBehaviour
         User_copy cur = fsc.data as User_copy;
 
         // Skipped when the next pass already has an entry.
-        if (DataPort.copy.GetCopyBuyID(cur.baseData.nextPass) != null)
+        if (DataPort.copy.GetSection(cur.baseData.nextPass) != null)
         {
             return false;
         }

@@ -41,6 +41,21 @@ public class BaseISingleton<T> : MonoBehaviour where T : MonoBehaviour
         instance = this as T;
     }
 
+    /// <summary>
+    /// Keeps this as the one component of its kind, or, when another is there already, removes this
+    /// one's object and says so.
+    /// </summary>
+    protected bool CheckInstance()
+    {
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return false;
+        }
+        instance = this as T;
+        return true;
+    }
+
     protected virtual void OnDestroy()
     {
         if (instance == this)

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Effect;
+using UnityEngine;
 
 /// <summary>
 /// The fight's effects by role: the attack states of each role (by name) whose hits make effects.
@@ -10,5 +12,15 @@ public static class EffManagers
     public static void SetAtkState(string name, List<string> states)
     {
         atkStates[name] = states;
+    }
+
+    /// <summary>
+    /// Makes a registered effect at a place, under the effect manager; its owner is where it came from.
+    /// </summary>
+    public static EffectObject Create2dEffect(string id, Transform owner, Vector3 position, Quaternion rotation)
+    {
+        GameObject effect = (GameObject)Object.Instantiate(EffectManager.I.GetAsset(id), position, rotation);
+        effect.transform.SetParent(EffectManager.I.transform, true);
+        return effect.GetComponent<EffectObject>() ?? effect.AddComponent<EffectObject>();
     }
 }

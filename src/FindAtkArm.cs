@@ -2,28 +2,6 @@ using Battle.Enum;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Only Near exists, so SelectRight always picks the nearest by x distance.
-/// </summary>
-public enum SelectType
-{
-    Near
-}
-
-/// <summary>
-/// Declaration order is the priority: a lower value wins, and SetArm accepts a type only when it is
-/// not above the current one.
-/// </summary>
-public enum FindAtkArmType
-{
-    Common,//普通，最近的一个
-    Focus,//专注，最近的一个，直到攻击距离为止
-    Follow,//克，跟随被克者攻击，攻击距离被改变不被改变
-    FollowAtk,//吃人,跟随被吃者攻击
-    AtkValidTimeEnd,//攻击结束克制失效
-    Ridicule,//嘲讽，攻击指定目标
-    Help,//援助
-}
 public class FindAtkArm : MonoBehaviour
 {
     public SideStageObject listFriendSide;
@@ -41,8 +19,8 @@ public class FindAtkArm : MonoBehaviour
         curRole = GetComponent<RoleBase>();
     }
     /// <summary>
-    /// True when the requested type's value is less than or equal to the current one; Common (0)
-    /// can replace only Common.
+    /// True when the requested type's value is less than or equal to the current one; Common, the
+    /// last, can replace only Common.
     /// </summary>
     bool isCanChangeArm(FindAtkArmType type)
     {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Battle.AI;
 
 public interface IAIRole
 {

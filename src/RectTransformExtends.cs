@@ -36,6 +36,12 @@ public static class RectTransformExtends
         }
     }
 
+    public static void SetPositionY(this Transform transform, float y)
+    {
+        Vector3 p = transform.position;
+        transform.position = new Vector3(p.x, y, p.z);
+    }
+
     public static void SetLocalPositionY(this Transform transform, float y)
     {
         Vector3 p = transform.localPosition;

@@ -1,6 +1,24 @@
+using Battle.Enum;
+using com.ootii.Physics;
+
 namespace Battle
 {
+    /// <summary>
+    /// What an attack does to the role it lands on: how it throws it, how hard, the push, the camera
+    /// shake, and the effects that replace the role's own.
+    /// </summary>
     public class Hit
     {
+        public HitAnimation hitAnimation;
+        public HitStrengh hitStrength;
+        public Force pushForce = new Force();
+        public bool resetPreviousXPush;
+        public bool resetPreviousYPush;
+        public bool resetPreviousZPush;
+        public bool overrideHitEffects;
+        public Commom.HitEffectOptions[] hitEffects;
+        public HitShakeType hitShakeType;
+        public float shakeDensity;
+        public float shakeTime;
     }
 }

@@ -121,6 +121,18 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static Tweener DOMove(this Transform transform, Vector3 endValue, float duration)
+        {
+            Vector3 from = transform.position;
+            return TweenRunner.Add(new Tweener { duration = duration, target = transform, apply = t => transform.position = from + (endValue - from) * t });
+        }
+
+        public static Tweener DOScale(this Transform transform, Vector3 endValue, float duration)
+        {
+            Vector3 from = transform.localScale;
+            return TweenRunner.Add(new Tweener { duration = duration, target = transform, apply = t => transform.localScale = from + (endValue - from) * t });
+        }
+
         public static Tweener DOLocalMove(this Transform transform, Vector3 endValue, float duration)
         {
             Vector3 from = transform.localPosition;

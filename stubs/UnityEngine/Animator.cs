@@ -12,6 +12,7 @@ namespace UnityEngine
         internal string name;
         public float normalizedTime;
         public float length;
+        public bool loop;
 
         public bool IsName(string stateName)
         {
@@ -100,6 +101,33 @@ namespace UnityEngine
             Enter(stateName);
         }
 
+        /// <summary>Plays the state from that point of its length.</summary>
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            Play(stateName);
+            time = normalizedTime * Length();
+        }
+
+        public static int StringToHash(string name)
+        {
+            int hash = 17;
+            foreach (char c in Short(name))
+                hash = hash * 31 + c;
+            return hash;
+        }
+
+        /// <summary>Whether the controller has a state whose name has that hash.</summary>
+        public bool HasState(int layer, int stateHash)
+        {
+            Load();
+            if (states.ValueKind != JsonValueKind.Object)
+                return false;
+            foreach (var p in states.EnumerateObject())
+                if (StringToHash(p.Name) == stateHash)
+                    return true;
+            return false;
+        }
+
         public void PlayInFixedTime(string stateName)
         {
             Play(stateName);
@@ -119,7 +147,8 @@ namespace UnityEngine
         {
             Load();
             float length = Length();
-            return new AnimatorStateInfo { name = state, length = length, normalizedTime = length > 0 ? time / length : 1f };
+            bool loop = state != null && Has(state, out var s) && s.TryGetProperty("loop", out var lp) && lp.GetBoolean();
+            return new AnimatorStateInfo { name = state, length = length, loop = loop, normalizedTime = length > 0 ? time / length : 1f };
         }
 
         float Length()

@@ -168,6 +168,11 @@ namespace UnityEngine
     {
         internal bool started;
 
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+
         public void Invoke(string methodName, float time)
         {
             Engine.AddInvoke(this, methodName, time, -1f);

@@ -80,6 +80,7 @@ namespace UnityEngine
                 Time.fixedTime += Time.fixedDeltaTime;
                 Send("FixedUpdate");
                 Rigidbody2D.StepAll(Time.fixedDeltaTime);
+                Collider2D.StepAll();
             }
             Send("Update");
             RunInvokes();

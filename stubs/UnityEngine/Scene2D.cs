@@ -54,12 +54,42 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0, -9.81f);
     }
 
+    public enum ForceMode
+    {
+        Force,
+        Acceleration,
+        Impulse,
+        VelocityChange
+    }
+
+    public enum ForceMode2D
+    {
+        Force,
+        Impulse
+    }
+
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
         public bool isKinematic;
+        Vector2 force;
+
+        public Vector2 position
+        {
+            get { return transform.position; }
+            set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+        }
+
+        /// <summary>A force acts over the next fixed step; an impulse changes the velocity at once.</summary>
+        public void AddForce(Vector2 value, ForceMode2D mode = ForceMode2D.Force)
+        {
+            if (mode == ForceMode2D.Impulse)
+                velocity += value / mass;
+            else
+                force += value;
+        }
 
         /// <summary>Moves every active body by one fixed step.</summary>
         internal static void StepAll(float dt)
@@ -69,7 +99,8 @@ namespace UnityEngine
                     foreach (var body in go.GetComponents<Rigidbody2D>())
                     {
                         if (!body.isKinematic)
-                            body.velocity += Physics2D.gravity * (body.gravityScale * dt);
+                            body.velocity += (Physics2D.gravity * body.gravityScale + body.force / body.mass) * dt;
+                        body.force = Vector2.zero;
                         go.transform.position += (Vector3)(body.velocity * dt);
                     }
         }

@@ -4,6 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float maximumDeltaTime = 0.3333333f;
@@ -22,7 +23,8 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            time += dt * timeScale;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
             realtimeSinceStartup += dt;
         }
     }

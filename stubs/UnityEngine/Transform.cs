@@ -134,6 +134,12 @@ namespace UnityEngine
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
 
+        /// <summary>A direction scaled and turned as this transform's, not moved.</summary>
+        public Vector3 TransformVector(Vector3 vector)
+        {
+            return TransformPoint(vector) - TransformPoint(Vector3.zero);
+        }
+
         public Vector3 position
         {
             get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }

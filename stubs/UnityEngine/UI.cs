@@ -120,6 +120,7 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
+        public float fillAmount = 1f;
 
         public void SetNativeSize()
         {

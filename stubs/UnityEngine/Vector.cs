@@ -20,6 +20,11 @@ namespace UnityEngine
             get { return new Vector2(0, 0); }
         }
 
+        public float magnitude
+        {
+            get { return (float)System.Math.Sqrt(x * x + y * y); }
+        }
+
         public static Vector2 operator +(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x + b.x, a.y + b.y);
@@ -28,6 +33,11 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x - b.x, a.y - b.y);
+        }
+
+        public static Vector2 operator /(Vector2 a, float d)
+        {
+            return new Vector2(a.x / d, a.y / d);
         }
 
         public static Vector2 operator *(Vector2 a, float d)
