@@ -1,6 +1,6 @@
 -- Rows for the sample player of stubs/GameServer/sample-state.json: the heroes he has.
-INSERT INTO base_pet (id, name, career, urlSwf, hp, atk, defW, defM, mov) VALUES (1001, 'Hero', 1, 'Hero', 500, 40, 10, 10, 4);
-INSERT INTO base_pet (id, name, career, urlSwf, hp, atk, defW, defM, mov) VALUES (2003, 'Archer', 2, 'Archer', 300, 60, 5, 5, 5);
+INSERT INTO base_pet (id, name, career, urlSwf, hp, atk, defW, defM, mov, hitRecover) VALUES (1001, 'Hero', 1, 'Hero', 500, 40, 10, 10, 4, 1);
+INSERT INTO base_pet (id, name, career, urlSwf, hp, atk, defW, defM, mov, hitRecover) VALUES (2003, 'Archer', 2, 'Archer', 300, 60, 5, 5, 5, 1);
 INSERT INTO base_grow (id, phase, grow) VALUES (1, 1, 0);
 -- The first stage (1011), which a player still in the tutorial (teachID 2 or less) fights first.
 INSERT INTO base_copy (id, name, scene, type, part, nextPass, fightAdvice, starMission, fid) VALUES (1011, 'Forest Road', 'Scene_Fight_1', 1, 1, 1012, 100, '1,2', 1);

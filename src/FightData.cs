@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// One fight of a stage: its waves ("wave"), traps ("trap"), things ("thing"), scene and camera
-/// settings.
+/// One fight of a stage: its waves ("wave"), traps ("trap"), things ("thing"), the drops its enemies
+/// name by index ("awards"), scene and camera settings.
 /// </summary>
 public class FightData
 {
@@ -16,6 +16,7 @@ public class FightData
     public bool isCameraLockEnemy = true;
     public string scene = string.Empty;
     public List<string> resources;
+    public List<string> awards;
     public SceneAppearVo sceneAppearVo;
 
     public FightData(JsonData d)
@@ -47,6 +48,14 @@ public class FightData
         if (d.Contains("resources"))
         {
             resources = new List<string>(d["resources"].ToString().ToArray(',', true, true));
+        }
+        if (d.Contains("awards"))
+        {
+            awards = new List<string>();
+            for (int i = 0; i < d["awards"].Count; i++)
+            {
+                awards.Add(d["awards"][i].ToString());
+            }
         }
         if (d.Contains("cameraAnimator"))
         {

@@ -7,15 +7,15 @@ using UnityEngine;
 /// </summary>
 public class FightEndManager : BaseISingleton<FightEndManager>
 {
-    protected override void Awake()
-    {
-        base.Awake();
-        GameInfo.onFightEnd += OnFightEnd;
-    }
+    bool ended;
 
-    void OnFightEnd()
+    void Update()
     {
-        GameInfo.onFightEnd -= OnFightEnd;
+        if (ended || !GameInfo.isStartFight || !GameInfo.isFightEnd)
+        {
+            return;
+        }
+        ended = true;
         if (!ArtifactMovie.JudgeArtifactMovie(GameInfo.isWin))
         {
             AppearResult(GameInfo.isWin);

@@ -34,9 +34,12 @@ public class FightStartType
         get { return fightStartType is FightStartPvp; }
     }
 
+    /// <summary>
+    /// A copy's fight; the test fight starts as one but has no copy.
+    /// </summary>
     public bool isCopy
     {
-        get { return fightStartType is FightStartCommon; }
+        get { return fightStartType is FightStartCommon && !demo; }
     }
 
     public bool isLadder

@@ -396,6 +396,7 @@ public class GameInfo
 
         ArmorBreak.Init();
         isCameraLockEnemy = _data.isCameraLockEnemy;
+        listAwards = _data.awards;
 
         FightWaveManager.InitWaveData(_data.listWave);
         // Only the first wave is built up front; later waves come from the wave manager.

@@ -43,7 +43,7 @@ public class HurtNumber : MonoBehaviour
         gameObject.transform.SetParent(parent);
         gameObject.transform.localScale = new Vector2(0.5f, 0.5f);
         if (!_text)
-            _text.GetComponent<Text>();
+            _text = GetComponent<Text>();
         r = transform.GetComponent<RectTransform>();
         uiCamera = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
     }

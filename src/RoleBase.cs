@@ -213,6 +213,11 @@ public class RoleBase : BattleStageObject, IAIRole
         timeStart = (int)Time.time;
         (vo.type == "Role" || m_tag == "Player" || m_tag == "Friend" ? GameInfo.SelfSideStageObjects : GameInfo.OpponentStageObjects).AddRole(this);
         findAtkArm.Init();
+        BloodTrack blood = GameInfo.GetBloodTrack(m_tag == "Enemy");
+        if (blood != null)
+        {
+            blood.Follow(this);
+        }
         if (!vo.controlRole)
         {
             StartSelet(true);
@@ -260,8 +265,18 @@ public class RoleBase : BattleStageObject, IAIRole
         {
             return;
         }
+        if (hitRecover > 0)
+        {
+            hitRecover -= Time.fixedDeltaTime;
+        }
         if (!ApplyStun() && !IsInDie)
         {
+            // A role whose hp ran out under armour dies once no stun holds it.
+            if (IsDie)
+            {
+                DeathAction();
+                return;
+            }
             RunAI();
         }
         ApplyPhysic();

@@ -9,6 +9,7 @@ public class State_InGame_Initialize : State<InGameManager>
 {
     public override void OnEnter()
     {
+        DorpGoods.ProLoading();
         int friends = 0;
         foreach (FightRoleVo vo in GameInfo.listRole)
         {

@@ -10,6 +10,14 @@ public class State_InGame_Start : State<InGameManager>
         GameInfo.isLoadingFight = false;
         GameInfo.isStartFight = true;
         FightPause.StartFight();
+        // The heroes held back while the fight was set up come in.
+        foreach (RoleBase r in GameInfo.listAllRole)
+        {
+            if (!r.valid && !r.IsDie)
+            {
+                r.Valid(true);
+            }
+        }
         Owner.m_StateManager.Change(InGameManager.State.NORMALBATTLE);
     }
 }

@@ -53,13 +53,13 @@ public class TestUI : MonoBehaviour {
     /// <summary>
     /// Parses "id_grow_hitRecover" entries joined by commas, e.g. "1001_2_50,1002_1_30" fills slots
     /// 0 and 1 with ids 1001 and 1002. At most four entries fit, each needs all three numbers, and
-    /// unused slots stay null.
+    /// there is a slot for each entry.
     /// </summary>
     public void Role(InputField obj)
     {
         string str = obj.text.ToString();
         string[] role = str.Split(',');
-        DemoInitVo[]  TDele = new DemoInitVo[4];
+        DemoInitVo[]  TDele = new DemoInitVo[Mathf.Min(role.Length, 4)];
         for (int i = 0; i < role.Length; i++)
         {
             DemoInitVo vo = new DemoInitVo();
@@ -80,7 +80,7 @@ public class TestUI : MonoBehaviour {
     {
         string str = obj.text.ToString();
         string[] role = str.Split(',');
-        DemoInitVo[] TDele = new DemoInitVo[5];
+        DemoInitVo[] TDele = new DemoInitVo[Mathf.Min(role.Length, 5)];
         for (int i = 0; i < role.Length; i++)
         {
             DemoInitVo vo = new DemoInitVo();

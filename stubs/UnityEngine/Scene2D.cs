@@ -1,6 +1,6 @@
 // Stand-in for the battle scene's engine parts: Camera, SpriteRenderer, TextMesh, Material,
 // ParticleSystem (nothing is drawn or emitted), and Rigidbody2D, which moves by its velocity and
-// gravity each fixed step (a kinematic body by its velocity only).
+// gravity and forces, slowed by its drag, each fixed step (a kinematic body by its velocity only).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -73,6 +73,7 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
+        public float drag;
         public bool isKinematic;
         Vector2 force;
 
@@ -99,7 +100,7 @@ namespace UnityEngine
                     foreach (var body in go.GetComponents<Rigidbody2D>())
                     {
                         if (!body.isKinematic)
-                            body.velocity += (Physics2D.gravity * body.gravityScale + body.force / body.mass) * dt;
+                            body.velocity = (body.velocity + (Physics2D.gravity * body.gravityScale + body.force / body.mass) * dt) * (1f / (1f + body.drag * dt));
                         body.force = Vector2.zero;
                         go.transform.position += (Vector3)(body.velocity * dt);
                     }

@@ -10,7 +10,7 @@ namespace UnityEngine
         public static float maximumDeltaTime = 0.3333333f;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; private set; }
-        internal static int frameCount;
+        public static int frameCount { get; internal set; }
 
         internal static void Reset()
         {
