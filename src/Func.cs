@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Small helpers: times, numbers and objects.
@@ -43,6 +44,17 @@ public static class Func
         foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
         {
             t.gameObject.layer = layer;
+        }
+    }
+
+    /// <summary>
+    /// Greys an object and everything drawn under it (a control that can't be used), or gives back its colour.
+    /// </summary>
+    public static void SetGrey(GameObject go, bool isGrey)
+    {
+        foreach (Graphic g in go.GetComponentsInChildren<Graphic>(true))
+        {
+            g.color = isGrey ? new Color(0.5f, 0.5f, 0.5f, g.color.a) : new Color(1f, 1f, 1f, g.color.a);
         }
     }
 }

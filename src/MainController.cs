@@ -49,6 +49,19 @@ public class MainController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// To the town of the world map's current scene (ControllerMap.curSence) with the town's UI, then
+    /// the view opened with its data, if a name is given.
+    /// </summary>
+    public static void loadMainScene(string name, object data)
+    {
+        UISceneLoader.Create(new UISceneLoadConfig("scene_" + ControllerMap.curSence), new UISceneLoadConfig("Main"), LoadProgressUI.isShowLoad, string.Empty);
+        if (!string.IsNullOrEmpty(name))
+        {
+            Singleton.Instance.StartCoroutine(OpenAfterLoad(name, data));
+        }
+    }
+
     static IEnumerator OpenAfterLoad(string name, object data)
     {
         yield return null;

@@ -15,6 +15,22 @@ public class Port_copy : IPort
     }
 
     /// <summary>
+    /// The furthest section reached in a part (1: the story), or null before the first.
+    /// </summary>
+    public User_copy getLastCopy(int part)
+    {
+        User_copy last = null;
+        foreach (User_copy d in list)
+        {
+            if (d.baseData.part == part && (last == null || d.id > last.id))
+            {
+                last = d;
+            }
+        }
+        return last;
+    }
+
+    /// <summary>
     /// Every section held of a part's chapter is passed (the stage after it is reached).
     /// </summary>
     public bool isPassAll(int part, int chapter)

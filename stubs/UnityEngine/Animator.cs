@@ -115,6 +115,11 @@ namespace UnityEngine
             Play(stateName);
         }
 
+        /// <summary>Only the base layer is played: the weight of another layer changes nothing here.</summary>
+        public void SetLayerWeight(int layerIndex, float weight)
+        {
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             Load();
