@@ -35,7 +35,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (var a in go.GetComponents<Animator>())
                         if (a.enabled)
-                            a.Tick(UnityEngine.Time.time - a.lastTime);
+                            a.Tick();
         }
 
         float lastTime = -1f;
@@ -132,7 +132,7 @@ namespace UnityEngine
             return state != null && Has(state, out var s) && s.TryGetProperty("length", out var l) ? l.GetSingle() : 0f;
         }
 
-        void Tick(float dt)
+        void Tick()
         {
             Load();
             if (lastTime < 0 || state == null)
@@ -140,6 +140,7 @@ namespace UnityEngine
                 lastTime = UnityEngine.Time.time;
                 return;
             }
+            float dt = UnityEngine.Time.time - lastTime;
             lastTime = UnityEngine.Time.time;
             Has(state, out var s);
             float from = time, to = time + dt * speed, length = Length();
