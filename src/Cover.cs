@@ -1014,6 +1014,10 @@ public class Cover : MonoBehaviour
 
     void ContinueAssetBundle()
     {
+        if (AssetBundleUpdateC.instance != null)
+        {
+            AssetBundleUpdateC.instance.SetLogoScript();
+        }
     }
 
     void NewUserMovie()
