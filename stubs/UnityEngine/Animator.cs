@@ -36,7 +36,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (var a in go.GetComponents<Animator>())
                         if (a.enabled)
-                            a.Tick(UnityEngine.Time.time - a.lastTime);
+                            a.Tick();
         }
 
         float lastTime = -1f;
@@ -143,6 +143,11 @@ namespace UnityEngine
             Play(stateName);
         }
 
+        /// <summary>Only the base layer is played: the weight of another layer changes nothing here.</summary>
+        public void SetLayerWeight(int layerIndex, float weight)
+        {
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             Load();
@@ -156,7 +161,7 @@ namespace UnityEngine
             return state != null && Has(state, out var s) && s.TryGetProperty("length", out var l) ? l.GetSingle() : 0f;
         }
 
-        void Tick(float dt)
+        void Tick()
         {
             Load();
             if (lastTime < 0 || state == null)
@@ -164,6 +169,7 @@ namespace UnityEngine
                 lastTime = UnityEngine.Time.time;
                 return;
             }
+            float dt = UnityEngine.Time.time - lastTime;
             lastTime = UnityEngine.Time.time;
             Has(state, out var s);
             float from = time, to = time + dt * speed, length = Length();
