@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// What starts a fight, of any kind: its scene, star missions, mount, the two sides' power, and
-/// whether heroes start at part hp.
+/// What starts a fight, of any kind: its scene, star missions, mount, the two sides' power, the
+/// heroes (those of the normal formation, unless the fight names others), and whether heroes start
+/// at part hp.
 /// </summary>
 public class FightStartTypeVo
 {
@@ -13,7 +14,7 @@ public class FightStartTypeVo
     public int myFight;
     public int enemyFight;
     public bool hpPStart;
-    public List<User_pet> pets = new List<User_pet>();
+    public List<User_pet> pets = DataPort.pet.GetUserPetsInPosition(FormationType.NORMAL);
 
     /// <summary>
     /// Drops what the fight held.
