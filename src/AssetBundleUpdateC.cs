@@ -26,7 +26,7 @@ public class AssetBundleUpdateC : MonoBehaviour
 
     /// <summary>
     /// Hands the end of the update on to the logo (the bundles are folders here: it is done), once
-    /// the database that came with it is open.
+    /// the database that came with it is open and its texts read.
     /// </summary>
     public void SetLogoScript()
     {
@@ -34,6 +34,7 @@ public class AssetBundleUpdateC : MonoBehaviour
         {
             Singleton.Instance.InitDB();
         }
+        Language.Init();
         if (LogoScript.OnDownloadCompleted != null)
         {
             LogoScript.OnDownloadCompleted();

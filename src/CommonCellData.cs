@@ -97,6 +97,11 @@ public class CommonCellData
         get { return Style != null ? Style.name : award; }
     }
 
+    public string info
+    {
+        get { return Style != null ? Style.info : string.Empty; }
+    }
+
     /// <summary>
     /// The table row of an award's type and id: equipment (e), pet (pf), rune (f), else an item.
     /// </summary>

@@ -38,6 +38,29 @@ public static class Func
         QualitySettings.SetQualityLevel(level);
     }
 
+    /// <summary>
+    /// A time left in seconds: "hh:mm:ss", with the days before it when there are any ("1天02:00:00").
+    /// </summary>
+    public static string dateFormatDay(int seconds)
+    {
+        TimeSpan t = TimeSpan.FromSeconds(seconds);
+        string time = ((int)t.Hours).ToString("00") + ":" + t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
+        return t.Days > 0 ? t.Days + "天" + time : time;
+    }
+
+    /// <summary>
+    /// Greys the object's graphics out (isGrey), or gives them back their colour; with isChildren,
+    /// those of its children too.
+    /// </summary>
+    public static void SetGrey(this GameObject go, bool isGrey, bool isChildren = true)
+    {
+        UnityEngine.UI.Graphic[] graphics = isChildren ? go.GetComponentsInChildren<UnityEngine.UI.Graphic>(true) : go.GetComponents<UnityEngine.UI.Graphic>();
+        foreach (UnityEngine.UI.Graphic g in graphics)
+        {
+            g.color = isGrey ? new Color(0.5f, 0.5f, 0.5f, 1f) : Color.white;
+        }
+    }
+
     public static void SetGameObjectLayer(GameObject go, int layer)
     {
         foreach (Transform t in go.GetComponentsInChildren<Transform>(true))

@@ -12,6 +12,126 @@ public class Port_artifact : IPort
     public User_artifact_wish userWish;
 
     private List<User_artifact_wish_log> wishLog = new List<User_artifact_wish_log>();
+    private List<Base_artifact_upgrade> listBaseArtifactUpgrade;
+    private List<Base_artifact_star_upgrade> listBaseArtifactStarUpgrade;
+
+    /// <summary>
+    /// Every base_artifact_upgrade row, read once.
+    /// </summary>
+    public List<Base_artifact_upgrade> ListBaseArtifactUpgrade
+    {
+        get
+        {
+            if (listBaseArtifactUpgrade == null)
+            {
+                listBaseArtifactUpgrade = Singleton.Instance.DBH.SelectDB<Base_artifact_upgrade>("base_artifact_upgrade", string.Empty, string.Empty);
+            }
+            return listBaseArtifactUpgrade;
+        }
+    }
+
+    /// <summary>
+    /// Every base_artifact_star_upgrade row, read once.
+    /// </summary>
+    public List<Base_artifact_star_upgrade> ListBaseArtifactStarUpgrade
+    {
+        get
+        {
+            if (listBaseArtifactStarUpgrade == null)
+            {
+                listBaseArtifactStarUpgrade = Singleton.Instance.DBH.SelectDB<Base_artifact_star_upgrade>("base_artifact_star_upgrade", string.Empty, string.Empty);
+            }
+            return listBaseArtifactStarUpgrade;
+        }
+    }
+
+    /// <summary>
+    /// The artifact held, by its base id, or null.
+    /// </summary>
+    public User_artifact GetUserAritfact(int aid)
+    {
+        return queueNotSort.Find(d => d.aid == aid);
+    }
+
+    /// <summary>
+    /// How far the artifact is activated: its level (0 while not activated).
+    /// </summary>
+    public int GetActivityNum(int aid)
+    {
+        User_artifact ua = GetUserAritfact(aid);
+        return ua == null ? 0 : ua.lv;
+    }
+
+    /// <summary>
+    /// The soul level's row, or null past the last.
+    /// </summary>
+    public Base_artifact_soul SelectFirstBaseSoul(int aid, int lv)
+    {
+        return BaseSoul(aid, lv);
+    }
+
+    /// <summary>
+    /// The first soul level whose multiplier sp passes the one given: the next milestone, or null.
+    /// </summary>
+    public Base_artifact_soul SelectFirstBaseSoulSp(int aid, int sp)
+    {
+        return Singleton.Instance.DBH.dbManager.dbManager.QueryFirst<Base_artifact_soul>(
+            "SELECT * FROM `base_artifact_soul` WHERE `aid` = ? AND `sp` > ? ORDER BY `lv`", aid, sp);
+    }
+
+    /// <summary>
+    /// What the soul levels up to lv give: the role's (0) and the pets' (1), each level's bonus
+    /// times its multiplier sp.
+    /// </summary>
+    public Property[] GetArtifactPropertySoul(int aid, int lv)
+    {
+        Property[] properties = new Property[] { new Property(), new Property() };
+        List<Base_artifact_soul> rows = Singleton.Instance.DBH.dbManager.dbManager.Query<Base_artifact_soul>(
+            "SELECT * FROM `base_artifact_soul` WHERE `aid` = ? AND `lv` <= ?", aid, lv);
+        foreach (Base_artifact_soul row in rows)
+        {
+            Property role = new Property();
+            role.InitValueFromJson(row.property_role, string.Empty);
+            properties[0] += role * row.sp;
+            Property pet = new Property();
+            pet.InitValueFromJson(row.property_pet, string.Empty);
+            properties[1] += pet * row.sp;
+        }
+        return properties;
+    }
+
+    /// <summary>
+    /// How many of a cost's material the player has: gold, spar, or an item in the bag.
+    /// </summary>
+    public int GetCostHave(CommonCellData cost)
+    {
+        switch (cost.strType)
+        {
+            case "gold":
+                return DataPort.user.data.gold;
+            case "spar":
+                return DataPort.user.data.spar;
+            default:
+                User_item item = DataPort.item.GetUserBag(cost.id);
+                return item == null ? 0 : item.num;
+        }
+    }
+
+    /// <summary>
+    /// The player has every material of the cost ("type_id:count,...").
+    /// </summary>
+    public bool IsUpgradeItemEnough(string cost)
+    {
+        foreach (string one in cost.ToArray(',', true, true))
+        {
+            CommonCellData ccd = new CommonCellData(one);
+            if (GetCostHave(ccd) < ccd.num)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
 
     /// <summary>
     /// An artifact not activated yet (lv 0).
@@ -121,5 +241,7 @@ public class Port_artifact : IPort
         queueNotSort.Clear();
         userWish = null;
         wishLog.Clear();
+        listBaseArtifactUpgrade = null;
+        listBaseArtifactStarUpgrade = null;
     }
 }

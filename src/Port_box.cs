@@ -8,6 +8,8 @@ using LitJson;
 public class Port_box : IPort
 {
     public User_box_points_shop boxPointsShopTW;
+    public System.Action<object> onValueChangedPointTW;
+    public System.Action<object> onValueChangedPointShopTW;
     private User_box userBox;
     private User_box_pump boxPump;
 
@@ -40,6 +42,10 @@ public class Port_box : IPort
     public void LoadPointsShopTW(JsonData json)
     {
         boxPointsShopTW = JsonRow.Fill(new User_box_points_shop(), json);
+        if (onValueChangedPointShopTW != null)
+        {
+            onValueChangedPointShopTW(boxPointsShopTW);
+        }
     }
 
     public void Load(JsonData json)
@@ -58,6 +64,10 @@ public class Port_box : IPort
 
     public void LoadPointsTW(JsonData json)
     {
+        if (onValueChangedPointTW != null)
+        {
+            onValueChangedPointTW(json);
+        }
     }
 
     public void Destroy()

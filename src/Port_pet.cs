@@ -155,6 +155,23 @@ public class Port_pet : IPort
     }
 
     /// <summary>
+    /// The power of each hero in the formation is counted anew from its values, and the listeners
+    /// of the power told.
+    /// </summary>
+    public void UpdateFormationFight()
+    {
+        foreach (User_pet up in GetUserPetsInPosition(FormationType.NORMAL))
+        {
+            up.ResetEquipProperty();
+            up.fight = up.FightPower;
+        }
+        if (onUpdateUserFightPower != null)
+        {
+            onUpdateUserFightPower();
+        }
+    }
+
+    /// <summary>
     /// A hero not called up yet (lv 0) whose cards reach its callNum.
     /// </summary>
     public bool IsPetCanCallUp(User_pet up)

@@ -107,6 +107,14 @@ public class Port_tip : IPort
         UIViewSwitcher.LoadToState(Front(), typeof(TipUp).Name, ViewState.Show, tips);
     }
 
+    /// <summary>
+    /// The buy tip of an offer.
+    /// </summary>
+    public void ViewBuy(TipBuyVo vo)
+    {
+        UIViewSwitcher.LoadToState(Front(), typeof(TipBuy).Name, ViewState.Show, vo);
+    }
+
     static void Dialog(string view, TipDialogVo vo)
     {
         UIViewSwitcher.LoadToState(Front(), view, ViewState.Show, vo);

@@ -89,7 +89,7 @@ public class Property
     /// Reads the fields named in the JSON (each key after the prefix); isAdd adds them to the
     /// values held, isClear first clears those.
     /// </summary>
-    public void InitValueFromJson(string json, string prefix, bool isAdd, bool isClear)
+    public void InitValueFromJson(string json, string prefix, bool isAdd = false, bool isClear = false)
     {
         if (isClear)
         {

@@ -7,4 +7,9 @@ public class User_artifact
     public int lv { get; set; }
     public int slv { get; set; }
     public int soul { get; set; }
+
+    public User_artifact Copy()
+    {
+        return (User_artifact)MemberwiseClone();
+    }
 }

@@ -388,7 +388,51 @@ CREATE TABLE `base_artifact_soul` (
     `id` INTEGER PRIMARY KEY,
     `aid` INTEGER,
     `lv` INTEGER,
-    `soul` INTEGER
+    `soul` INTEGER,
+    `cost` INTEGER,
+    `sp` INTEGER,
+    `property_role` TEXT,
+    `property_pet` TEXT
+);
+
+CREATE TABLE `base_artifact` (
+    `id` INTEGER PRIMARY KEY,
+    `name` TEXT
+);
+
+CREATE TABLE `base_artifact_wish` (
+    `id` INTEGER PRIMARY KEY,
+    `aid` INTEGER,
+    `sort` INTEGER,
+    `time` INTEGER,
+    `mustOP` TEXT,
+    `rateOP` TEXT,
+    `open` INTEGER,
+    `free` INTEGER,
+    `cost` TEXT
+);
+
+CREATE TABLE `base_artifact_upgrade` (
+    `id` INTEGER PRIMARY KEY,
+    `aid` INTEGER,
+    `lv` INTEGER,
+    `property_role` TEXT,
+    `property_hero` TEXT
+);
+
+CREATE TABLE `base_artifact_star_upgrade` (
+    `id` INTEGER PRIMARY KEY,
+    `aid` INTEGER,
+    `lv` INTEGER,
+    `property_role` TEXT,
+    `property_hero` TEXT
+);
+
+CREATE TABLE `base_box_score_shop` (
+    `id` INTEGER PRIMARY KEY,
+    `award` TEXT,
+    `num` INTEGER,
+    `score` INTEGER
 );
 
 CREATE TABLE `base_power_award` (

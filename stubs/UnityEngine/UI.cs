@@ -205,9 +205,15 @@ namespace UnityEngine.UI
         }
     }
 
+    public struct SpriteState
+    {
+        public Sprite pressedSprite;
+    }
+
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public bool interactable = true;
+        public SpriteState spriteState;
 
         public virtual void OnPointerDown(PointerEventData eventData)
         {
