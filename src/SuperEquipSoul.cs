@@ -62,13 +62,12 @@ public class SuperEquipSoul : MonoBehaviour
 
 	void RevertSoul()
 	{
-		// A tick is granted only when the stored regen time equals the current server time
-		// exactly. If a second is skipped or the time is zero, regeneration stalls until soulTime
-		// is moved again elsewhere.
+		// A tick is granted once the stored regen time has come. If the time is zero, regeneration
+		// stalls until soulTime is moved again elsewhere.
 		if (baseVip != null && DataPort.user.data.soul < baseVip.soulMax && DataPort.user.data.soulTime != 0
-			&& DataPort.user.data.soulTime == Singleton.Instance.curServerTime)
+			&& DataPort.user.data.soulTime <= Singleton.Instance.curServerTime)
 		{
-			// The next regen time is advanced before soul is added, so each matched second grants
+			// The next regen time is advanced before soul is added, so each regen time grants
 			// soulSP once. The sum can pass soulMax, because only the check before it is capped.
 			DataPort.user.data.soulTime += DataPort.BaseInit.gainSoulSpeed;
 			DataPort.user.data.soul += baseVip.soulSP;

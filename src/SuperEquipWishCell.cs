@@ -160,16 +160,16 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
             CurStatus = 0;
         }
 
-        // Rows with free uses read the free counter at (aid − 1) × 3, which is the artifact's
-        // first slot. If userWish is null, wishType keeps its previous value.
+        // Rows with free uses read their own free counter, at (aid − 1) × 3 + sort. If userWish is
+        // null, wishType keeps its previous value.
         if (Data.free > 0)
         {
             User_artifact_wish uaw = DataPort.artifact.userWish;
             if (uaw != null)
             {
                 string[] arr_free = uaw.free.ToArray(',', true, true);
-                // For example, aid 2 reads index 3.
-                int free_num = int.Parse(arr_free[(Data.aid - 1) * 3]);
+                // For example, aid 2 sort 1 reads index 4.
+                int free_num = int.Parse(arr_free[(Data.aid - 1) * 3 + Data.sort]);
                 if (free_num > 0)
                 {
                     txt_free.gameObject.SetActive(true);
@@ -217,8 +217,7 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
                 else if (wishType == 1)
                 {
                     User_artifact_wish uaw = DataPort.artifact.userWish;
-                    // The click check uses index (aid − 1) × 3 + sort, so it can read a different
-                    // slot from the one UpdateUI showed when sort is not 0.
+                    // The click check reads the same counter UpdateUI showed.
                     int actItemId = (Data.aid - 1) * 3 + Data.sort;
                     int free = int.Parse(uaw.free.ToArray(',', true, true)[actItemId]);
                     if (free <= 0)
@@ -277,8 +276,8 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
     }
 
     /// <summary>
-    /// Reuses the material cells that already exist. Extra cells are hidden but never turned on
-    /// again, and new cells are created only when the list runs out.
+    /// Reuses the material cells that already exist, shown again. Extra cells are hidden, and new
+    /// cells are created only when the list runs out.
     /// </summary>
     private void HandlerCostData(string data)
     {
@@ -301,6 +300,7 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
             if (i < listMat.Count)
             {
                 wcm = listMat[i];
+                wcm.gameObject.SetActive(true);
                 wcmv = wcm.Data;
                 wcmv.costData = arrCost[i];
             }

@@ -30,7 +30,6 @@ public class TipBuy : UIViewController<TipBuyVo>
     {
         JsonData json = new JsonData();
         json["id"] = data.baseId;
-        json["currency"] = (int)data.currency;
         json["num"] = 1;
         TipBuyVo vo = data;
         SocketController.api("Shop.buy", json, delegate (JsonData res)
