@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// The artifact view (SuperEquip): the soul panel of an artifact (the view's data, else the first
-/// one held), its wish options, and the effect of a soul level gained.
+/// one held), its wish options (a wish made or taken is asked of the server), and the effect of a
+/// soul level gained.
 /// </summary>
 public class SuperEquipController : UIViewController<User_artifact>
 {
@@ -48,7 +50,10 @@ public class SuperEquipController : UIViewController<User_artifact>
             {
                 GameObject go = Instantiate(pre_wishCell, tran_wish);
                 go.name = "Wish" + i;
-                listWish.Add(go.GetComponent<SuperEquipWishCell>());
+                SuperEquipWishCell cell = go.GetComponent<SuperEquipWishCell>();
+                cell.OnClickBtnAction = OnClickWish;
+                cell.OnClickGain = OnClickGainWish;
+                listWish.Add(cell);
             }
             listWish[i].gameObject.SetActive(true);
             listWish[i].Data = wishes[i];
@@ -57,6 +62,26 @@ public class SuperEquipController : UIViewController<User_artifact>
         {
             listWish[i].gameObject.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// Makes the wish of that option (Artifact.wish), then shows the rows anew.
+    /// </summary>
+    void OnClickWish(int id)
+    {
+        JsonData json = new JsonData();
+        json["id"] = id;
+        SocketController.api("Artifact.wish", json, delegate (JsonData res) { UpdateUI(); }, true);
+    }
+
+    /// <summary>
+    /// Takes what the granted wish gives (Artifact.get_wish), then shows the rows anew.
+    /// </summary>
+    void OnClickGainWish(Base_artifact_wish wish)
+    {
+        JsonData json = new JsonData();
+        json["id"] = wish.id;
+        SocketController.api("Artifact.get_wish", json, delegate (JsonData res) { UpdateUI(); }, true);
     }
 
     /// <summary>

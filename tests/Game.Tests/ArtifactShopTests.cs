@@ -87,29 +87,17 @@ namespace Game.Tests
         [Fact]
         public void WishRowsShowTheirFreeUsesOrCostAndTheirButtonsActByStatus()
         {
-            var world = InTown(out var servers);
+            var world = InTown(out var servers, r => r["Artifact.wish"]["user_artifact_wish_log"][0]["wid"] = 2);
             using (servers)
             {
                 world.Run("click UI/Main/Menu/SuperEquip");
                 var rows = new[] { 0, 1, 2 }.Select(i => World.Find<SuperEquipWishCell>(Wishes + "Wish" + i)).ToArray();
-                int wished = 0;
-                Base_artifact_wish taken = null;
-                foreach (var row in rows)
-                {
-                    row.OnClickBtnAction = id => wished = id;
-                    row.OnClickGain = d => taken = d;
-                }
                 Assert.Equal(("2h wish", "+5", "Free 1/1", "Wish"), (Text(Wishes + "Wish0/Time"), Text(Wishes + "Wish0/MustGet/Num"), Text(Wishes + "Wish0/Free"), Text(Wishes + "Wish0/Btn/Label")));
                 // The second option (sort 1) has its own free counter, at 0 ("1,0,0"): it shows its cost.
                 Assert.False(World.Find(Wishes + "Wish1/Free").activeInHierarchy);
                 Assert.Equal(new[] { "3/3", "900/100" }, World.Find(Wishes + "Wish1/Cost").GetComponentsInChildren<WishCellMatrial>().Select(m => m.transform.Find("Num").GetComponent<Text>().text));
                 Assert.Equal("Dawn Blade Lv.8 opens it", Text(Wishes + "Wish2/Non/Open"));
                 Assert.False(World.Find(Wishes + "Wish2/Btn").activeInHierarchy);
-
-                world.Run("click " + Wishes + "Wish0/Btn");
-                Assert.Equal(1, wished);
-                world.Run("click " + Wishes + "Wish1/Btn");
-                Assert.Equal(2, wished);
 
                 // A row reused for an option of fewer materials, then more, shows them all again.
                 var second = rows[1].Data;
@@ -118,17 +106,22 @@ namespace Game.Tests
                 rows[1].Data = second;
                 Assert.Equal(2, World.Find(Wishes + "Wish1/Cost").GetComponentsInChildren<WishCellMatrial>().Length);
 
-                // A wish under way: its row waits, the others tell that one is under way; once granted it is claimed.
-                DataPort.artifact.LoadUserArtifactWishLog(JsonMapper.ToObject("[{\"id\":7,\"wid\":1,\"status\":0}]"));
-                foreach (var row in rows)
-                    row.UpdateUI();
-                Assert.Equal(("Wishing", "Wish"), (Text(Wishes + "Wish0/Btn/Label"), Text(Wishes + "Wish1/Btn/Label")));
+                // Its materials are there: the wish is asked for; while it is under way the other rows tell so.
                 world.Run("click " + Wishes + "Wish1/Btn");
-                Assert.Equal("A wish is under way", Text("UI/Front/TipGoto/Info"));
-                DataPort.artifact.LoadUserArtifactWishLog(JsonMapper.ToObject("[{\"id\":7,\"status\":1}]"));
-                rows[0].UpdateUI();
+                world.WaitFor(() => Text(Wishes + "Wish1/Btn/Label") == "Wishing");
+                Assert.Equal("2", Sent(servers, "Artifact.wish", out _)["id"].ToString());
                 world.Run("click " + Wishes + "Wish0/Btn");
-                Assert.Equal(("Claim", 1), (Text(Wishes + "Wish0/Btn/Label"), taken.id));
+                Assert.Equal("A wish is under way", Text("UI/Front/TipGoto/Info"));
+                Sent(servers, "Artifact.wish", out int wishes);
+                Assert.Equal(1, wishes);
+
+                // Granted (status 1), it is claimed.
+                DataPort.artifact.LoadUserArtifactWishLog(JsonMapper.ToObject("[{\"id\":1,\"status\":1}]"));
+                rows[1].UpdateUI();
+                Assert.Equal("Claim", Text(Wishes + "Wish1/Btn/Label"));
+                world.Run("click " + Wishes + "Wish1/Btn");
+                world.WaitFor(() => Sent(servers, "Artifact.get_wish", out _) != null);
+                Assert.Equal("2", Sent(servers, "Artifact.get_wish", out _)["id"].ToString());
             }
         }
 
