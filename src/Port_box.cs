@@ -3,7 +3,8 @@ using LitJson;
 /// <summary>
 /// The card draw: its free draws (user_box), the box machine's (user_box_pump) and the points shop
 /// (user_box_points_shop). No file reads a column of the box machine's show (user_box_show) or
-/// its points (user_box_points), so their loads keep nothing.
+/// its points (user_box_points), so their loads keep nothing; the points' load and the shop's tell
+/// their listeners.
 /// </summary>
 public class Port_box : IPort
 {

@@ -17,6 +17,8 @@ namespace Game.Tests
         static World InTown(out GameServer.Servers servers, System.Action<System.Text.Json.Nodes.JsonNode> replies = null)
         {
             const string Init = "UI/Main/Cover/Account.Init/";
+            // The texts an earlier test read go: the game reads this start's own.
+            Language.Destroy();
             var world = World.Cover(out servers, replies);
             world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
             world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
