@@ -397,7 +397,9 @@ CREATE TABLE `base_artifact_soul` (
 
 CREATE TABLE `base_artifact` (
     `id` INTEGER PRIMARY KEY,
-    `name` TEXT
+    `name` TEXT,
+    `param` INTEGER,
+    `content` TEXT
 );
 
 CREATE TABLE `base_artifact_wish` (

@@ -4,12 +4,13 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float maximumDeltaTime = 0.3333333f;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; private set; }
-        internal static int frameCount;
+        public static int frameCount { get; internal set; }
 
         internal static void Reset()
         {
@@ -22,7 +23,8 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            time += dt * timeScale;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
             realtimeSinceStartup += dt;
         }
     }
