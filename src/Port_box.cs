@@ -3,11 +3,14 @@ using LitJson;
 /// <summary>
 /// The card draw: its free draws (user_box), the box machine's (user_box_pump) and the points shop
 /// (user_box_points_shop). No file reads a column of the box machine's show (user_box_show) or
-/// its points (user_box_points), so their loads keep nothing.
+/// its points (user_box_points), so their loads keep nothing; the points' load and the shop's tell
+/// their listeners.
 /// </summary>
 public class Port_box : IPort
 {
     public User_box_points_shop boxPointsShopTW;
+    public System.Action<object> onValueChangedPointTW;
+    public System.Action<object> onValueChangedPointShopTW;
     private User_box userBox;
     private User_box_pump boxPump;
 
@@ -40,6 +43,10 @@ public class Port_box : IPort
     public void LoadPointsShopTW(JsonData json)
     {
         boxPointsShopTW = JsonRow.Fill(new User_box_points_shop(), json);
+        if (onValueChangedPointShopTW != null)
+        {
+            onValueChangedPointShopTW(boxPointsShopTW);
+        }
     }
 
     public void Load(JsonData json)
@@ -58,6 +65,10 @@ public class Port_box : IPort
 
     public void LoadPointsTW(JsonData json)
     {
+        if (onValueChangedPointTW != null)
+        {
+            onValueChangedPointTW(json);
+        }
     }
 
     public void Destroy()
