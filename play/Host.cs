@@ -1,5 +1,5 @@
 // The host's part of the engine: loads a scene, runs the frame loop and carries out typed commands,
-// one a line (show, click, hold, drag, type, choose, pause, resume, wait, quit). play and the tests both drive it.
+// one a line (show, click, hold, drag, type, choose, open, pause, resume, wait, quit). play and the tests both drive it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -93,6 +93,9 @@ namespace Play
                     case "resume":
                         Engine.Broadcast("OnApplicationPause", args[0] == "pause");
                         break;
+                    case "open":
+                        Open(rest);
+                        break;
                     case "choose":
                         Component<Dropdown>(Find(Before(rest))).value = (int)Number(After(rest));
                         break;
@@ -125,6 +128,18 @@ namespace Play
                 if (ahead > 0)
                     System.Threading.Thread.Sleep(ahead);
             }
+        }
+
+        /// <summary>Opens a view by name, as the town's menus would: a hero's views get the hero of
+        /// the pid given (HeroPetProperty with its tab, 1 if not given).</summary>
+        static void Open(string rest)
+        {
+            var a = rest.Split(' ');
+            var pet = a.Length > 1 ? DataPort.pet.GetUserPetPID((int)Number(a[1])) : null;
+            if (a.Length > 1 && pet == null)
+                throw new ArgumentException("no hero " + a[1]);
+            object data = a[0] == UIViewName.HeroPetProperty ? new HeroPetData { userPet = pet, selectTab = a.Length > 2 ? (int)Number(a[2]) : 1 } : pet;
+            MainController.OpenUI(a[0], null, data);
         }
 
         static string Before(string s)

@@ -34,6 +34,7 @@ public class AssetBundleUpdateC : MonoBehaviour
         {
             Singleton.Instance.InitDB();
         }
+        Language.Init();
         if (LogoScript.OnDownloadCompleted != null)
         {
             LogoScript.OnDownloadCompleted();

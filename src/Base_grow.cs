@@ -16,4 +16,13 @@ public class Base_grow
     public int lvLimit { get; set; }
 
     public string material { get; set; }
+
+    /// <summary>
+    /// The star it shows, and the rates of its phase and grow that raise the hero's base values.
+    /// </summary>
+    public int star { get; set; }
+
+    public float phaseUp { get; set; }
+
+    public float growUp { get; set; }
 }

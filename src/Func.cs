@@ -15,6 +15,14 @@ public static class Func
     }
 
     /// <summary>
+    /// The colour of each hero quality, by quality (0 white, 1 green, 2 blue, 3 purple, 4 orange, 5 red).
+    /// </summary>
+    public static Color[] getPetColor()
+    {
+        return new Color[] { Color.white, new Color(0f, 1f, 0f), new Color(0f, 0.5f, 1f), new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.5f, 0f), new Color(1f, 0f, 0f) };
+    }
+
+    /// <summary>
     /// A count with its unit: 9999 stays "9999", 123456 becomes "12万".
     /// </summary>
     public static string NumAddUint(int num)

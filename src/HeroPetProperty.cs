@@ -1,13 +1,11 @@
 using Config;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using Df;
 using LitJson;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 /// <summary>

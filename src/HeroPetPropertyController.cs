@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using Config;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using Df;
 using LitJson;
 
 /// <summary>
@@ -102,6 +101,7 @@ public class HeroPetPropertyController : UIViewController<User_pet>
             return;
         }
 
+        baseRuneUpgradeAni = null;
         Data = _userPet;
 
         curGrow = data.grow;
@@ -218,7 +218,7 @@ public class HeroPetPropertyController : UIViewController<User_pet>
         // Looks up the rune set for the next rank, upgrade + 1, of this pet type.
         baseRuneUpgrade = DataPort.rune.SelectFirstBaseRuneUpgrade(data.upgrade + 1, basePet.type);
 
-        // The first set seen is kept for the rank-up animation, which needs the runes of the rank
+        // The first set seen for the hero set is kept for the rank-up animation, which needs the runes of the rank
         // just completed.
         if (baseRuneUpgradeAni == null)
         {

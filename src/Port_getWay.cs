@@ -51,6 +51,15 @@ public class Port_getWay : IPort
         return dic;
     }
 
+    /// <summary>
+    /// Whether a copy (stage) open to the player gives the award.
+    /// </summary>
+    public bool GetDataOpenCopy(string award)
+    {
+        Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> dic = GetData(award);
+        return dic != null && dic.ContainsKey(GetWayTo.GoToType.Copy) && dic[GetWayTo.GoToType.Copy].Exists(d => d.isOpen);
+    }
+
     public void Destroy()
     {
         routes.Clear();

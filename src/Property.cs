@@ -1,6 +1,9 @@
+global using Config;
 using System;
 using System.Collections.Generic;
 using LitJson;
+
+namespace Config;
 
 /// <summary>
 /// A set of fighting values by field (hp, attack, pDef, ...), read from a table's JSON
@@ -52,6 +55,13 @@ public class Property
     {
     }
 
+    /// <summary>
+    /// A hero's values from its row, as they stand (isBase: the row's own, unraised).
+    /// </summary>
+    public Property(Base_pet b, bool isBase) : this(b, 1f, 1f, 1f, 1f)
+    {
+    }
+
     Property(float hp, float attack, float pDef, float mDef)
     {
         this.hp = hp;
@@ -89,7 +99,7 @@ public class Property
     /// Reads the fields named in the JSON (each key after the prefix); isAdd adds them to the
     /// values held, isClear first clears those.
     /// </summary>
-    public void InitValueFromJson(string json, string prefix, bool isAdd, bool isClear)
+    public void InitValueFromJson(string json, string prefix = "", bool isAdd = false, bool isClear = false)
     {
         if (isClear)
         {
@@ -146,6 +156,14 @@ public class Property
             result.values[pair.Key] = result.GetValue(pair.Key) + pair.Value;
         }
         return result;
+    }
+
+    /// <summary>
+    /// The difference of two sets of values, field by field.
+    /// </summary>
+    public static Property operator -(Property a, Property b)
+    {
+        return a + b * -1f;
     }
 
     /// <summary>

@@ -7,6 +7,11 @@ public class User_pet
 {
     public int pid { get; set; }
     public int lv { get; set; }
+
+    /// <summary>
+    /// The exp gained in its level.
+    /// </summary>
+    public int exp { get; set; }
     public int position { get; set; }
     public int positionMaid { get; set; }
     public int grow { get; set; }

@@ -298,7 +298,10 @@ CREATE TABLE `base_grow` (
     `phase` INTEGER,
     `grow` INTEGER,
     `lvLimit` INTEGER,
-    `material` TEXT
+    `material` TEXT,
+    `star` INTEGER,
+    `phaseUp` REAL,
+    `growUp` REAL
 );
 
 CREATE TABLE `base_copy` (
@@ -410,4 +413,14 @@ CREATE TABLE `base_loadInfo` (
     `id` INTEGER PRIMARY KEY,
     `info` TEXT,
     `openLv` INTEGER
+);
+
+CREATE TABLE `base_revive` (
+    `id` INTEGER PRIMARY KEY,
+    `param` TEXT
+);
+
+CREATE TABLE `base_pet_lv` (
+    `id` INTEGER PRIMARY KEY,
+    `exp` INTEGER
 );

@@ -239,6 +239,12 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>An outline effect on a graphic: its colour only, nothing is drawn.</summary>
+    public class Outline : UIBehaviour
+    {
+        public Color effectColor;
+    }
+
     public class Slider : Selectable
     {
         public float minValue;

@@ -1,3 +1,4 @@
+using Config;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
