@@ -222,6 +222,7 @@ namespace Play
         {
             var p = (Vector2)go.transform.position;
             var data = new PointerEventData { position = p, pressPosition = p, pointerPress = go };
+            Input.mousePosition = p;
             Send<IPointerEnterHandler>(go, data, (h, d) => h.OnPointerEnter(d));
             Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d));
             return data;
@@ -259,6 +260,7 @@ namespace Play
             {
                 data.delta = new Vector2(dx / steps, dy / steps);
                 data.position = data.pressPosition + new Vector2(dx * i / steps, dy * i / steps);
+                Input.mousePosition = data.position;
                 Send<IDragHandler>(go, data, (h, d) => h.OnDrag(d));
                 if (inside && (Math.Abs(dx * i / steps) > half.x || Math.Abs(dy * i / steps) > half.y))
                 {

@@ -23,3 +23,6 @@ INSERT INTO base_equip (id, name, career, type, quality, property) VALUES (501, 
 INSERT INTO base_runeUpgrade (id, name, quality, grow, type, gradeRune, runeNum) VALUES (4, 'Rank 2', 1, 2, 0, '1_24021,1_24022,1_24023,1_24024,1_24025,1_24026', '1,1,1,1,1,1');
 INSERT INTO base_language (id, language) VALUES (45001, 'HP'), (45002, 'Attack'), (45003, 'P.Def'), (45004, 'M.Def'), (12048, ' bonus'), (13013, 'The hero is at the top level'), (13014, 'No rune to fit'), (13015, 'Every rank is done'), (13016, 'Fit every rune first');
 INSERT INTO base_fetter (id, pids, property) VALUES (1, '1001,2003', '{"hp":0.1}');
+-- The Archer's first skill opens at grow 1.
+INSERT INTO base_skill_open (id, lv, type, num, sort) VALUES (1, 1, 1, 1, 1);
+UPDATE base_skill SET info = 'A swift cut', urlPic = 'slash' WHERE id = 101;

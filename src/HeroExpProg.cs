@@ -3,11 +3,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A hero's exp bar: the exp of his level against what the level takes (base_pet_lv); when the
+/// A hero's exp bar: his level, and the exp of his level against what the level takes (base_pet_lv); when the
 /// hero shown rises a level, UpLvCallBack is told.
 /// </summary>
 public class HeroExpProg : UIDataController<User_pet>
 {
+    [SerializeField]
+    private Text txtLv = null;
     [SerializeField]
     private Text txtExp = null;
     [SerializeField]
@@ -20,7 +22,12 @@ public class HeroExpProg : UIDataController<User_pet>
 
     public override void UpdateUI()
     {
+        if (data == null)
+        {
+            return;
+        }
         int need = NeedExp(data.lv);
+        txtLv.text = "L" + data.lv;
         txtExp.text = data.exp + "/" + need;
         slider.value = need == 0 ? 1f : (float)data.exp / need;
         if (data.pid == shownPid && data.lv > shownLv && UpLvCallBack != null)

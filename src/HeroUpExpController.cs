@@ -1,7 +1,5 @@
 using LitJson;
 using SimpleSQL;
-using SJD2;
-using SJD2.Walk;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using LitJson;
-using SJD2;
 using System;
 using UnityEngine;
 using UnityEngine.Events;

@@ -45,8 +45,8 @@ public class MaterialExpend : UIDataController<string>
         {
             if (originData.strType == Item_Type.pf)
             {
-                // Handler added on each UpdateUI call for pf type cells; OnDestroy removes it only
-                // once.
+                // The handler is taken off before it is added, so a refreshed cell keeps it once.
+                cCell.onPointerClick -= onClickPF;
                 cCell.onPointerClick += onClickPF;
             }
             var item = (Base_pet)originData.originData;

@@ -10,6 +10,7 @@ public class Port_pet : IPort
     private List<User_pet> list = new List<User_pet>();
     private List<Base_grow> listBaseGrow;
     private List<Base_god> listBaseGod;
+    private List<Base_skill_open> listBaseSkillOpen;
 
     public List<string> UpdateKeyWord = new List<string>();
     public Action<User_pet> onValueChanged;
@@ -42,6 +43,21 @@ public class Port_pet : IPort
                 listBaseGod = Singleton.Instance.DBH.SelectDB<Base_god>("base_god", string.Empty, string.Empty);
             }
             return listBaseGod;
+        }
+    }
+
+    /// <summary>
+    /// Every base_skill_open row (the grow that opens a hero's skill of that sort), read once.
+    /// </summary>
+    public List<Base_skill_open> ListBaseSkillOpen
+    {
+        get
+        {
+            if (listBaseSkillOpen == null)
+            {
+                listBaseSkillOpen = Singleton.Instance.DBH.SelectDB<Base_skill_open>("base_skill_open", string.Empty, string.Empty);
+            }
+            return listBaseSkillOpen;
         }
     }
 
@@ -316,5 +332,6 @@ public class Port_pet : IPort
         UpdateKeyWord.Clear();
         listBaseGrow = null;
         listBaseGod = null;
+        listBaseSkillOpen = null;
     }
 }

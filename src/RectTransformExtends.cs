@@ -10,6 +10,11 @@ public static class RectTransformExtends
         return component.transform as RectTransform;
     }
 
+    public static void SetSize(this RectTransform rect, float width, float height)
+    {
+        rect.sizeDelta = new Vector2(width, height);
+    }
+
     public static void SetWdith(this RectTransform rect, float width)
     {
         rect.sizeDelta = new Vector2(width, rect.sizeDelta.y);

@@ -8,7 +8,8 @@ public class UIController : MonoBehaviour
     public static UIController instance;
 
     public GameObject canvasFront;
-    public GameObject canvasMain;
+    public Canvas canvasMain;
+    public Camera cameraUI;
 
     void Awake()
     {

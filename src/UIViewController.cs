@@ -1,5 +1,6 @@
 /// <summary>
-/// A view's controller: when its view is shown it gets the view's data and updates the UI.
+/// A view's controller: when its view is shown it gets the view's data, runs its before-show hook (which
+/// may take other data) and updates the UI.
 /// </summary>
 public class UIViewController<T> : UIDataController<T>, IViewController
 {
@@ -17,11 +18,11 @@ public class UIViewController<T> : UIDataController<T>, IViewController
 
     public void Show(object viewData)
     {
-        OnBeforeShow();
         if (viewData is T)
         {
             data = (T)viewData;
         }
+        OnBeforeShow();
         UpdateUI();
         OnAfterShow();
     }

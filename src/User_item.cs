@@ -6,6 +6,11 @@ public class User_item
     public int iid { get; set; }
     public int num { get; set; }
 
+    public User_item Copy()
+    {
+        return (User_item)MemberwiseClone();
+    }
+
     public Base_item BaseItem
     {
         get { return Singleton.Instance.DBH.GetBaseData<Base_item>(iid); }

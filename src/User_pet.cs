@@ -5,6 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class User_pet
 {
+    public int id { get; set; }
     public int pid { get; set; }
     public int lv { get; set; }
 

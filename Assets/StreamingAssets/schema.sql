@@ -424,3 +424,11 @@ CREATE TABLE `base_pet_lv` (
     `id` INTEGER PRIMARY KEY,
     `exp` INTEGER
 );
+
+CREATE TABLE `base_skill_open` (
+    `id` INTEGER PRIMARY KEY,
+    `lv` INTEGER,
+    `type` INTEGER,
+    `num` INTEGER,
+    `sort` INTEGER
+);

@@ -35,5 +35,10 @@ namespace DarkTonic.MasterAudio
         {
             Played.Add(sType);
         }
+
+        public static void PlaySound(string sType, float volumePercentage)
+        {
+            PlaySound(sType);
+        }
     }
 }

@@ -56,6 +56,15 @@ namespace UnityEngine.EventSystems
     {
     }
 
+    public enum MoveDirection
+    {
+        Left,
+        Up,
+        Right,
+        Down,
+        None
+    }
+
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;

@@ -18,6 +18,23 @@ namespace UnityEngine
                 return null;
             }
         }
+
+        /// <summary>The camera's view is the world's x and y: a point's screen position is its own.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return position;
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return position;
+        }
+    }
+
+    /// <summary>The pointer: where the host's typed input last put it.</summary>
+    public static class Input
+    {
+        public static Vector3 mousePosition;
     }
 
     public class SpriteRenderer : Renderer

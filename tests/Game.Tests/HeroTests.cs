@@ -1,4 +1,5 @@
 using System.Linq;
+using LitJson;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,6 +14,8 @@ namespace Game.Tests
         static World InTown(out GameServer.Servers servers)
         {
             const string Init = "UI/Main/Cover/Account.Init/";
+            // Texts an earlier test loaded go: the game loads its own once it has entered.
+            Language.Destroy();
             var world = World.Cover(out servers);
             world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
             world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
@@ -69,6 +72,91 @@ namespace Game.Tests
                 Assert.StartsWith("HP:300\nAttack:60", Text("UI/Front/HeroPetRuneUpSucceed/Before"));
                 Assert.Equal(("Archer  +2", "Life III", true), (Text(P + "Name"), Text(P + "Runes/Rune0/Name"), Shown(P + "WearRune")));
             }
+        }
+
+        [Fact]
+        public void ExpBottlesRaiseTheHeroAndAreSentOnceOnCloseThenTheGrowResultShows()
+        {
+            const string Exp = "UI/Front/HeroUpExp/";
+            var world = InTown(out var servers);
+            using (servers)
+            {
+                world.Run("open HeroPetProperty 2003", "wait 0.5", "click " + P + "Upgrade", "wait 0.2");
+                Assert.Equal(("L5", "10/100", "3", "1", false), (Text(Exp + "Exp/Lv"), Text(Exp + "Exp/Text"), Text(Exp + "Bottles/0/Num"), Text(Exp + "Bottles/1/Num"), World.Find<Button>(Exp + "Bottles/2").interactable));
+                world.Run("click " + Exp + "Bottles/0");
+                Assert.Equal(("L5", "60/100"), (Text(Exp + "Exp/Lv"), Text(Exp + "Exp/Text")));
+                world.Run("click " + Exp + "Bottles/0", "click " + Exp + "Bottles/1");
+                // 10 + 50 + 50 + 150: levels 5 (100) and 6 (120) passed, 40 into level 7.
+                Assert.Equal(("L7", "40/140", "1", "0"), (Text(Exp + "Exp/Lv"), Text(Exp + "Exp/Text"), Text(Exp + "Bottles/0/Num"), Text(Exp + "Bottles/1/Num")));
+                Assert.NotNull(World.Find(Exp + "Model/UpLv(Clone)"));
+                Assert.Null(Sent(servers, "Pet.UpPetLv"));
+                world.Run("click " + Exp + "Close");
+                world.WaitFor(() => !Shown("UI/Front/HeroUpExp"));
+                var sent = Sent(servers, "Pet.UpPetLv")["parms"];
+                Assert.Equal(("2", "1000,1001", "2,1"), (sent["id"].ToString(), sent["iid"].ToString(), sent["num"].ToString()));
+                lock (servers.Received)
+                    Assert.Single(servers.Received, r => (string)r["api"] == "Pet.UpPetLv");
+                Assert.Equal("L6", Text(P + "Exp/Lv"));
+
+                world.Run("open HeroUpFosterSucceed 2003", "wait 0.2");
+                const string Grow = "UI/Main/HeroUpFosterSucceed/Base/";
+                Assert.Equal("HP bonus:300.0\nAttack bonus:60.0\nP.Def bonus:5.0\nM.Def bonus:5.0", Text(Grow + "Before"));
+                Assert.Equal("360.0\n72.0\n6.0\n6.0", Text(Grow + "After"));
+                Assert.Equal(("Slash", "A swift cut"), (Text(Grow + "Skill/Name"), Text(Grow + "Skill/Info")));
+                world.Run("open HeroUpFosterSucceed 1001");
+                Assert.False(Shown(Grow + "Skill"));
+            }
+        }
+
+        /// <summary>A world on the tests' heroes layout: a cost cell and a lineup of a card and two slots.</summary>
+        static World Heroes()
+        {
+            var world = new World("heroes");
+            DataPort.Reset();
+            World.Rows("base_pet", "id,name", new object[] { 1001, "Hero" }, new object[] { 2003, "Archer" });
+            World.Rows("base_item", "id,name,urlPic", new object[] { 1000, "Small Exp Bottle", "exp1" });
+            DataPort.user.Load(JsonMapper.ToObject("{\"uid\":1,\"lv\":12,\"roleId\":1001}"));
+            DataPort.pet.Load(JsonMapper.ToObject("[{\"pid\":1001,\"lv\":12,\"position\":1},{\"pid\":2003,\"lv\":5,\"card\":3}]"));
+            DataPort.item.Load(JsonMapper.ToObject("[{\"iid\":1000,\"num\":7}]"));
+            return world;
+        }
+
+        [Fact]
+        public void MaterialCostsShowOwnedAgainstNeededAndACardTipOpensOncePerTap()
+        {
+            var world = Heroes();
+            var cost = World.Find<MaterialExpend>("UI/Main/Cost");
+            cost.Data = "i_1000:5";
+            Assert.Equal(("7/5", true), (Text("UI/Main/Cost/Num"), cost.isNumEnough));
+            cost.Data = "i_1000:9";
+            Assert.Equal(("<color=red>7</color>/9", false), (Text("UI/Main/Cost/Num"), cost.isNumEnough));
+            cost.Data = "pf_2003:5";
+            Assert.Equal("<color=red>3</color>/5", Text("UI/Main/Cost/Num"));
+            cost.Data = "pf_2003:2";
+            Assert.Equal("3/2", Text("UI/Main/Cost/Num"));
+            world.Run("click UI/Main/Cost/CommonCell(Clone)");
+            Assert.Single(World.Find("UI/Front/TipUp").GetComponentsInChildren<Tip>());
+        }
+
+        [Fact]
+        public void ALineupCardDraggedOntoASlotLeavesItsCopyThereAndAPlacedHeroCannotBeDragged()
+        {
+            const string Lineup = "UI/Main/Lineup/";
+            var world = Heroes();
+            var card = World.Find<HeroCardPitch>(Lineup + "Card");
+            card.Data = DataPort.pet.GetUserPetPID(2003);
+            Assert.Equal(("Archer", "L5", false, false), (Text(Lineup + "Card/Name"), Text(Lineup + "Card/Lv"), Shown(Lineup + "Card/Grey"), Shown(Lineup + "Card/OnBoard")));
+            world.Run("drag " + Lineup + "Card 290 10");
+            Assert.NotNull(World.Find(Lineup + "Slot1/HeroCardCopy(Clone)"));
+            Assert.Null(World.Find(Lineup + "Slot2/HeroCardCopy(Clone)"));
+            world.Run("drag " + Lineup + "Card 100 200", "wait 0.1");
+            Assert.Null(World.Find("UI/Main/HeroCardCopy(Clone)"));
+            world.Run("drag " + Lineup + "Card 480 0", "wait 0.1");
+            Assert.NotNull(World.Find(Lineup + "Slot2/HeroCardCopy(Clone)"));
+            card.Data = DataPort.pet.GetUserPetPID(1001);
+            Assert.Equal((true, true), (Shown(Lineup + "Card/Grey"), Shown(Lineup + "Card/OnBoard")));
+            world.Run("drag " + Lineup + "Card 300 0", "wait 0.1");
+            Assert.Single(World.Find(Lineup + "Slot1").GetComponentsInChildren<FollowObjRes>());
         }
     }
 }
