@@ -15,7 +15,7 @@ INSERT INTO base_runeUpgrade (id, name, quality, grow, type, gradeRune, runeNum)
 INSERT INTO base_rune (id, name, quality, property, urlPic) VALUES (24011, 'Life I', 1, '{"hp":10}', 'r1'), (24012, 'Might I', 1, '{"attack":5}', 'r2'), (24013, 'Guard I', 1, '{"pDef":3}', 'r3'), (24014, 'Ward I', 1, '{"mDef":3}', 'r4'), (24015, 'Life II', 1, '{"hp":20}', 'r5'), (24016, 'Might II', 1, '{"attack":8}', 'r6');
 INSERT INTO base_rune (id, name, quality, property, urlPic) VALUES (24021, 'Life III', 2, '{"hp":30}', 'r21'), (24022, 'Might III', 2, '{"attack":12}', 'r22'), (24023, 'Guard III', 2, '{"pDef":6}', 'r23'), (24024, 'Ward III', 2, '{"mDef":6}', 'r24'), (24025, 'Life IV', 2, '{"hp":40}', 'r25'), (24026, 'Might IV', 2, '{"attack":16}', 'r26');
 UPDATE base_grow SET star = 0, phaseUp = 1, growUp = 1, lvLimit = 1, material = 'gold:100' WHERE id = 1;
-INSERT INTO base_grow (id, phase, grow, lvLimit, material, star, phaseUp, growUp) VALUES (2, 1, 1, 5, 'gold:100,card:5', 1, 1, 1.2), (3, 1, 2, 10, 'gold:200,i_2001:1', 2, 1, 1.5), (4, 2, 3, 20, 'gold:500,card:20', 1, 1.5, 1);
+INSERT INTO base_grow (id, phase, grow, lvLimit, material, star, phaseUp, growUp) VALUES (2, 1, 1, 5, 'gold:100,card:5', 1, 1, 1.2), (3, 1, 2, 5, 'gold:200,i_2001:1', 2, 1, 1.5), (4, 2, 3, 20, 'gold:500,card:20', 1, 1.5, 1);
 INSERT INTO base_pet_lv (id, exp) VALUES (1, 20), (2, 40), (3, 60), (4, 80), (5, 100), (6, 120), (7, 140), (8, 160), (9, 180), (10, 200), (11, 220), (12, 240);
 INSERT INTO base_item (id, name, quality, type, property, urlPic) VALUES (1000, 'Small Exp Bottle', 1, 2, '{"exp":50}', 'exp1'), (1001, 'Exp Bottle', 2, 2, '{"exp":150}', 'exp2');
 INSERT INTO base_revive (id, param) VALUES (5, '30');

@@ -14,6 +14,10 @@ public class HeroUpgrade : MonoBehaviour
 
     public void UpdateUIRed()
     {
+        User_pet up = (User_pet)UIViewPipeline.Get(UIViewName.HeroUpgrade, false);
+        UpdateRoleUpgradeRedByUserPet(up);
+        UpdateSkillUIRedByUserPet(up);
+        UpdateGrowUIRedByUserPet(up);
     }
 
     void UpdateRoleUpgradeRedByUserPet(User_pet up)

@@ -1,6 +1,4 @@
 using UnityEngine ;
-using SJD2.Walk ;
-using SJD2 ;
 using DarkTonic.MasterAudio;
 
 /// <summary>

@@ -13,6 +13,11 @@ public class Port_item : IPort
         return list.Find(d => d.iid == id);
     }
 
+    public List<User_item> GetAllUserBag()
+    {
+        return list;
+    }
+
     /// <summary>
     /// The items whose base type is one of types.
     /// </summary>

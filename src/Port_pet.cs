@@ -257,12 +257,20 @@ public class Port_pet : IPort
     }
 
     /// <summary>
-    /// A skill not learned yet (lv 0), with a skill scroll in the bag to learn it.
+    /// The hero can rise a level: below the role's level, at a level that has a next (base_pet_lv).
     /// </summary>
-    public bool IsPetCanStudySkill(User_pet up)
+    public bool IsPetCanUpgrade(User_pet up)
+    {
+        return up.lv < DataPort.user.Role.lv && Singleton.Instance.DBH.GetBaseData<Base_pet_lv>(up.lv) != null;
+    }
+
+    /// <summary>
+    /// A skill not learned yet (lv 0; sid: that skill, -1 any), with a skill scroll in the bag to learn it.
+    /// </summary>
+    public bool IsPetCanStudySkill(User_pet up, long sid = -1L)
     {
         User_item scroll = DataPort.item.GetUserBag(BaseIDSet.ITEM_SKILL_SCROLL);
-        return scroll != null && scroll.num > 0 && up.Skills.Exists(d => d.lv == 0);
+        return scroll != null && scroll.num > 0 && up.Skills.Exists(d => d.lv == 0 && (sid == -1L || d.sid == sid));
     }
 
     /// <summary>

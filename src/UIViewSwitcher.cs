@@ -70,5 +70,7 @@ public static class UIViewSwitcher
         }
         view.gameObject.SetActive(false);
         view.stateTransform[1].callAfterEnterState.Invoke();
+        // The view's data goes with it: a view shown later does not find it as if it were open.
+        UIViewPipeline.Get(name);
     }
 }

@@ -10,6 +10,14 @@ public static class WeakTip
     /// <summary>
     /// Tells the guide that the object of a step was reached; a guide waiting for it goes on.
     /// </summary>
+    /// <summary>
+    /// The guide's step is done: a guide waiting for it goes on.
+    /// </summary>
+    public static void NextStep(string step, bool isNext)
+    {
+        onClickBtnNext(null, step);
+    }
+
     public static void onClickBtnNext(GameObject go, string step)
     {
         if (waitStep == step)

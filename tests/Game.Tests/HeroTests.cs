@@ -158,5 +158,39 @@ namespace Game.Tests
             world.Run("drag " + Lineup + "Card 300 0", "wait 0.1");
             Assert.Single(World.Find(Lineup + "Slot1").GetComponentsInChildren<FollowObjRes>());
         }
+
+        [Fact]
+        public void MainCharacterTabsShowHisValuesGearAndSkillsWithATipAndHeroDotsFollowHisMeans()
+        {
+            const string Role = "UI/Main/HeroUpgradeMainRole/";
+            var world = InTown(out var servers);
+            using (servers)
+            {
+                world.Run("open HeroUpgradeMainRole", "wait 0.2");
+                Assert.Equal(("Hero", "L12", "580", "20"), (Text(Role + "Container/HeroPropertyMainRole(Clone)/Name"), Text(Role + "Container/HeroPropertyMainRole(Clone)/Lv"),
+                    Text(Role + "Container/HeroPropertyMainRole(Clone)/Power"), Text(Role + "Container/HeroPropertyMainRole(Clone)/Info/AttackUp")));
+                Assert.False(World.Find<Button>(Role + "Tabs/Property").interactable);
+                world.Run("click " + Role + "Tabs/Equip");
+                Assert.Equal("Sword L4", Text(Role + "Container/HeroEquip(Clone)/0"));
+                world.Run("click " + Role + "Tabs/Skill");
+                Assert.Equal((false, true), (Shown(Role + "Container/HeroEquip(Clone)"), Shown(Role + "Container/HeroSkillMainRole(Clone)/0")));
+                world.Run("click " + Role + "Container/HeroSkillMainRole(Clone)/0");
+                Assert.Equal(("Slash L3", "A swift cut"), (Text(Role + "TipSkillInfo(Clone)/Name"), Text(Role + "TipSkillInfo(Clone)/Info")));
+                world.Run("click " + Role + "HideTip");
+                Assert.False(Shown(Role + "TipSkillInfo(Clone)"));
+                world.Run("click " + Role + "Tabs/Equip", "click " + Role + "Close", "wait 0.1");
+                Assert.True(World.Find(Role.TrimEnd('/')) == null);
+
+                // The Archer: below the role's level with bottles, no skill scroll, his next grow's level and costs met.
+                world.Run("open HeroUpgrade 2003");
+                Assert.Equal((true, false, true), (Shown("UI/Main/HeroUpgrade/Level/Red"), Shown("UI/Main/HeroUpgrade/Skill/Red"), Shown("UI/Main/HeroUpgrade/Grow/Red")));
+                // The role is at his own level.
+                world.Run("open HeroUpgrade 1001");
+                Assert.False(Shown("UI/Main/HeroUpgrade/Level/Red"));
+                // Closed, it leaves no hero behind for the exp view.
+                world.Run("click UI/Main/HeroUpgrade/Close", "open HeroPetProperty 2003", "wait 0.5", "click " + P + "Upgrade");
+                Assert.Equal("L5", Text("UI/Front/HeroUpExp/Exp/Lv"));
+            }
+        }
     }
 }
