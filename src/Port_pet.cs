@@ -10,6 +10,7 @@ public class Port_pet : IPort
     private List<User_pet> list = new List<User_pet>();
     private List<Base_grow> listBaseGrow;
     private List<Base_god> listBaseGod;
+    private List<Base_skill_open> listBaseSkillOpen;
 
     public List<string> UpdateKeyWord = new List<string>();
     public Action<User_pet> onValueChanged;
@@ -42,6 +43,21 @@ public class Port_pet : IPort
                 listBaseGod = Singleton.Instance.DBH.SelectDB<Base_god>("base_god", string.Empty, string.Empty);
             }
             return listBaseGod;
+        }
+    }
+
+    /// <summary>
+    /// Every base_skill_open row (the grow that opens a hero's skill of that sort), read once.
+    /// </summary>
+    public List<Base_skill_open> ListBaseSkillOpen
+    {
+        get
+        {
+            if (listBaseSkillOpen == null)
+            {
+                listBaseSkillOpen = Singleton.Instance.DBH.SelectDB<Base_skill_open>("base_skill_open", string.Empty, string.Empty);
+            }
+            return listBaseSkillOpen;
         }
     }
 
@@ -258,12 +274,20 @@ public class Port_pet : IPort
     }
 
     /// <summary>
-    /// A skill not learned yet (lv 0), with a skill scroll in the bag to learn it.
+    /// The hero can rise a level: below the role's level, at a level that has a next (base_pet_lv).
     /// </summary>
-    public bool IsPetCanStudySkill(User_pet up)
+    public bool IsPetCanUpgrade(User_pet up)
+    {
+        return up.lv < DataPort.user.Role.lv && Singleton.Instance.DBH.GetBaseData<Base_pet_lv>(up.lv) != null;
+    }
+
+    /// <summary>
+    /// A skill not learned yet (lv 0; sid: that skill, -1 any), with a skill scroll in the bag to learn it.
+    /// </summary>
+    public bool IsPetCanStudySkill(User_pet up, long sid = -1L)
     {
         User_item scroll = DataPort.item.GetUserBag(BaseIDSet.ITEM_SKILL_SCROLL);
-        return scroll != null && scroll.num > 0 && up.Skills.Exists(d => d.lv == 0);
+        return scroll != null && scroll.num > 0 && up.Skills.Exists(d => d.lv == 0 && (sid == -1L || d.sid == sid));
     }
 
     /// <summary>
@@ -333,5 +357,6 @@ public class Port_pet : IPort
         UpdateKeyWord.Clear();
         listBaseGrow = null;
         listBaseGod = null;
+        listBaseSkillOpen = null;
     }
 }

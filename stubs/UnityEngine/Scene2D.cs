@@ -18,6 +18,17 @@ namespace UnityEngine
                 return null;
             }
         }
+
+        /// <summary>The camera's view is the world's x and y: a point's screen position is its own.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return position;
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return position;
+        }
     }
 
     public class SpriteRenderer : Renderer
