@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The fight's UI (tagged FightUI): its skill buttons are those of the role the player controls.
+/// The fight's UI (tagged FightUI): its skill buttons are those of the role the player controls,
+/// and its auto button lets that role fight on its own, as the player's setting is kept.
 /// </summary>
 public class FightUI : MonoBehaviour
 {
@@ -10,5 +11,11 @@ public class FightUI : MonoBehaviour
     public void SetSkillButtonData(RoleBase r)
     {
         role = r;
+    }
+
+    public void OnClickAuto()
+    {
+        GameInfo.isAuto = !GameInfo.isAuto;
+        role.aiM.isOpen = GameInfo.isAuto;
     }
 }
