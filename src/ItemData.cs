@@ -1,0 +1,6 @@
+/// <summary>
+/// What an item cell shows (IItemCells.Data): no line reads a value of it yet, so it holds none.
+/// </summary>
+public class ItemData
+{
+}

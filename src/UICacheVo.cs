@@ -1,0 +1,6 @@
+/// <summary>
+/// How a kept view is cached (ICacheObj.CacheVo): no line reads a value of it yet, so it holds none.
+/// </summary>
+public class UICacheVo
+{
+}
