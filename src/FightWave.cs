@@ -187,6 +187,8 @@ public class FightWaveManager : BaseISingleton<FightWaveManager>
                             NextPart(r);
                         };
                         break;
+                    case WaveTipType.Go:
+                    case WaveTipType.SceneOver:
                     case WaveTipType.Sneak:
                         FightWaveTip.I.View(waveTipVo, () => {
                             NextPart(r);
@@ -204,7 +206,6 @@ public class FightWaveManager : BaseISingleton<FightWaveManager>
                         // Layer tips do not block: enemies spawn while the banner plays.
                         FightWaveTip.I.View(waveTipVo, null);
                         NextPart(r);
-                        // Go and SceneOver types reach no case here, so their parts never spawn.
                         break;
                 }
             }

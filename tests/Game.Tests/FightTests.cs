@@ -1,0 +1,82 @@
+using System.Linq;
+using Battle;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The battle scene: the test fight, a copy fight from the game, waves, hits, the combo,
+    /// damage numbers, loot, the result and the way back.</summary>
+    public class FightTests
+    {
+        const string UI = "InGameManager/FightUI/";
+        const string Wolves = @"{""eid"":70001,""urlSwf"":""Wolf"",""awards"":0,""num"":2}";
+
+        /// <summary>The test screen with the heroes, the wolves and a fight of the given waves typed in.</summary>
+        static World TestFight(string waves)
+        {
+            var world = new World("fightTest");
+            DataPort.Reset();
+            GameInfo.isLoadFight = false;
+            InGameManager._EditorTest = true;
+            World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
+            World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
+            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, 100, 10, 5, 5, 3, 2 });
+            world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role 1001_1_1,2003_1_1", "type TestUI/Enemy 70001_1_1",
+                "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
+            world.WaitFor(() => GameInfo.isStartFight);
+            return world;
+        }
+
+        static RoleBase[] Roles(string name)
+        {
+            return Object.FindObjectsOfType<RoleBase>().Where(r => r.name == name + "(Clone)").ToArray();
+        }
+
+        [Fact]
+        public void TheTestFightIsBuiltFromTheTypedFieldsAndRunsToItsResultWithNumbersComboAndCoins()
+        {
+            var world = TestFight("{\"enemys\":[" + Wolves + "]}");
+            Assert.Equal("Scene_Fight_1", TextData.obj.nameSecen);
+            Assert.Single(Roles("Hero_1"));
+            Assert.Single(Roles("Archer_1"));
+            Assert.Equal(2, Roles("Wolf").Length);
+            int combo = 0, coins = 0;
+            world.WaitFor(() =>
+            {
+                combo = Mathf.Max(combo, InGameComboManager.I.comboTimes);
+                coins = Mathf.Max(coins, DorpGoods.totGoodsControList.Count(c => c.transform.localScale.x == 1));
+                return World.Find(UI + "FightResultCommon(Clone)") != null;
+            }, 60);
+            Assert.True(combo > 1);
+            Assert.True(World.Find(UI + "FightResultCommon(Clone)/Win").activeSelf);
+            Assert.False(World.Find(UI + "FightResultCommon(Clone)/Lose").activeSelf);
+            Assert.Contains(World.Find(UI + "Container").GetComponentsInChildren<HurtNumber>(), n => int.TryParse(n.GetComponent<Text>().text, out int hurt) && hurt > 0);
+            Assert.All(Roles("Wolf"), r => Assert.True(r.IsDie));
+            // Each wolf drops 2 coins ("gold:1_2_3"), which land and are picked up.
+            world.Run("wait 6");
+            Assert.Equal(4, coins);
+            Assert.Equal(0, DorpGoods.totGoodsControList.Count(c => c.transform.localScale.x == 1));
+            Assert.True(InGameComboManager.I.comboTimes == 0 && !InGameComboManager.I.animator.gameObject.activeSelf);
+        }
+    
+        [Fact]
+        public void WavesComePartByPartWithTheirBanners()
+        {
+            const string Wolf = @"{""eid"":70001,""urlSwf"":""Wolf"",""num"":1";
+            var world = TestFight("{\"enemys\":[" + Wolf + "}]},{\"enemys\":[" + Wolf + @",""appearTip"":""Next""}," + Wolf + @",""delay"":1,""appearTip"":""Go""}]}");
+            System.Func<int> wolves = () => GameInfo.listAllRole.Count(r => r.name == "Wolf(Clone)");
+            Assert.Equal(1, wolves());
+            world.WaitFor(() => wolves() == 2, 30);
+            // The second wave's banner shows its number, and its first part comes once the banner ends.
+            Assert.Equal("2", World.Find<TextMesh>("FightWaveTip/fx_boshu(Clone)/Num").text);
+            Assert.Equal(1, FightWaveManager.I.curWave);
+            // Its second part, a second later, has the Go banner.
+            world.WaitFor(() => wolves() == 3, 30);
+            Assert.NotNull(World.Find("FightWaveTip/Go(Clone)"));
+            world.WaitFor(() => GameInfo.isFightEnd, 60);
+            Assert.True(GameInfo.isWin);
+        }
+    }
+}
