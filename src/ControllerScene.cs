@@ -43,7 +43,7 @@ public class ControllerScene : MonoBehaviour {
         }
     }
 
-    public void setShowHideScene(bool _isShow,bool _isSetRolePos = false)
+    public void setShowHideScene(bool _isShow = true,bool _isSetRolePos = false)
     {
         this.gameObject.SetActive(_isShow);
 

@@ -18,6 +18,30 @@ public class MainController : MonoBehaviour
 
     static readonly List<string> opened = new List<string>();
 
+    /// <summary>
+    /// The name of the scene the player is in (a town "scene_N", or "farm").
+    /// </summary>
+    public static string curScene
+    {
+        get { return SceneManager.GetActiveScene().name; }
+    }
+
+    /// <summary>
+    /// The container of the views shown above all others.
+    /// </summary>
+    public static Transform ContainerTop
+    {
+        get { return UIController.instance.canvasFront.transform; }
+    }
+
+    /// <summary>
+    /// To the player's farm scene.
+    /// </summary>
+    public static void enterFarm()
+    {
+        SceneManager.LoadScene("farm");
+    }
+
     void Awake()
     {
         instance = this;

@@ -385,7 +385,7 @@ public class MissionListController : MissionList
             if (MainController.curScene == "farm")
             {
                 // Already in the farm, so only a system tip is shown.
-                DataPort.tip.ViewSys(Language.Get(11021, '#'));
+                DataPort.tip.ViewSys(Language.Get(11021, null, '#'));
             }
             else
             {
@@ -428,7 +428,7 @@ public class MissionListController : MissionList
             // shown after it.
             if (DataPort.user.data.gid == 0)
             {
-                DataPort.tip.ViewSys(Language.Get(11022,'#'));
+                DataPort.tip.ViewSys(Language.Get(11022, null, '#'));
             }
         }
         else if (jump.Equals("MonsterCard"))
@@ -510,7 +510,7 @@ public class MissionListController : MissionList
         {
             if (NpcTalkV2.isOpenIng || Tip_TeamLvUp.isOpenIng || TipOpenFunc.instance)//如果任务面板正在打开对话或弹出界面,弹出提示
             {
-                DataPort.tip.ViewSys(Language.Get(11019,'#'));
+                DataPort.tip.ViewSys(Language.Get(11019, null, '#'));
             }
             else if (MainController.curScene == "farm")
             {
@@ -570,7 +570,7 @@ public class MissionListController : MissionList
                     {
                         if (Copy.single)
                         {
-                            DataPort.tip.ViewSys(Language.Get(11020, '#'));
+                            DataPort.tip.ViewSys(Language.Get(11020, null, '#'));
                         }
                         else
                         {
@@ -744,7 +744,7 @@ public class MissionListController : MissionList
         }
         if (missionType == 5)  //宠物升阶
         {
-            if (DataPort.pet.GetRoleMain().grow == 0)
+            if (DataPort.user.Role.grow == 0)
             {
                 return true;
             }
@@ -888,11 +888,11 @@ public class MissionAwardCellViewPresenter : MonoBehaviour
         vo.num = 0;
         // baseIds up to 10 and 12 are drawn as currency icons from the money bundle; all others
         // use a shared CommonCell, created once and reused.
-        if (vo.baseId <= 10 || vo.baseId == 12)
+        if (vo.id <= 10 || vo.id == 12)
         {
 
             img.enabled = true;
-            img.sprite = LoadManager.GetBundleAsset<Sprite>("icon/money", vo.urlPic.ToString());
+            img.sprite = LoadManager.GetBundleAsset<Sprite>("icon/money", vo.Style.urlPic.ToString());
             if (cell != null)
                 cell.gameObject.SetActive(false);
         }
@@ -915,7 +915,7 @@ public class MissionAwardCellViewPresenter : MonoBehaviour
         // e.g. 25000 becomes "x2" and that suffix; integer division drops the remainder.
         if (int.Parse(num.text) >= 10000)
         {
-            num.text = "x" + (int.Parse(num.text) / 10000) + Language.Get(12,'#');
+            num.text = "x" + (int.Parse(num.text) / 10000) + Language.Get(12, null, '#');
         }
         else
         {

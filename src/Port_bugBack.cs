@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
@@ -6,6 +7,22 @@ using LitJson;
 public class Port_bugBack : IPort
 {
     private int count;
+    private List<Base_buyback> listBase;
+
+    /// <summary>
+    /// Every base_buyback row, read once.
+    /// </summary>
+    public List<Base_buyback> ListBase
+    {
+        get
+        {
+            if (listBase == null)
+            {
+                listBase = Singleton.Instance.DBH.SelectDB<Base_buyback>("base_buyback", string.Empty, string.Empty);
+            }
+            return listBase;
+        }
+    }
 
     public bool HasBuyBack()
     {

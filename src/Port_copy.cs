@@ -15,14 +15,15 @@ public class Port_copy : IPort
     }
 
     /// <summary>
-    /// The furthest section reached in a part (1: the story), or null before the first.
+    /// The furthest section reached in a part (1: the story), or with isComplete the furthest passed
+    /// (the stage after it is reached); null before the first.
     /// </summary>
-    public User_copy getLastCopy(int part)
+    public User_copy getLastCopy(int part, bool isComplete = false)
     {
         User_copy last = null;
         foreach (User_copy d in list)
         {
-            if (d.baseData.part == part && (last == null || d.id > last.id))
+            if (d.baseData.part == part && (!isComplete || GetSection(d.baseData.nextPass) != null) && (last == null || d.id > last.id))
             {
                 last = d;
             }
@@ -37,6 +38,19 @@ public class Port_copy : IPort
     {
         List<User_copy> sections = list.FindAll(d => d.chapter == chapter && d.baseData.part == part);
         return sections.Count > 0 && sections.TrueForAll(d => GetSection(d.baseData.nextPass) != null);
+    }
+
+    /// <summary>
+    /// The stars won in a part's chapter: each star mission done ("1") of its sections.
+    /// </summary>
+    public int GetAllStar(int chapter, int part)
+    {
+        int stars = 0;
+        foreach (User_copy d in list.FindAll(d => d.chapter == chapter && d.baseData.part == part))
+        {
+            stars += System.Array.FindAll((d.starMissionStatus ?? string.Empty).Split(','), s => s == "1").Length;
+        }
+        return stars;
     }
 
     /// <summary>

@@ -224,6 +224,14 @@ public class Port_pet : IPort
     }
 
     /// <summary>
+    /// The player's own hero has a rune in every slot.
+    /// </summary>
+    public bool ChectEquipRuneed()
+    {
+        return Array.IndexOf(DataPort.user.Role.rune, "0") == -1;
+    }
+
+    /// <summary>
     /// A god's war soul that can rise. No row of the build keeps a god's level or its costs (the god
     /// panels are not in it), so none is seen to.
     /// </summary>

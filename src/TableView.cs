@@ -12,6 +12,11 @@ public class TableView : MonoBehaviour
     public Func<TableView, int, float> delegateSizeOfIndex;
     public Func<TableView, int, RectTransform> delegateTransformOfIndex;
 
+    /// <summary>
+    /// The rows go down, else across.
+    /// </summary>
+    public bool vertical = true;
+
     private readonly List<RectTransform> cells = new List<RectTransform>();
     private readonly Queue<RectTransform> reusable = new Queue<RectTransform>();
 
@@ -41,7 +46,7 @@ public class TableView : MonoBehaviour
             RectTransform cell = delegateTransformOfIndex(this, i);
             cell.SetParent(transform, false);
             cell.gameObject.SetActive(true);
-            cell.anchoredPosition = new Vector2(0f, -y);
+            cell.anchoredPosition = vertical ? new Vector2(0f, -y) : new Vector2(y, 0f);
             y += delegateSizeOfIndex(this, i);
             cells.Add(cell);
         }

@@ -261,7 +261,29 @@ CREATE TABLE `base_explain` (
 CREATE TABLE `base_mission` (
     `id` INTEGER PRIMARY KEY,
     `name` TEXT,
-    `c_num` INTEGER
+    `c_num` INTEGER,
+    `type` INTEGER,
+    `isMain` INTEGER,
+    `c_id` INTEGER,
+    `lv` INTEGER,
+    `info` TEXT,
+    `jump` TEXT,
+    `property` TEXT,
+    `npc` INTEGER,
+    `npcEnd` INTEGER,
+    `talkEnd` TEXT,
+    `award` TEXT
+);
+
+CREATE TABLE `base_mission_daily` (
+    `id` INTEGER PRIMARY KEY,
+    `lv` INTEGER,
+    `isShow` INTEGER,
+    `sort` INTEGER,
+    `num` INTEGER,
+    `info` TEXT,
+    `jump` TEXT,
+    `award` TEXT
 );
 
 CREATE TABLE `base_gameConfig` (

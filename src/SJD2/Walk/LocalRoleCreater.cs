@@ -33,6 +33,11 @@ namespace SJD2.Walk
 
         private Vector3 startPos;
 
+        /// <summary>
+        /// How far the role walks in a second.
+        /// </summary>
+        private float walkSpeed = 600f;
+
         void Awake()
         {
             singleton = this;
@@ -65,6 +70,28 @@ namespace SJD2.Walk
         {
             Transform npc = isInitRoleCopyPos ? transform.Find(npcCopy) : null;
             role.transform.localPosition = npc != null ? npc.localPosition : startPos;
+        }
+
+        /// <summary>
+        /// The role walks to the NPC of that id in the scene, and on arriving hands the data to arrive.
+        /// </summary>
+        public void gotoNpc(string npc, object data, System.Action<object> arrive)
+        {
+            StopAllCoroutines();
+            StartCoroutine(WalkTo(transform.Find(npc).localPosition, data, arrive));
+        }
+
+        System.Collections.IEnumerator WalkTo(Vector3 target, object data, System.Action<object> arrive)
+        {
+            while (role.transform.localPosition != target)
+            {
+                Vector3 from = role.transform.localPosition;
+                float left = Vector3.Distance(from, target), step = walkSpeed * Time.deltaTime;
+                role.transform.localPosition = left <= step ? target : from + (target - from) / left * step;
+                yield return null;
+            }
+            SetStopMove();
+            arrive(data);
         }
 
         public void SetStopMove()
