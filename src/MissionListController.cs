@@ -28,9 +28,12 @@ public class MissionListController : MissionList
     void Awake()
     {
         _action = DataPort.user.data.action;
-        DataPort.user.onValueChanged += OnUserValueChanged;
         DataPort.mission.onValueChanged += OnMainMissionValueChanged;
         tbViewCtrl.tbView.vertical = true;
+    }
+    void OnEnable()
+    {
+        DataPort.user.onValueChanged += OnUserValueChanged;
     }
     void OnDestroy()
     {
