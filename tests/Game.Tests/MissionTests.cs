@@ -39,7 +39,7 @@ namespace Game.Tests
             world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
             world.Run("click UI/Main/Cover/Account.Start/Enter");
             world.WaitFor(() => World.Find("Town") != null);
-            world.Run("click UI/Main/Task");
+            world.Run("wait 0.5", "click UI/Main/Task");
             return world;
         }
 
