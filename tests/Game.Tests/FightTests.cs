@@ -18,7 +18,7 @@ namespace Game.Tests
         {
             var world = new World("fightTest");
             DataPort.Reset();
-            GameInfo.isLoadFight = false;
+            GameInfo.isLoadFight = GameInfo.isStartFight = false;
             InGameManager._EditorTest = true;
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
             World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });

@@ -19,6 +19,8 @@ namespace Game.Tests
         {
             var data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Host = new Host(Path.Combine(AppContext.BaseDirectory, "Assets"), data, Output);
+            // A test fight marks every later fight as one.
+            FightStartType.demo = false;
             if (scene != null)
                 Host.LoadScene(scene);
         }
