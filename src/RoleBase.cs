@@ -269,6 +269,7 @@ public class RoleBase : BattleStageObject, IAIRole
         {
             hitRecover -= Time.fixedDeltaTime;
         }
+        HandOverAnimation();
         if (!ApplyStun() && !IsInDie)
         {
             // A role whose hp ran out under armour dies once no stun holds it.
@@ -280,6 +281,12 @@ public class RoleBase : BattleStageObject, IAIRole
             RunAI();
         }
         ApplyPhysic();
+        // The ground stops a fall.
+        if (m_transform.position.y < GroundY && m_rigidbody2d.velocity.y < 0)
+        {
+            m_rigidbody2d.velocity = new Vector2(m_rigidbody2d.velocity.x, 0);
+            m_rigidbody2d.position = new Vector2(m_rigidbody2d.position.x, GroundY);
+        }
         if (IsInDie && animator.GetCurrentAnimatorStateInfo(0).IsName("Die") && animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f && _data.dieDisappear)
         {
             Valid(false);
@@ -457,6 +464,29 @@ public class RoleBase : BattleStageObject, IAIRole
     {
         animator.speed = speed;
     }
+
+    /// <summary>
+    /// Once the hit or stand-up state plays, the stun takes over; a speed marked infinite is set so
+    /// the clip lasts the flight or the stand-up time.
+    /// </summary>
+    void HandOverAnimation()
+    {
+        AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
+        if (doHitAnimation && info.IsName(currentHitAnimation))
+        {
+            doHitAnimation = false;
+            if (float.IsPositiveInfinity(currentHitAnimationSpeed))
+            {
+                currentHitAnimationSpeed = info.length / Mathf.Max(hitAirTime, 0.025f);
+                SetAnimationSpeed(currentHitAnimationSpeed);
+            }
+        }
+        if (float.IsPositiveInfinity(standUpAnimationSpeed) && info.IsName(standUpAnimation))
+        {
+            standUpAnimationSpeed = info.length / Mathf.Max(standUpTime, 0.025f);
+            SetAnimationSpeed(standUpAnimationSpeed);
+        }
+    }
     #endregion
 
     #region 伤害
@@ -576,10 +606,15 @@ public class RoleBase : BattleStageObject, IAIRole
 
     /// <summary>
     /// Queues a force for the next physics step; one with a duration pushes until it ends. The
-    /// chosen parts of the velocity are cleared first.
+    /// chosen parts of the velocity are cleared first. A force that lifts stops the hover until the
+    /// stun is released.
     /// </summary>
     public void AddForce(Force force, bool isClearPreviousX = false, bool isClearPreviousY = false, bool isClearPreviousZ = false)
     {
+        if (force.Value.y > 0)
+        {
+            useBuoyantForce = false;
+        }
         Vector2 v = m_rigidbody2d.velocity;
         m_rigidbody2d.velocity = new Vector2(isClearPreviousX ? 0 : v.x, isClearPreviousY ? 0 : v.y);
         Force copy = Force.Allocate();

@@ -1,5 +1,6 @@
 using System.Linq;
 using Battle;
+using Battle.Enum;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,6 +26,22 @@ namespace Game.Tests
             World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, 100, 10, 5, 5, 3, 2 });
             world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role 1001_1_1,2003_1_1", "type TestUI/Enemy 70001_1_1",
                 "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
+            world.WaitFor(() => GameInfo.isStartFight);
+            return world;
+        }
+
+        /// <summary>The test fight with the player's hero alone, who does nothing unless told, against one wolf.</summary>
+        static World OneWolf()
+        {
+            var world = new World("fightTest");
+            DataPort.Reset();
+            GameInfo.isLoadFight = GameInfo.isStartFight = false;
+            InGameManager._EditorTest = true;
+            World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4 });
+            World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
+            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, 1000, 10, 5, 5, 3, 2 });
+            world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role 1001_1_1", "type TestUI/Enemy 70001_1_1",
+                "type TestUI/EnemyData {\"wave\":[{\"enemys\":[{\"eid\":70001,\"urlSwf\":\"Wolf\"}]}]}", "click TestUI/OK");
             world.WaitFor(() => GameInfo.isStartFight);
             return world;
         }
@@ -77,6 +94,76 @@ namespace Game.Tests
             Assert.NotNull(World.Find("FightWaveTip/Go(Clone)"));
             world.WaitFor(() => GameInfo.isFightEnd, 60);
             Assert.True(GameInfo.isWin);
+        }
+    
+        [Fact]
+        public void TheTutorialFightOfTheLoginRunsOnAutoShowsTheArtifactItUnlocksAndGoesBackToTheTown()
+        {
+            const string Init = "UI/Main/Cover/Account.Init/", Fight = "InGameManager(Clone)/FightUI/";
+            var world = World.Cover(out var servers, replies => replies["Main.test"]["user"]["teachID"] = 2);
+            using (servers)
+            {
+                World.Rows("base_artifact", "id,name,param,content", new object[] { 2, "Wolf Fang", 1011, "A fang wakes\nIt is yours" });
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                world.WaitFor(() => GameInfo.isStartFight && World.Find(Fight + "Auto") != null, 20);
+                Assert.Single(Roles("Hero_1"));
+                Assert.Equal(2, Roles("Wolf").Length);
+                // The player's hero waits for him, until he lets it fight on its own.
+                world.Run("wait 1");
+                Assert.Equal("Idle", Roles("Hero_1")[0].curretStuts);
+                world.Run("click " + Fight + "Auto");
+                world.WaitFor(() => World.Find("Artifact(Clone)") != null, 60);
+                Assert.True(GameInfo.isWin);
+                Assert.Equal(("A fang wakes", "It is yours"), (World.Find<Text>("Artifact(Clone)/Text0").text, World.Find<Text>("Artifact(Clone)/Text1").text));
+                world.Run("wait 4", "click Artifact(Clone)");
+                world.WaitFor(() => World.Find(Fight + "FightResultCommon(Clone)") != null);
+                Assert.Null(World.Find("Artifact(Clone)"));
+                Assert.Equal(new[] { true, true, true }, new[] { "B0", "B1", "B2" }.Select(b => World.Find(Fight + "FightResultCommon(Clone)/Buttons/" + b).activeSelf));
+                world.Run("click " + Fight + "FightResultCommon(Clone)/Buttons/B2");
+                world.WaitFor(() => World.Find("Town") != null);
+                Assert.Null(World.Find("InGameManager(Clone)"));
+                Assert.False(GameInfo.isLoadFight);
+            }
+        }
+    
+        [Fact]
+        public void AHitPushesLiftsAndStunsUntilTheRoleStandsUpAndAnotherInItsRecoverWindowOnlyHurts()
+        {
+            var world = OneWolf();
+            RoleBase hero = Roles("Hero_1")[0], wolf = Roles("Wolf")[0];
+            world.Run("wait 0.5");
+            Vector3 start = wolf.m_transform.position;
+            var hit = new Hit { hitAnimation = HitAnimation.KnockBack, hitStrength = HitStrengh.Heavy };
+            hit.pushForce.Type = ForceMode.Impulse;
+            hit.pushForce.Value = new Vector3(3, 6, 0);
+            var result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
+            Assert.True(result.isHit && result.isAirHit && result.isPlayAnimation && !result.isArmor);
+            Assert.Equal("KnockBack2", wolf.curretStuts);
+            Assert.True(wolf.Data.hp < 1000);
+            var states = new System.Collections.Generic.List<string>();
+            float top = start.y;
+            world.WaitFor(() =>
+            {
+                top = Mathf.Max(top, wolf.m_transform.position.y);
+                if (states.LastOrDefault() != wolf.curretStuts)
+                    states.Add(wolf.curretStuts);
+                return wolf.curretStuts == "Run" || wolf.curretStuts == "Attack1";
+            }, 10);
+            Assert.True(top > start.y + 1f, top + " " + start.y + " " + wolf.m_transform.position.x + " " + start.x + " " + string.Join(",", states));
+            Assert.True(wolf.m_transform.position.x > start.x + 1f);
+            Assert.Equal(new[] { "KnockBack2", "StandUp2" }, states.Take(2));
+            // It floats back up to where it stood.
+            world.WaitFor(() => Mathf.Abs(wolf.m_transform.position.y - start.y) < 0.05f);
+            // A plain hit staggers it, and for its recover time the next one hurts but throws nothing.
+            var light = new Hit();
+            Assert.True(wolf.GetHit(hero, light, wolf.ActorCenter, Quaternion.identity).isPlayAnimation);
+            Assert.Equal("Hit1", wolf.curretStuts);
+            float hp = wolf.Data.hp;
+            result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
+            Assert.True(result.isArmor && !result.isPlayAnimation);
+            Assert.True(wolf.Data.hp < hp);
         }
     }
 }
