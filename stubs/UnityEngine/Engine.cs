@@ -34,6 +34,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             Exceptions.Clear();
             pendingScenes.Clear();
+            SceneManagement.SceneManager.Clear();
             AssetsPath = Path.GetFullPath(assetsPath);
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = Path.GetFullPath(dataPath);

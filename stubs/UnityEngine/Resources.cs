@@ -123,6 +123,11 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
+        internal static void Clear()
+        {
+            loading.Clear();
+        }
+
         internal static void Poll()
         {
             foreach (var l in loading.ToArray())
