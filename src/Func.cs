@@ -70,6 +70,20 @@ public static class Func
         }
     }
 
+    /// <summary>
+    /// Greys the object's graphics (with isChildren, its children's too), its texts only with isText.
+    /// </summary>
+    public static void SetGrey(GameObject go, bool isGrey, bool isChildren, bool isText)
+    {
+        foreach (Graphic g in isChildren ? go.GetComponentsInChildren<Graphic>(true) : go.GetComponents<Graphic>())
+        {
+            if (isText || !(g is UnityEngine.UI.Text))
+            {
+                g.color = isGrey ? new Color(0.5f, 0.5f, 0.5f, g.color.a) : new Color(1f, 1f, 1f, g.color.a);
+            }
+        }
+    }
+
     public static void SetGameObjectLayer(GameObject go, int layer)
     {
         foreach (Transform t in go.GetComponentsInChildren<Transform>(true))

@@ -2,14 +2,15 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// Maids (user_maid) and their trips (user_maid_travel, user_maid_travelDel). No file reads a
-/// column of the raid log (user_maid_snatch_log) or a friend's maid (omaid), so their loads keep
-/// nothing.
+/// Maids (user_maid), their trips (user_maid_travel, user_maid_travelDel), the raid log
+/// (user_maid_snatch_log) and the other players' maids that can be raided (omaid).
 /// </summary>
 public class Port_maid : IPort
 {
     private List<User_maid> list = new List<User_maid>();
     private List<User_maidTravel> travels = new List<User_maidTravel>();
+    private List<User_maidSnatchLog> logs = new List<User_maidSnatchLog>();
+    private List<User_maidOut> friends = new List<User_maidOut>();
 
     /// <summary>
     /// The trips a maid can make in a queue.
@@ -92,15 +93,56 @@ public class Port_maid : IPort
 
     public void LoadLog(JsonData json)
     {
+        JsonRow.Merge(logs, json, d => d.id);
+    }
+
+    /// <summary>
+    /// The raid log, newest first.
+    /// </summary>
+    public List<User_maidSnatchLog> GetDataAllLog()
+    {
+        logs.Sort((a, b) => b.time.CompareTo(a.time));
+        return logs;
     }
 
     public void AddUserDataFriend(JsonData json)
     {
+        for (int i = 0; i < json.Count; i++)
+        {
+            User_maidOut friend = new User_maidOut(json[i]);
+            friends.RemoveAll(d => d.uid == friend.uid);
+            friends.Add(friend);
+        }
+    }
+
+    /// <summary>
+    /// The other players' maids that can be raided.
+    /// </summary>
+    public List<User_maidOut> GetDataAllFriend()
+    {
+        return friends;
+    }
+
+    /// <summary>
+    /// A raid's award, a comma list of gold, gift and box ("300,2,1"), as three texts; those
+    /// missing are "0".
+    /// </summary>
+    public string[] getAward(string award)
+    {
+        string[] parts = (award ?? string.Empty).ToArray(',', true, true);
+        string[] result = new string[] { "0", "0", "0" };
+        for (int i = 0; i < parts.Length && i < result.Length; i++)
+        {
+            result[i] = parts[i];
+        }
+        return result;
     }
 
     public void Destroy()
     {
         list.Clear();
         travels.Clear();
+        logs.Clear();
+        friends.Clear();
     }
 }

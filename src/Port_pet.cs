@@ -93,6 +93,20 @@ public class Port_pet : IPort
     }
 
     /// <summary>
+    /// Before a fight: a formation with no hero goes to the formation (onFormat) and answers true,
+    /// so that the fight is not started; otherwise false.
+    /// </summary>
+    public bool StartFightCheckFormation(FormationType formation, Action onFormat, Action onFight)
+    {
+        if (GetUserPetsInPosition(formation).Count > 0)
+        {
+            return false;
+        }
+        onFormat();
+        return true;
+    }
+
+    /// <summary>
     /// The heroes that fight, in their order; isCopy takes copies of them.
     /// </summary>
     public List<User_pet> GetUserPetsForFight(List<User_pet> pets, bool isCopy)

@@ -44,6 +44,14 @@ public class Port_ride : IPort
         return null;
     }
 
+    /// <summary>
+    /// The mount ridden in the maids' formation, or null.
+    /// </summary>
+    public User_ride GetUserRidesInMaid()
+    {
+        return GetEquipedUserRide(FormationType.MAID, -1);
+    }
+
     public User_ride GetUserRideId(int rid)
     {
         return list.Find(d => d.rid == rid);

@@ -351,7 +351,19 @@ CREATE TABLE `base_guide_strengthen` (
 CREATE TABLE `base_maid` (
     `id` INTEGER PRIMARY KEY,
     `giftNum` INTEGER,
-    `max` INTEGER
+    `max` INTEGER,
+    `name` TEXT,
+    `spar` INTEGER,
+    `openGift` INTEGER,
+    `highSpar` INTEGER,
+    `conSpar` INTEGER
+);
+
+CREATE TABLE `base_maid_talent` (
+    `lv` INTEGER PRIMARY KEY,
+    `gold` INTEGER,
+    `gift` INTEGER,
+    `box` INTEGER
 );
 
 CREATE TABLE `base_maid_other` (

@@ -50,6 +50,10 @@ namespace UnityEngine.EventSystems
         protected virtual void Awake()
         {
         }
+
+        protected virtual void OnDestroy()
+        {
+        }
     }
 
     public class BaseEventData

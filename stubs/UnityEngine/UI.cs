@@ -109,6 +109,7 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = "";
         public Font font;
         public TextAnchor alignment;
+        public int fontSize = 14;
 
         public virtual string text
         {
