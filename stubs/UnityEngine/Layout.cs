@@ -162,7 +162,8 @@ namespace UnityEngine
             if (typeof(Events.UnityEventBase).IsAssignableFrom(type))
             {
                 // Persistent calls: "@Path>Method" sends Method to a component at Path;
-                // "@Path>Method>@ArgPath" passes the object at ArgPath (or its component) as the argument.
+                // "@Path>Method>@ArgPath" passes the object at ArgPath (or its component) as the argument,
+                // "@Path>Method>true" (or false) that bool.
                 var ev = (Events.UnityEventBase)Activator.CreateInstance(type, true);
                 foreach (var x in v.EnumerateArray())
                 {
@@ -171,7 +172,7 @@ namespace UnityEngine
                     {
                         target = (GameObject)Reference(parts[0], typeof(GameObject), top),
                         method = parts[1],
-                        argument = parts.Length > 2 ? (GameObject)Reference(parts[2], typeof(GameObject), top) : null
+                        argument = parts.Length < 3 ? null : bool.TryParse(parts[2], out bool on) ? (object)on : Reference(parts[2], typeof(GameObject), top)
                     });
                 }
                 return ev;

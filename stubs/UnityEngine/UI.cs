@@ -14,7 +14,7 @@ namespace UnityEngine.Events
     {
         public GameObject target;
         public string method;
-        public GameObject argument;
+        public object argument;
     }
 
     [Serializable]
