@@ -121,7 +121,7 @@ namespace UnityEngine
 
         static object CopyValue(object value, Type type, Dictionary<Object, Object> map)
         {
-            if (value == null || type.IsPrimitive || type.IsEnum || value is string)
+            if (value == null || value.GetType().IsPrimitive || type.IsEnum || value is string)
                 return value;
             if (value is Object o)
                 return map.TryGetValue(o, out var m) ? m : o;
