@@ -162,6 +162,7 @@ namespace Game.Tests
                 world.WaitFor(() => World.Find(View + "Main/Effects/Exp(Clone)") != null);
                 var sent = Sent(servers, "Maid.UnLockTrain", out _);
                 Assert.Equal(("1", "1"), (sent["mid"].ToString(), sent["type"].ToString()));
+                Assert.True(World.Find<Animator>(View + "Main/Model").GetCurrentAnimatorStateInfo(0).IsName("tap_head"));
                 // The effects wait out their delay, show, and go at their animation's end.
                 var exp = World.Find<MaidTweenTxt>(View + "Main/Effects/Exp(Clone)");
                 var crit = World.Find<Image>(View + "Main/Effects/Crit(Clone)");
