@@ -51,6 +51,13 @@ namespace Game.Tests
                 .OrderBy(c => -((RectTransform)c).anchoredPosition.y).Select(c => c.Find("Info").GetComponent<Text>().text).ToArray();
         }
 
+        /// <summary>The name of the row that shows the text.</summary>
+        static string Cell(string info)
+        {
+            var cells = World.Find(Panel + "View/Content").transform;
+            return Enumerable.Range(0, cells.childCount).Select(i => cells.GetChild(i)).First(c => c.gameObject.activeSelf && c.Find("Info").GetComponent<Text>().text == info).name;
+        }
+
         static JsonNode[] Sent(GameServer.Servers servers, string api)
         {
             lock (servers.Received)
@@ -82,7 +89,9 @@ namespace Game.Tests
                 // Just after a second starts, so that both taps fall within it.
                 int now = Singleton.Instance.curServerTime;
                 world.WaitFor(() => Singleton.Instance.curServerTime != now);
-                world.Run("click " + Panel + "View/Content/Cell0/Btn", "click " + Panel + "View/Content/Cell0/Btn");
+                // The second tap is on the same mission's row, wherever the reply may have moved it.
+                world.Run("click " + Panel + "View/Content/Cell0/Btn");
+                world.Run("click " + Panel + "View/Content/" + Cell("wolves") + "/Btn");
                 world.WaitFor(() => World.Find("UI/Front/TipInBag")?.activeSelf == true);
                 Assert.Equal("13", Sent(servers, "Mission.GetMissionAward").Single()["parms"]["mid"].ToString());
                 Assert.Equal(2, World.Find("UI/Front/TipInBag/Content/Awards").transform.childCount);
