@@ -165,5 +165,60 @@ namespace Game.Tests
             Assert.True(result.isArmor && !result.isPlayAnimation);
             Assert.True(wolf.Data.hp < hp);
         }
+    
+        [Fact]
+        public void InASwitchFightTheBarShowsEachHeroAndATapSwitchesToOneAfterTheCooldown()
+        {
+            GameInfo.changePlayTest = true;
+            try
+            {
+                var world = TestFight("{\"enemys\":[" + Wolves + "]}");
+                const string Bar = UI + "ChangeBar/";
+                Assert.True(World.Find(Bar + "Cell0").activeSelf && World.Find(Bar + "Cell1").activeSelf);
+                Assert.False(World.Find(Bar + "Cell2").activeSelf);
+                RoleBase hero = Roles("Hero_1")[0], archer = Roles("Archer_1")[0];
+                Assert.Equal(hero, FightEntrance.MainPlayer);
+                world.Run("click " + Bar + "Cell1");
+                Assert.Equal(archer, FightEntrance.MainPlayer);
+                Assert.False(hero.gameObject.activeSelf);
+                Assert.Equal("3", World.Find<Text>(Bar + "Cell0/Cd").text);
+                // Cooling down, a tap does nothing.
+                world.Run("click " + Bar + "Cell0");
+                Assert.Equal(archer, FightEntrance.MainPlayer);
+                world.Run("wait 3", "click " + Bar + "Cell0");
+                Assert.Equal(hero, FightEntrance.MainPlayer);
+                Assert.Equal(archer.m_transform.position.x, hero.m_transform.position.x);
+            }
+            finally
+            {
+                GameInfo.changePlayTest = false;
+            }
+        }
+
+        [Fact]
+        public void AnEnemyEnteringTheGroundTurnsSolidAndABulletGoesOnTheFirstEnemyItMeets()
+        {
+            var world = new World("fightTest");
+            var ground = new GameObject("Ground");
+            ground.AddComponent<BoxCollider2D>().isTrigger = true;
+            ground.AddComponent<GrondOnCollision>();
+            var bullet = new GameObject("Bullet");
+            bullet.transform.position = new Vector3(5, 0, 0);
+            bullet.AddComponent<BoxCollider2D>().isTrigger = true;
+            bullet.AddComponent<BulletOnCollision>();
+            var enemy = new GameObject("Enemy") { layer = LayerMask.NameToLayer("Enemy") };
+            enemy.transform.position = new Vector3(0, 3, 0);
+            var body = enemy.AddComponent<BoxCollider2D>();
+            body.isTrigger = true;
+            world.Run("wait 0.1");
+            Assert.True(body.isTrigger);
+            enemy.transform.position = new Vector3(0.5f, 0, 0);
+            world.Run("wait 0.1");
+            Assert.False(body.isTrigger);
+            Assert.NotNull(World.Find("Bullet"));
+            enemy.transform.position = new Vector3(5, 0.5f, 0);
+            world.Run("wait 0.1");
+            Assert.Null(World.Find("Bullet"));
+        }
     }
 }
