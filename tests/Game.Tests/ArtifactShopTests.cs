@@ -3,6 +3,7 @@ using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -25,21 +26,6 @@ namespace Game.Tests
             world.Run("click UI/Main/Cover/Account.Start/Enter");
             world.WaitFor(() => World.Find("Town") != null);
             return world;
-        }
-
-        static JsonData Sent(GameServer.Servers servers, string api, out int count)
-        {
-            lock (servers.Received)
-            {
-                var all = servers.Received.Where(r => (string)r["api"] == api).ToList();
-                count = all.Count;
-                return count == 0 ? null : JsonMapper.ToObject(all[count - 1]["parms"].ToJsonString());
-            }
-        }
-
-        static string Text(string path)
-        {
-            return World.Find<Text>(path).text;
         }
 
         [Fact]

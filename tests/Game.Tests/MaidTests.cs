@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Maid;
 using Xunit;
+using static Game.Tests.World;
 
 namespace Game.Tests
 {
@@ -41,21 +42,6 @@ namespace Game.Tests
             world.WaitFor(() => World.Find("Town") != null);
             world.Run("open MaidLive2D");
             return world;
-        }
-
-        static JsonData Sent(GameServer.Servers servers, string api, out int count)
-        {
-            lock (servers.Received)
-            {
-                var all = servers.Received.Where(r => (string)r["api"] == api).ToList();
-                count = all.Count;
-                return count == 0 ? null : JsonMapper.ToObject(all[count - 1]["parms"].ToJsonString());
-            }
-        }
-
-        static string Text(string path)
-        {
-            return World.Find<Text>(path).text;
         }
 
         [Fact]

@@ -75,6 +75,22 @@ namespace Game.Tests
                 Singleton.Instance.DBH.dbManager.dbManager.Execute("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + marks + ")", row);
         }
 
+        /// <summary>The parameters of the last request of that name that the stand-in server received, and how many came.</summary>
+        public static LitJson.JsonData Sent(GameServer.Servers servers, string api, out int count)
+        {
+            lock (servers.Received)
+            {
+                var all = servers.Received.Where(r => (string)r["api"] == api).ToList();
+                count = all.Count;
+                return count == 0 ? null : LitJson.JsonMapper.ToObject(all[count - 1]["parms"].ToJsonString());
+            }
+        }
+
+        public static string Text(string path)
+        {
+            return Find<UnityEngine.UI.Text>(path).text;
+        }
+
         public static GameObject Find(string path)
         {
             return Host.Lookup(path);
