@@ -14,8 +14,9 @@ namespace Game.Tests
         const string UI = "InGameManager/FightUI/";
         const string Wolves = @"{""eid"":70001,""urlSwf"":""Wolf"",""awards"":0,""num"":2}";
 
-        /// <summary>The test screen with the heroes, the wolves and a fight of the given waves typed in.</summary>
-        static World TestFight(string waves)
+        /// <summary>The test screen with the heroes (the Hero and the Archer, unless others are given), the
+        /// wolves (of that hp) and a fight of the given waves typed in.</summary>
+        static World TestFight(string waves, string heroes = "1001_1_1,2003_1_1", int wolfHp = 100)
         {
             var world = new World("fightTest");
             DataPort.Reset();
@@ -23,25 +24,9 @@ namespace Game.Tests
             InGameManager._EditorTest = true;
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
             World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
-            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, 100, 10, 5, 5, 3, 2 });
-            world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role 1001_1_1,2003_1_1", "type TestUI/Enemy 70001_1_1",
+            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, wolfHp, 10, 5, 5, 3, 2 });
+            world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role " + heroes, "type TestUI/Enemy 70001_1_1",
                 "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
-            world.WaitFor(() => GameInfo.isStartFight);
-            return world;
-        }
-
-        /// <summary>The test fight with the player's hero alone, who does nothing unless told, against one wolf.</summary>
-        static World OneWolf()
-        {
-            var world = new World("fightTest");
-            DataPort.Reset();
-            GameInfo.isLoadFight = GameInfo.isStartFight = false;
-            InGameManager._EditorTest = true;
-            World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4 });
-            World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
-            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, 1000, 10, 5, 5, 3, 2 });
-            world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role 1001_1_1", "type TestUI/Enemy 70001_1_1",
-                "type TestUI/EnemyData {\"wave\":[{\"enemys\":[{\"eid\":70001,\"urlSwf\":\"Wolf\"}]}]}", "click TestUI/OK");
             world.WaitFor(() => GameInfo.isStartFight);
             return world;
         }
@@ -131,7 +116,8 @@ namespace Game.Tests
         [Fact]
         public void AHitPushesLiftsAndStunsUntilTheRoleStandsUpAndAnotherInItsRecoverWindowOnlyHurts()
         {
-            var world = OneWolf();
+            // The player's hero alone, who does nothing unless told, against one wolf.
+            var world = TestFight(@"{""enemys"":[{""eid"":70001,""urlSwf"":""Wolf""}]}", "1001_1_1", 1000);
             RoleBase hero = Roles("Hero_1")[0], wolf = Roles("Wolf")[0];
             world.Run("wait 0.5");
             Vector3 start = wolf.m_transform.position;
