@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The animators of a fight: the team's pets are noted before it, each role's animators as the role
-/// comes in, and all are let go when it ends. The engine stand-in reads a controller's data when it
-/// first plays, so nothing is loaded ahead.
+/// comes in, and all are let go when it ends. A controller's data is read when it first plays, so
+/// nothing is loaded ahead.
 /// </summary>
 public static class AnimatorPrepare
 {

@@ -13,7 +13,11 @@ public class BaseISingleton<T> : MonoBehaviour where T : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = FindObjectOfType<T>() ?? new GameObject(typeof(T).Name).AddComponent<T>();
+                instance = FindObjectOfType<T>();
+                if (instance == null)
+                {
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                }
             }
             return instance;
         }

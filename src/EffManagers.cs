@@ -21,6 +21,11 @@ public static class EffManagers
     {
         GameObject effect = (GameObject)Object.Instantiate(EffectManager.I.GetAsset(id), position, rotation);
         effect.transform.SetParent(EffectManager.I.transform, true);
-        return effect.GetComponent<EffectObject>() ?? effect.AddComponent<EffectObject>();
+        EffectObject eff = effect.GetComponent<EffectObject>();
+        if (eff == null)
+        {
+            eff = effect.AddComponent<EffectObject>();
+        }
+        return eff;
     }
 }

@@ -23,7 +23,11 @@ public class MissionTableViewController : MonoBehaviour
         tbView.delegateSizeOfIndex = (t, i) => 120f;
         tbView.delegateTransformOfIndex = (t, i) =>
         {
-            RectTransform cell = t.DequeueReusabelCell(i) ?? Instantiate(cellRES).GetComponent<RectTransform>();
+            RectTransform cell = t.DequeueReusabelCell(i);
+            if (cell == null)
+            {
+                cell = Instantiate(cellRES).GetComponent<RectTransform>();
+            }
             MissionCellViewPresenter presenter = cell.GetComponent<MissionCellViewPresenter>();
             presenter.name = "Cell" + i;
             if (paging == pagingType.Mission_paging)

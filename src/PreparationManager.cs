@@ -4,8 +4,8 @@
 public static class PreparationManager
 {
     /// <summary>
-    /// Lets the prepared objects go when the fight ends: the stand-in makes an object from its layout
-    /// when it is first used, so none is made ahead and there is none to let go.
+    /// Lets the prepared objects go when the fight ends: an object is made from its layout when it is
+    /// first used, so none is made ahead and there is none to let go.
     /// </summary>
     public static void Clean(bool isDestroy)
     {

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The roles' effect prefabs, got for a fight as each role comes in and let go when it ends. The
-/// engine stand-in makes an effect from its layout when it is used, so only whose are got is kept.
+/// The roles' effect prefabs, got for a fight as each role comes in and let go when it ends.
+/// An effect is made from its layout when it is used, so only whose are got is kept.
 /// </summary>
 public class RoleEffPreb : BaseISingleton<RoleEffPreb>
 {
@@ -28,8 +28,8 @@ public class RoleEffPreb : BaseISingleton<RoleEffPreb>
     }
 
     /// <summary>
-    /// The effects all roles share, got once the bundles are downloaded: in the stand-in they are
-    /// made when used, so there is nothing to get ahead.
+    /// The effects all roles share, got once the bundles are downloaded: they are made when used, so
+    /// there is nothing to get ahead.
     /// </summary>
     public void GetRolePreb()
     {

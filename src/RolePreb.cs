@@ -1,7 +1,6 @@
 /// <summary>
-/// The role prefabs of a fight: Unity keeps them loaded from the fight's start to its end; the
-/// stand-in reads a role's layout from its bundle folder when the role is made (RolePool.Pop), so
-/// there is nothing to keep.
+/// The role prefabs of a fight: a role's layout is read from its bundle folder when the role is made
+/// (RolePool.Pop), so there is nothing to keep from the fight's start to its end.
 /// </summary>
 public static class RolePreb
 {

@@ -41,7 +41,11 @@ public static class UIViewManager
         }
         GameObject go = Object.Instantiate(prefab, parent);
         go.name = name;
-        view = go.GetComponent<UIView>() ?? go.AddComponent<UIView>();
+        view = go.GetComponent<UIView>();
+        if (view == null)
+        {
+            view = go.AddComponent<UIView>();
+        }
         views[name] = view;
         return view;
     }

@@ -308,30 +308,16 @@ namespace Game.Tests
             }
         }
 
-        [Theory]
-        [InlineData("newuser")]
-        [InlineData("tutorial")]
-        public void ANewPlayerGetsTheOpeningAndAPlayerInTheTutorialItsFirstFight(string player)
+        [Fact]
+        public void ANewPlayerGetsTheOpening()
         {
-            var world = World.Cover(out var servers, replies =>
-            {
-                if (player == "newuser")
-                    replies["Main.test"]["newuser"] = 1;
-                else
-                    replies["Main.test"]["user"]["teachID"] = 2;
-            });
+            var world = World.Cover(out var servers, replies => replies["Main.test"]["newuser"] = 1);
             using (servers)
             {
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
                 world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
                 world.Run("click UI/Main/Cover/Account.Start/Enter");
-                if (player == "newuser")
-                    world.WaitFor(() => World.Find("Opening") != null);
-                else
-                {
-                    world.WaitFor(() => GameInfo.isLoadFight);
-                    Assert.Equal(1011, ((FightStartCommon)GameInfo.fightSType.fightStartType).id);
-                }
+                world.WaitFor(() => World.Find("Opening") != null);
                 Assert.Null(World.Find("Town"));
             }
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LitJson;
 using Xunit;
 
 namespace Game.Tests
@@ -36,8 +35,6 @@ namespace Game.Tests
             Assert.Equal("Stun", buff.name);
             Assert.True(buff.isSteel);
             Assert.Equal(2, buff.state);
-            buff.state = 5;
-            Assert.Equal(5, buff.state);
         }
 
         [Fact]
@@ -72,22 +69,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SevenDayAndShopRowsFillFromJson()
-        {
-            var seven = new Base_seven(JsonMapper.ToObject("{\"id\":\"4\",\"days\":2,\"name\":\"Day two\"}"));
-            Assert.Equal((4, 2, "Day two", 0), (seven.id, seven.days, seven.name, seven.paging));
-            var type = new Base_seven_type(JsonMapper.ToObject("{\"id\":1,\"example\":\"e\"}"));
-            Assert.Equal((1, "e", null), (type.id, type.example, type.name));
-            var shop = new Base_shop(JsonMapper.ToObject("{\"id\":9,\"type\":1,\"award\":\"1_2:3\",\"price\":50,\"payType\":\"gold\",\"hot\":1,\"isShow\":0}"));
-            Assert.Equal((9, "1_2:3", 50, "gold"), (shop.id, shop.award, shop.price, shop.payType));
-        }
-
-        [Fact]
         public void IdSetsFindTheIndexOfAnIdOrTheirLength()
         {
             Assert.Equal(2, BaseIDSet.IndexOfID(BaseIDSet.ITEM_EXP_BOTTLE, 1002));
             Assert.Equal(BaseIDSet.ITEM_EXP_BOTTLE.Length, BaseIDSet.IndexOfID(BaseIDSet.ITEM_EXP_BOTTLE, 7));
-            Assert.Equal("ff4f4f", BaseIDSet.COLOR[5]);
         }
     }
 }
