@@ -6,10 +6,11 @@ public class Options
 {
     public static string pwInit = string.Empty;
 
-    /// <summary>Closes the connection and goes back to the cover scene to log in again.</summary>
+    /// <summary>Closes the connection, forgets the login and goes back to the cover scene to log in again.</summary>
     public static void logOut()
     {
         SocketServer.Reset();
+        VelvaRaSDK.isLogin = false;
         GameVO.status = GameVO.GameStatus.OutWorld;
         Application.LoadLevel(DataConfig.coverName);
     }

@@ -41,11 +41,13 @@ public class SocketController : IAPIFlow
     }
     /// <summary>
     /// Applies one server reply to the local game state. The return value tells the caller whether
-    /// to continue with the reply. Keys are optional: each block runs only when its key is present,
-    /// so an empty object changes nothing beyond the keyword cleanup at the end.
+    /// to continue with the reply. Any reply hides the loading overlay that api shows. Keys are
+    /// optional: each block runs only when its key is present, so an empty object changes nothing
+    /// beyond the keyword cleanup at the end.
     /// </summary>
     public bool before(JsonData data)
     {
+        hideLoading();
         if (data.Contains("serverTime"))
             Singleton.Instance.curServerTime = (int)data["serverTime"];
         if (data.Contains("dayZero"))
@@ -640,7 +642,7 @@ public class SocketController : IAPIFlow
 
 
     /// <summary>
-    /// Currently a no-op; before() still calls it on a system error.
+    /// Closes the connection; before() calls it on a system error.
     /// </summary>
     public static void Close()
     {
@@ -804,7 +806,8 @@ public class SocketController : IAPIFlow
     /// <summary>
     /// Adds the session fields to every request and overwrites any keys the caller set with the
     /// same names. A null parms is replaced with a new object, so the caller's reference is left
-    /// untouched in that case. The show parameter is not read.
+    /// untouched in that case. With show set, the loading overlay is shown until a reply comes in
+    /// (before() hides it).
     /// </summary>
     public static void api(string api, JsonData parms, Action<JsonData> callback, bool show = true)
     {
@@ -838,6 +841,8 @@ public class SocketController : IAPIFlow
             string tb = parms["uid"].ToString() + parms["openid"].ToString() + parms["RSize"].ToString();
             parms["_sign"] = com.pelsalio.starutil.StarUtil.Sign(tb);
         }
+        if (show)
+            showLoading();
         SocketServer.Call(api, parms, callback);
     }
     /// <summary>

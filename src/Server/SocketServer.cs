@@ -34,7 +34,6 @@ namespace Server
         {
             public string sig;
             public Action<JsonData> callback;
-            public bool once;
         }
 
         class Runner : MonoBehaviour
@@ -78,7 +77,7 @@ namespace Server
         /// <summary>Connects to ip:port; callback gets each local_connect ({"state"}) until it is removed.</summary>
         public static void Connect(string ip, int port, Action<JsonData> callback)
         {
-            AddHandle("local_connect", callback, false);
+            AddHandle("local_connect", callback);
             Open(ip, port);
         }
 
@@ -123,15 +122,16 @@ namespace Server
                 Raise("local_notconnect", new JsonData());
         }
 
-        /// <summary>As Call: the two differ only in the game's connecting overlay, which this client has not.</summary>
+        /// <summary>As Call: the connecting overlay is the caller's (SocketController.api shows it, api2 does not).</summary>
         public static void Call2(string api, JsonData parms, Action<JsonData> callback)
         {
             Call(api, parms, callback);
         }
 
+        /// <summary>Adds a handle for the signal, once: adding the same again changes nothing, and it stays until removed.</summary>
         public static void AddHandleOnce(string sig, Action<JsonData> callback)
         {
-            AddHandle(sig, callback, true);
+            AddHandle(sig, callback);
         }
 
         public static void RemoveHandle(string sig, Action<JsonData> callback)
@@ -151,13 +151,12 @@ namespace Server
             }
         }
 
-        static void AddHandle(string sig, Action<JsonData> callback, bool once)
+        static void AddHandle(string sig, Action<JsonData> callback)
         {
             RemoveHandle(sig, callback);
             Handle h = new Handle();
             h.sig = sig;
             h.callback = callback;
-            h.once = once;
             handles.Add(h);
         }
 
@@ -167,8 +166,6 @@ namespace Server
             {
                 if (h.sig != sig || !handles.Contains(h))
                     continue;
-                if (h.once)
-                    handles.Remove(h);
                 h.callback(data);
             }
         }

@@ -182,6 +182,7 @@ namespace GameServer
                         name = "guest" + NextUid(accounts);
                         user = Add(accounts, name, password, null);
                         user["YK"] = 1;
+                        Save();
                         JsonObject reply = Session(name, user);
                         reply["password"] = password;
                         return reply;
