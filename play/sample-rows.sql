@@ -64,3 +64,5 @@ INSERT INTO base_fetter (id, pids, property) VALUES (1, '1001,2003', '{"hp":0.1}
 -- The Archer's first skill opens at grow 1.
 INSERT INTO base_skill_open (id, lv, type, num, sort) VALUES (1, 1, 1, 1, 1);
 UPDATE base_skill SET info = 'A swift cut', urlPic = 'slash' WHERE id = 101;
+-- The charge view (the maids' and missions' Charge): the offers of the shop, paid through the platform SDK.
+INSERT INTO base_shop (id, type, award, price, payType, hot, isShow) VALUES (1, 1, 'spar:60', 6, 'rmb', 0, 1), (2, 1, 'spar:300', 30, 'rmb', 1, 1);

@@ -474,6 +474,16 @@ CREATE TABLE `base_box_score_shop` (
     `score` INTEGER
 );
 
+CREATE TABLE `base_shop` (
+    `id` INTEGER PRIMARY KEY,
+    `type` INTEGER,
+    `award` TEXT,
+    `price` INTEGER,
+    `payType` TEXT,
+    `hot` INTEGER,
+    `isShow` INTEGER
+);
+
 CREATE TABLE `base_power_award` (
     `id` INTEGER PRIMARY KEY,
     `lv` INTEGER,
