@@ -26,6 +26,7 @@ namespace Game.Tests
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
                 world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
                 Assert.Equal("Server 1", World.Find<Text>("UI/Main/Cover/Account.Start/Server/Name").text);
+                world.WaitFor(() => Shown("UI/Main/Cover/SceneCover/Title"));
                 Assert.Equal("player1", World.Find<Dropdown>(Init + "Accounts").options[0].text);
                 world.Run("click UI/Main/Cover/Account.Start/Enter");
                 world.WaitFor(() => World.Find("Town") != null);
@@ -80,7 +81,9 @@ namespace Game.Tests
                 world.WaitFor(() => World.Find<Text>(Reg + "Reminder0").text == "账号可用");
                 world.Run("type " + Reg + "Password 12345");
                 Assert.Contains("密码至少6位", World.Find<Text>(Reg + "Reminder1").text);
-                world.Run("type " + Reg + "Password 123456", "type " + Reg + "Password2 123457", "click " + Reg + "Submit");
+                world.Run("type " + Reg + "Password 123456", "type " + Reg + "Password2 123457");
+                Assert.Equal(("<color=red>两次密码不一致</color>", "wrong", "ok"), (World.Text(Reg + "Reminder2"), World.Find<Image>(Reg + "Check2").sprite.name, World.Find<Image>(Reg + "Check1").sprite.name));
+                world.Run("click " + Reg + "Submit");
                 Assert.Equal("两次密码不一致", World.Find<Text>("UI/Front/TipGoto/Info").text);
                 world.Run("type " + Reg + "Password2 123456", "click " + Reg + "Agree", "click " + Reg + "Submit");
                 Assert.Equal("请同意用户协议", World.Find<Text>("UI/Front/TipGoto/Info").text);
@@ -102,8 +105,10 @@ namespace Game.Tests
                 Assert.False(World.Find<Button>(Pwd + "SendCode").interactable);
                 world.Run("wait 2");
                 Assert.StartsWith("58", World.Find<Text>(Pwd + "SendCode/Label").text);
-                world.Run("type " + Pwd + "Account player1", "type " + Pwd + "Password 1234");
+                world.Run("type " + Pwd + "Account player1", "type " + Pwd + "Password 1234", "type " + Pwd + "Password2 12345", "click " + Pwd + "SendCode3");
                 Assert.Contains("密码至少6位", World.Find<Text>(Pwd + "Reminder2").text);
+                Assert.Contains("两次密码不一致", World.Find<Text>(Pwd + "Reminder3").text);
+                world.WaitFor(() => World.Find<Text>(Pwd + "SendCode3/Label").text == "60秒后重发");
                 world.Run("type " + Pwd + "Code 1234");
                 world.WaitFor(() => World.Find<Text>(Pwd + "Reminder1").text == "验证码正确");
                 Assert.Equal("账号存在", World.Find<Text>(Pwd + "Reminder0").text);
@@ -197,7 +202,7 @@ namespace Game.Tests
                 System.Console.SetOut(printed);
                 world.Run("click " + Init + "Declare");
                 System.Console.SetOut(console);
-                Assert.Contains("OpenURL http://127.0.0.1:17351/declare", printed.ToString());
+                Assert.Contains("OpenURL " + GameVO.URL_DECLARE, printed.ToString());
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
                 world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
                 Assert.Null(World.Find("UI/Main/Notice"));
@@ -211,21 +216,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ErrorRepliesShowTheirDialogsASystemErrorLogsOutAndALostConnectionIsMadeAgain()
+        public void ErrorRepliesShowTheirDialogsAndASystemErrorLogsOutToLogInAgainWithASession()
         {
             var world = World.Cover(out var servers, replies =>
             {
                 replies["Zone.err"] = new JsonObject { ["err"] = "The zone is full" };
                 replies["Zone.err1"] = new JsonObject { ["err1"] = "Try later" };
                 replies["Zone.syserr"] = new JsonObject { ["syserr"] = "Session expired" };
-                replies["Zone.ok"] = new JsonObject { ["serverTime"] = 1000 };
             });
             using (servers)
             {
                 string seen = "";
-                servers.Drop();
-                SocketController.api("Zone.ok", null, data => seen += "ok ");
-                world.WaitFor(() => seen == "ok ");
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
                 SocketController.api("Zone.err", null, data => seen += "err ");
                 world.WaitFor(() => World.Find("UI/Front/TipDialogTop")?.activeSelf == true);
                 Assert.Equal("The zone is full", World.Find<Text>("UI/Front/TipDialogTop/Content").text);
@@ -233,32 +236,69 @@ namespace Game.Tests
                 world.WaitFor(() => World.Find("UI/Front/TipGoto") != null && World.Find<Text>("UI/Front/TipGoto/Info").text == "Try later");
                 SocketController.api("Zone.syserr", null, data => seen += "syserr ");
                 world.WaitFor(() => World.Find("UI/Front/TipDialog") != null && World.Find<Text>("UI/Front/TipDialog/Content").text == "Session expired");
-                Assert.Equal("ok ", seen);
+                Assert.Equal("", seen);
                 Assert.False(SocketServer.connected);
                 world.Run("click UI/Front/TipDialog/Back");
                 Assert.True(World.Find("UI/Front/TipDialog").activeSelf);
                 world.Run("click UI/Front/TipDialog/Enter");
-                world.WaitFor(() => Shown(Init));
-                SocketController.showLoading();
-                world.Run("wait 2");
-                Assert.True(SocketController.loadingStatus());
-                SocketController.hideLoading();
-                Assert.False(SocketController.loadingStatus());
+                world.WaitFor(() => World.Sent(servers, "World.servers", out int n) != null && n == 2 && Shown("UI/Main/Cover/Account.Start"));
+                Assert.Equal(32, World.Sent(servers, "World.servers", out _)["sessionkey"].ToString().Length);
             }
         }
 
         [Fact]
-        public void BuyingAsksThePayUrlForAnOrderAndReportsThatItIsUnpaid()
+        public void ALostConnectionIsMadeAgainEachTime()
         {
             var world = World.Cover(out var servers);
             using (servers)
             {
-                bool answered = false;
-                VelvaRaSDK.Instance.pay(1, "fp1", "6.00", "60 diamonds", "Diamonds", msg => answered = true, (sdk, id) => answered = true);
+                int answered = 0;
+                for (int i = 1; i <= 2; i++)
+                {
+                    servers.Drop();
+                    SocketController.api("World.servers", null, data => answered++);
+                    world.WaitFor(() => answered == i);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSpinnerShowsWhileACallWaitsAndItsReplyHidesIt()
+        {
+            var world = World.Cover(out var servers);
+            servers.Dispose();
+            string seen = "";
+            SocketController.api("World.servers", null, data => seen += "first ");
+            world.Run("wait 1");
+            Assert.True(Shown("Loader(Clone)"));
+            Assert.False(Shown("Loader(Clone)/Spinner"));
+            world.Run("wait 1");
+            Assert.True(Shown("Loader(Clone)/Spinner"));
+            using (servers = GameServer.Servers.OnSettings(System.IO.Path.Combine(Application.persistentDataPath, "state.json"), System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json")))
+            {
+                SocketController.api2("World.servers", null, data => seen += "second ");
+                world.WaitFor(() => seen == "first second ");
+                Assert.False(SocketController.loadingStatus());
+                Assert.False(Shown("Loader(Clone)"));
+            }
+        }
+
+        [Fact]
+        public void BuyingAnOfferOfTheChargeViewAsksThePayUrlAndReportsThatItIsUnpaid()
+        {
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                world.WaitFor(() => World.Find("Town") != null);
+                world.Run("open Charge");
+                Assert.Equal(("spar:300", "30.00"), (World.Text("UI/Main/Charge/Offers/Offer2/Award"), World.Text("UI/Main/Charge/Offers/Offer2/Price")));
+                world.Run("click UI/Main/Charge/Offers/Offer1");
                 world.WaitFor(() => World.Find("UI/Front/TipDialog") != null && World.Find("UI/Front/TipDialog").activeSelf);
                 Assert.Equal("payerr:unpaid", World.Find<Text>("UI/Front/TipDialog/Content").text);
                 Assert.False(VelvaRaSDK.isPaying);
-                Assert.False(answered);
             }
         }
 
