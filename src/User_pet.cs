@@ -102,11 +102,30 @@ public class User_pet
     }
 
     /// <summary>
-    /// Its own values, from its base row.
+    /// Its own values: its base row raised by its grow (phaseUp times growUp), with the runes of
+    /// each rank it has reached (the base_runeUpgrade rows of its type up to its upgrade) and those
+    /// fitted in the slots of its next rank.
     /// </summary>
     public Property Property
     {
-        get { return new Property(BasePet, 1f, 1f, 1f, 1f); }
+        get
+        {
+            Base_pet basePet = BasePet;
+            Base_grow bGrow = BGrow;
+            Property property = new Property(basePet, true) * (bGrow.phaseUp * bGrow.growUp);
+            List<Base_runeUpgrade> ranks = Singleton.Instance.DBH.dbManager.dbManager.Query<Base_runeUpgrade>("SELECT * FROM `base_runeUpgrade` WHERE `type`=? AND `grow`<=?", basePet.type, upgrade + 1);
+            foreach (Base_runeUpgrade rank in ranks)
+            {
+                for (int i = 0; i < rank.runeIdList.Count; i++)
+                {
+                    if (rank.grow <= upgrade || rune[i] != "0")
+                    {
+                        property.InitValueFromJson(DataPort.rune.SelectFirstBase(rank.runeIdList[i]).property, string.Empty, true);
+                    }
+                }
+            }
+            return property;
+        }
     }
 
     /// <summary>

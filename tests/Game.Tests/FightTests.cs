@@ -23,7 +23,7 @@ namespace Game.Tests
             GameInfo.isLoadFight = GameInfo.isStartFight = false;
             InGameManager._EditorTest = true;
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
-            World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
+            World.Rows("base_grow", "id,phase,grow,phaseUp,growUp", new object[] { 1, 1, 0, 1, 1 });
             World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, wolfHp, 10, 5, 5, 3, 2 });
             world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role " + heroes, "type TestUI/Enemy 70001_1_1",
                 "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");

@@ -22,7 +22,7 @@ namespace Game.Tests
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,atks,skill", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, "101", "" }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, "101", "" });
             World.Rows("base_skill", "id,name,state,cd,type", new object[] { 101, "Slash", "Attack", 0, 0 }, new object[] { 102, "Charge", "Skill1", 20, 0 });
             World.Rows("base_fight", "id,data", new object[] { 9, Fight });
-            World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
+            World.Rows("base_grow", "id,phase,grow,phaseUp,growUp", new object[] { 1, 1, 0, 1, 1 });
             GameInfo.fightSType = new FightStartType();
             GameInfo.fightSType.Init(vo ?? new FightStartCommon());
             return world;
