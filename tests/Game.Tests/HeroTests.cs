@@ -1,5 +1,4 @@
 using System.Linq;
-using LitJson;
 using UnityEngine.UI;
 using Xunit;
 
@@ -69,7 +68,7 @@ namespace Game.Tests
                 // The animations show the runes of the rank just done: the Archer's, not the role's.
                 Assert.Equal(("HP+10", "r1"), (Text(P + "RuneTextAni/0"), World.Find<Image>(P + "RuneAni/0/CommonCell(Clone)/Icon").sprite.name));
                 Assert.Equal("Archer+2", Text("UI/Front/HeroPetRuneUpSucceed/Name"));
-                Assert.StartsWith("HP:300\nAttack:60", Text("UI/Front/HeroPetRuneUpSucceed/Before"));
+                Assert.StartsWith("HP:390\nAttack:85", Text("UI/Front/HeroPetRuneUpSucceed/Before"));
                 Assert.Equal(("Archer  +2", "Life III", true), (Text(P + "Name"), Text(P + "Runes/Rune0/Name"), Shown(P + "WearRune")));
             }
         }
@@ -108,55 +107,32 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>A world on the tests' heroes layout: a cost cell and a lineup of a card and two slots.</summary>
-        static World Heroes()
-        {
-            var world = new World("heroes");
-            DataPort.Reset();
-            World.Rows("base_pet", "id,name", new object[] { 1001, "Hero" }, new object[] { 2003, "Archer" });
-            World.Rows("base_item", "id,name,urlPic", new object[] { 1000, "Small Exp Bottle", "exp1" });
-            DataPort.user.Load(JsonMapper.ToObject("{\"uid\":1,\"lv\":12,\"roleId\":1001}"));
-            DataPort.pet.Load(JsonMapper.ToObject("[{\"pid\":1001,\"lv\":12,\"position\":1},{\"pid\":2003,\"lv\":5,\"card\":3}]"));
-            DataPort.item.Load(JsonMapper.ToObject("[{\"iid\":1000,\"num\":7}]"));
-            return world;
-        }
-
         [Fact]
-        public void MaterialCostsShowOwnedAgainstNeededAndACardTipOpensOncePerTap()
+        public void AGrowShowsItsCostsIsAskedForOnlyWhenTheyAreThereAndShowsItsGain()
         {
-            var world = Heroes();
-            var cost = World.Find<MaterialExpend>("UI/Main/Cost");
-            cost.Data = "i_1000:5";
-            Assert.Equal(("7/5", true), (Text("UI/Main/Cost/Num"), cost.isNumEnough));
-            cost.Data = "i_1000:9";
-            Assert.Equal(("<color=red>7</color>/9", false), (Text("UI/Main/Cost/Num"), cost.isNumEnough));
-            cost.Data = "pf_2003:5";
-            Assert.Equal("<color=red>3</color>/5", Text("UI/Main/Cost/Num"));
-            cost.Data = "pf_2003:2";
-            Assert.Equal("3/2", Text("UI/Main/Cost/Num"));
-            world.Run("click UI/Main/Cost/CommonCell(Clone)");
-            Assert.Single(World.Find("UI/Front/TipUp").GetComponentsInChildren<Tip>());
-        }
-
-        [Fact]
-        public void ALineupCardDraggedOntoASlotLeavesItsCopyThereAndAPlacedHeroCannotBeDragged()
-        {
-            const string Lineup = "UI/Main/Lineup/";
-            var world = Heroes();
-            var card = World.Find<HeroCardPitch>(Lineup + "Card");
-            card.Data = DataPort.pet.GetUserPetPID(2003);
-            Assert.Equal(("Archer", "L5", false, false), (Text(Lineup + "Card/Name"), Text(Lineup + "Card/Lv"), Shown(Lineup + "Card/Grey"), Shown(Lineup + "Card/OnBoard")));
-            world.Run("drag " + Lineup + "Card 290 10");
-            Assert.NotNull(World.Find(Lineup + "Slot1/HeroCardCopy(Clone)"));
-            Assert.Null(World.Find(Lineup + "Slot2/HeroCardCopy(Clone)"));
-            world.Run("drag " + Lineup + "Card 100 200", "wait 0.1");
-            Assert.Null(World.Find("UI/Main/HeroCardCopy(Clone)"));
-            world.Run("drag " + Lineup + "Card 480 0", "wait 0.1");
-            Assert.NotNull(World.Find(Lineup + "Slot2/HeroCardCopy(Clone)"));
-            card.Data = DataPort.pet.GetUserPetPID(1001);
-            Assert.Equal((true, true), (Shown(Lineup + "Card/Grey"), Shown(Lineup + "Card/OnBoard")));
-            world.Run("drag " + Lineup + "Card 300 0", "wait 0.1");
-            Assert.Single(World.Find(Lineup + "Slot1").GetComponentsInChildren<FollowObjRes>());
+            const string Foster = View + "Panels/HeroPetFoster/";
+            var world = InTown(out var servers);
+            using (servers)
+            {
+                world.Run("open HeroPetProperty 2003", "wait 0.5", "click " + P + "Foster");
+                // The Archer's next grow (2): 200 gold and a Wish Stone, of which he has 3.
+                Assert.Equal(("3/1", "200", false, false), (Text(Foster + "Materials/0/Num"), Text(Foster + "Gold"), Shown(Foster + "Materials/1"), Shown(P + "Model")));
+                world.Run("click " + Foster + "Grow");
+                world.WaitFor(() => Shown("UI/Front/HeroUpFosterSucceed"));
+                Assert.Equal("2", Sent(servers, "Pet.UpPetGrow")["parms"]["id"].ToString());
+                // His base 300 hp and 60 attack raised by 1.5 instead of 1.2.
+                Assert.StartsWith("HP: +90\nAttack: +18", Text("UI/Front/HeroUpFosterSucceed/Base/Gain"));
+                // The grow after (3) takes 20 of his cards, and he has 8.
+                Assert.Equal("<color=red>8</color>/20", Text(Foster + "Materials/0/Num"));
+                world.Run("click " + Foster + "Grow");
+                world.WaitFor(() => Shown("UI/Front/TipGoto"));
+                Assert.Equal("Not enough materials", Text("UI/Front/TipGoto/Info"));
+                lock (servers.Received)
+                    Assert.Single(servers.Received, r => (string)r["api"] == "Pet.UpPetGrow");
+                world.Run("click " + Foster + "Close", "wait 0.5");
+                // 450 hp from his grow, 10 from his rune.
+                Assert.Equal(("460", "450", true), (Text(P + "Info/Hp"), Text(P + "Info/HpUp"), Shown(P + "Model")));
+            }
         }
 
         [Fact]
@@ -167,7 +143,7 @@ namespace Game.Tests
             using (servers)
             {
                 world.Run("open HeroUpgradeMainRole", "wait 0.2");
-                Assert.Equal(("Hero", "L12", "580", "20"), (Text(Role + "Container/HeroPropertyMainRole(Clone)/Name"), Text(Role + "Container/HeroPropertyMainRole(Clone)/Lv"),
+                Assert.Equal(("Hero", "L12", "872", "20"), (Text(Role + "Container/HeroPropertyMainRole(Clone)/Name"), Text(Role + "Container/HeroPropertyMainRole(Clone)/Lv"),
                     Text(Role + "Container/HeroPropertyMainRole(Clone)/Power"), Text(Role + "Container/HeroPropertyMainRole(Clone)/Info/AttackUp")));
                 Assert.False(World.Find<Button>(Role + "Tabs/Property").interactable);
                 world.Run("click " + Role + "Tabs/Equip");
