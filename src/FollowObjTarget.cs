@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,6 +19,11 @@ public class FollowObjTarget : MonoBehaviour
     public float dist;
 
     private FollowObjRes currentRes;
+
+    /// <summary>
+    /// Told of each copy the target takes.
+    /// </summary>
+    public Action<FollowObjTarget, FollowObjRes> onSetRes;
 
     void OnEnable()
     {
@@ -48,5 +54,9 @@ public class FollowObjTarget : MonoBehaviour
         currentRes = res;
         res.transform.SetParent(transform, false);
         res.transform.localPosition = Vector3.zero;
+        if (onSetRes != null)
+        {
+            onSetRes(this, res);
+        }
     }
 }

@@ -87,6 +87,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARaidWithNoMaidFormationOpensIt_WhereCardsDraggedOntoASlotTakeItForTheFight()
+        {
+            const string Formation = "UI/Main/Formation/";
+            var world = InMaids(out var servers, r => r["Main.test"]["user_pet"][1]["positionMaid"] = 0);
+            using (servers)
+            {
+                world.Run("click " + View + "Out/Raid");
+                world.WaitFor(() => World.Find(Kill + "Name") != null);
+                world.Run("click " + Kill + "Fight");
+                // The Hero stands in the normal formation, not in the maids'.
+                Assert.Equal(("Hero", "Archer", false), (Text(Formation + "Cards/0/Name"), Text(Formation + "Cards/1/Name"), Find(Formation + "Cards/0/Grey").activeSelf));
+                // The Archer's card (-330, -200) dropped on the first slot (-200, 100), then off every slot.
+                world.Run("drag " + Formation + "Cards/1 130 300", "drag " + Formation + "Cards/0 0 100", "wait 0.1");
+                Assert.Equal(("Archer", true, 1), (Text(Formation + "Slots/0/Hero"), Find(Formation + "Cards/1/OnBoard").activeSelf, DataPort.pet.GetUserPetPID(2003).positionMaid));
+                Assert.Null(Find("UI/Main/HeroCardCopy(Clone)"));
+                // The Hero takes his place.
+                world.Run("drag " + Formation + "Cards/0 250 300");
+                Assert.Equal(("Hero", false), (Text(Formation + "Slots/0/Hero"), Find(Formation + "Cards/1/OnBoard").activeSelf));
+                world.Run("click " + Formation + "Close", "click " + View + "Out/Raid");
+                world.WaitFor(() => World.Find(Kill + "Name")?.activeInHierarchy == true);
+                world.Run("click " + Kill + "Fight");
+                world.WaitFor(() => GameInfo.isLoadFight);
+                Assert.Equal(1001, Assert.IsType<FightStartMaid>(GameInfo.fightSType.fightStartType).pets.Single().pid);
+            }
+        }
+
+        [Fact]
         public void RaidLogListsItsEntriesNewestFirstOrSaysItIsEmpty()
         {
             var world = InMaids(out var servers, r => r["Maid.SnatchLog"] = System.Text.Json.Nodes.JsonNode.Parse(
