@@ -163,7 +163,7 @@ namespace UnityEngine
             {
                 // Persistent calls: "@Path>Method" sends Method to a component at Path;
                 // "@Path>Method>@ArgPath" passes the object at ArgPath (or its component) as the argument,
-                // "@Path>Method>true" (or false) that bool.
+                // "@Path>Method>true" (or false) that bool, "@Path>Method>2" that int.
                 var ev = (Events.UnityEventBase)Activator.CreateInstance(type, true);
                 foreach (var x in v.EnumerateArray())
                 {
@@ -172,7 +172,7 @@ namespace UnityEngine
                     {
                         target = (GameObject)Reference(parts[0], typeof(GameObject), top),
                         method = parts[1],
-                        argument = parts.Length < 3 ? null : bool.TryParse(parts[2], out bool on) ? (object)on : Reference(parts[2], typeof(GameObject), top)
+                        argument = parts.Length < 3 ? null : bool.TryParse(parts[2], out bool on) ? (object)on : int.TryParse(parts[2], out int n) ? n : Reference(parts[2], typeof(GameObject), top)
                     });
                 }
                 return ev;
