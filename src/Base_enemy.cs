@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using SimpleSQL;
 
 /// <summary>
-/// An enemy (base_enemy): its career (carrer), values, movement and sight, and attacks and skills
-/// ("101,102").
+/// An enemy (base_enemy): its career (carrer), its role's prefab (urlSwf), values, movement and
+/// sight, and attacks and skills ("101,102").
 /// </summary>
 public class Base_enemy
 {
@@ -15,6 +15,8 @@ public class Base_enemy
     public int carrer { get; set; }
 
     public string urlPic { get; set; }
+
+    public string urlSwf { get; set; }
 
     public float hp { get; set; }
 

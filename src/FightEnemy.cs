@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// One enemy (or friend, building, trap) of a wave, as the fight data lists it: its base row
-/// (eid: base_enemy, or base_pet when isEnemy is 0), how many, when, where, and its ratios.
+/// (eid: base_enemy, or base_pet when isEnemy is 0), its role (that of its base_enemy row unless
+/// named), how many, when, where, and its ratios.
 /// </summary>
 public class FightEnemy
 {
@@ -52,6 +53,10 @@ public class FightEnemy
         isEnemy = FightJson.Bool(d, "isEnemy", isEnemy);
         keepPro = FightJson.Bool(d, "keepPro", keepPro);
         urlSwf = FightJson.Str(d, "urlSwf", urlSwf);
+        if (isEnemy && urlSwf == string.Empty)
+        {
+            urlSwf = Singleton.Instance.DBH.GetBaseData<Base_enemy>(eid).urlSwf;
+        }
         ai = (AIAtkType)FightJson.Int(d, "ai", (int)ai);
         aiIdle = (AIIdleType)FightJson.Int(d, "aiIdle", (int)aiIdle);
         hpR = FightJson.Float(d, "hpR", hpR);

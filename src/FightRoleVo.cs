@@ -80,16 +80,17 @@ public class FightRoleVo
         propertyOrg.attack *= atkR;
         propertyOrg.pDef *= defWR;
         propertyOrg.mDef *= defMR;
+        property = propertyOrg.Copy();
         ResetRolePro();
     }
 
     /// <summary>
-    /// Back to the values as set, before the fight's rules.
+    /// The values as it fights, after the fight's rules (the power rule, the bond's bonus), are
+    /// the ones it keeps.
     /// </summary>
     public void ResetRolePro()
     {
-        propertyAftFight = propertyOrg.Copy();
-        property = propertyOrg.Copy();
+        propertyAftFight = property.Copy();
     }
 
     /// <summary>

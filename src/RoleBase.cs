@@ -250,11 +250,10 @@ public class RoleBase : BattleStageObject, IAIRole
     }
 
     /// <summary>
-    /// Takes it out of the fight as dead.
+    /// Takes it off the field; its data stays as it is, for a fight that follows.
     /// </summary>
     public void removeEnemy()
     {
-        _data.hp = 0;
         GameInfo.listRoleDie.Add(this);
         Valid(false);
     }
@@ -491,13 +490,17 @@ public class RoleBase : BattleStageObject, IAIRole
 
     #region 伤害
     /// <summary>
-    /// The hurt of a hit from a role with the given data, by the fight's damage rule.
+    /// The hurt of a hit from a role with the given data, by the fight's damage rule: the
+    /// attacker's hit, crit and extra damage rates against the defender's miss and reductions, and
+    /// its defence against the hit's kind.
     /// </summary>
     protected HurtVo GetHurt(FightRoleVo atkData, BuffController buff, Hit hit)
     {
         Property a = atkData.property;
         Property d = _data.property;
-        return GameInfo.GetHurt(atkData.roleType, a.attack, 1f, 1f, 0f, 0f, 0f, 1f, 1f, d.pDef, 0f, 0f, 0f, 0, 0);
+        return GameInfo.GetHurt(atkData.roleType, a.attack, a.GetValue(PropertyField.HitRate), 1f, 0f, a.GetValue(PropertyField.CritRate), a.GetValue(PropertyField.AdditionalDamage),
+            a.GetValue(PropertyField.CritDamageRate), 1f, hit.hitType == HitType.Magic ? d.mDef : d.pDef, d.GetValue(PropertyField.MissRate),
+            d.GetValue(PropertyField.CritReductionRate), d.GetValue(PropertyField.DamageReduction), 0, 0);
     }
 
     /// <summary>

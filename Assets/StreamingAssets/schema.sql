@@ -297,6 +297,7 @@ CREATE TABLE `base_enemy` (
     `name` TEXT,
     `carrer` INTEGER,
     `urlPic` TEXT,
+    `urlSwf` TEXT,
     `hp` REAL,
     `atk` REAL,
     `defW` REAL,

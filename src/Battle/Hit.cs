@@ -4,11 +4,12 @@ using com.ootii.Physics;
 namespace Battle
 {
     /// <summary>
-    /// What an attack does to the role it lands on: how it throws it, how hard, the push, the camera
-    /// shake, and the effects that replace the role's own.
+    /// What an attack does to the role it lands on: its kind, how it throws it, how hard, the push,
+    /// the camera shake, and the effects that replace the role's own.
     /// </summary>
     public class Hit
     {
+        public HitType hitType;
         public HitAnimation hitAnimation;
         public HitStrengh hitStrength;
         public Force pushForce = new Force();

@@ -16,7 +16,7 @@ namespace Game.Tests
 
         /// <summary>The test screen with the heroes (the Hero and the Archer, unless others are given), the
         /// wolves (of that hp) and a fight of the given waves typed in.</summary>
-        static World TestFight(string waves, string heroes = "1001_1_1,2003_1_1", int wolfHp = 100)
+        static World TestFight(string waves, string heroes = "1001_1_1,2003_1_1", int wolfHp = 100, string data = null)
         {
             var world = new World("fightTest");
             DataPort.Reset();
@@ -24,9 +24,9 @@ namespace Game.Tests
             InGameManager._EditorTest = true;
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
             World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
-            World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, wolfHp, 10, 5, 5, 3, 2 });
+            World.Rows("base_enemy", "id,name,carrer,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, "Wolf", wolfHp, 10, 5, 5, 3, 2 });
             world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role " + heroes, "type TestUI/Enemy 70001_1_1",
-                "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
+                "type TestUI/EnemyData " + (data ?? "{\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}"), "click TestUI/OK");
             world.WaitFor(() => GameInfo.isStartFight);
             return world;
         }
@@ -81,18 +81,34 @@ namespace Game.Tests
             Assert.True(GameInfo.isWin);
         }
     
+        const string Fight = "InGameManager(Clone)/FightUI/";
+
+        /// <summary>The sample player, new to the game (his replies changed by the test, if given), logs in and
+        /// his tutorial fight (copy 1011) starts, on the sample rows changed by the SQL given.</summary>
+        static World Tutorial(out GameServer.Servers servers, System.Action<System.Text.Json.Nodes.JsonNode> replies, params string[] sql)
+        {
+            const string Init = "UI/Main/Cover/Account.Init/";
+            var world = World.Cover(out servers, r =>
+            {
+                r["Main.test"]["user"]["teachID"] = 2;
+                replies?.Invoke(r);
+            });
+            World.Rows("base_artifact", "id,name,param,content", new object[] { 2, "Wolf Fang", 1011, "A fang wakes\nIt is yours" });
+            foreach (string statement in sql)
+                Singleton.Instance.DBH.dbManager.dbManager.Execute(statement);
+            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+            world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
+            world.Run("click UI/Main/Cover/Account.Start/Enter");
+            world.WaitFor(() => GameInfo.isStartFight && World.Find(Fight + "Auto") != null, 20);
+            return world;
+        }
+
         [Fact]
         public void TheTutorialFightOfTheLoginRunsOnAutoShowsTheArtifactItUnlocksAndGoesBackToTheTown()
         {
-            const string Init = "UI/Main/Cover/Account.Init/", Fight = "InGameManager(Clone)/FightUI/";
-            var world = World.Cover(out var servers, replies => replies["Main.test"]["user"]["teachID"] = 2);
+            var world = Tutorial(out var servers, null);
             using (servers)
             {
-                World.Rows("base_artifact", "id,name,param,content", new object[] { 2, "Wolf Fang", 1011, "A fang wakes\nIt is yours" });
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => GameInfo.isStartFight && World.Find(Fight + "Auto") != null, 20);
                 Assert.Single(Roles("Hero_1"));
                 Assert.Equal(2, Roles("Wolf").Length);
                 // The player's hero waits for him, until he lets it fight on its own.
@@ -113,6 +129,60 @@ namespace Game.Tests
             }
         }
     
+        [Fact]
+        public void AHitsDamageTakesTheRolesValuesFromTheirRows_CritAndMissFromTheEquipment_TheDefenceByTheHitsKind()
+        {
+            // The hero wears a fang that gives a sure crit at twice the damage, and a sure dodge; the wolf's magic defence is 25.
+            var world = Tutorial(out var servers, r => r["Main.test"]["user_equip"][0]["eid"] = 502,
+                "INSERT INTO base_equip (id, name, career, type, quality, property) VALUES (502, 'Fang', 1, 1, 1, '{\"attack\":20,\"critRate\":1,\"critDamageRate\":2,\"missRate\":1}')",
+                "UPDATE base_enemy SET hp = 1000, defM = 25 WHERE id = 70001");
+            using (servers)
+            {
+                RoleBase hero = Roles("Hero_1")[0], wolf = Roles("Wolf")[0];
+                int atk = (int)hero.Data.property.attack;
+                foreach (var (kind, def) in new[] { (HitType.Physical, 5), (HitType.Magic, 25) })
+                {
+                    float hp = wolf.Data.hp;
+                    wolf.GetHit(hero, new Hit { hitType = kind }, wolf.ActorCenter, Quaternion.identity);
+                    Assert.InRange(hp - wolf.Data.hp, (atk - def) * 2, (atk - def) * 2 * 1.2f);
+                }
+                // The wolves' hits all miss the hero.
+                hero.GetHit(wolf, new Hit(), hero.ActorCenter, Quaternion.identity);
+                world.Run("wait 3");
+                Assert.Equal(hero.Data.maxHp, hero.Data.hp);
+                Assert.Contains(World.Find(Fight + "Container").GetComponentsInChildren<HurtNumber>(), n => n.GetComponent<Text>().text == "P");
+            }
+        }
+
+        [Fact]
+        public void TheControlledHeroKeepsTheValuesThatThePowerRuleGaveHim()
+        {
+            // The tutorial stage as one of a later part, where the player's side, weaker than the stage's advice, is held down.
+            var world = Tutorial(out var servers, null, "UPDATE base_copy SET part = 5 WHERE id = 1011",
+                "INSERT INTO base_gameConfig (id, name, value) VALUES (9001, 'RATIO2_ATK_FIGHT', '2'), (9002, 'RATIO_ATK_FIGHT', '0.5')");
+            using (servers)
+            {
+                FightRoleVo hero = FightEntrance.MainPlayer.Data;
+                Assert.True(hero.controlRole);
+                Assert.True(hero.maxHp < hero.propertyOrg.hp / 2);
+                Assert.Equal(hero.propertyOrg.attack * hero.maxHp / hero.propertyOrg.hp, hero.property.attack, 3);
+                Assert.Equal(hero.maxHp, hero.hp);
+            }
+        }
+
+        [Fact]
+        public void TheSecondFightOfAChainedStageStartsWithTheHeroesOfTheFirst()
+        {
+            // The waves name no role: the wolves take theirs from their row.
+            var world = TestFight(null, data: @"[{""wave"":[{""enemys"":[{""eid"":70001}]}]},{""wave"":[{""enemys"":[{""eid"":70001,""num"":2}]}]}]");
+            world.Run("click " + UI + "Auto");
+            world.WaitFor(() => FightTypeFights.curFightId == 1 && GameInfo.isStartFight, 60);
+            Assert.Equal(2, GameInfo.listRole.Count(r => r.hp > 0));
+            Assert.Equal(2, Roles("Hero_1").Concat(Roles("Archer_1")).Count(r => r.valid));
+            world.WaitFor(() => GameInfo.isFightEnd, 60);
+            Assert.True(GameInfo.isWin);
+        }
+
         [Fact]
         public void AHitPushesLiftsAndStunsUntilTheRoleStandsUpAndAnotherInItsRecoverWindowOnlyHurts()
         {

@@ -86,7 +86,7 @@ namespace Game.Tests
             Assert.Equal(500f * 2f / (1f + Mathf.Pow(10f, -0.5f)), enemy.property.hp, 1);
             World.Rows("base_copy", "id,part", new object[] { 2, 3 });
             GameInfo.fightSType.Init(new FightStartCommon { myFight = 800, enemyFight = 1000, data = new User_copy { id = 2 } });
-            hero.ResetRolePro();
+            hero.SetPro(hero.propertyOrg, 1, 1, 1, 1);
             GameInfo.SetRoleDataBeforeFight(hero);
             Assert.Equal(500f, hero.property.hp);
             GameInfo.fightSType.Init(new FightStartCommon { myFight = 1200, enemyFight = 1000, data = new User_copy { id = 1 } });
