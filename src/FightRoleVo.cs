@@ -85,8 +85,8 @@ public class FightRoleVo
     }
 
     /// <summary>
-    /// The values as it fights, after the fight's rules (the power rule, the bond's bonus), are
-    /// the ones it keeps.
+    /// The values as it fights, after the fight's rules (the power rule, the bond's bonus), become
+    /// those it goes back to: a role that takes or gives up control keeps them.
     /// </summary>
     public void ResetRolePro()
     {
