@@ -64,3 +64,11 @@ INSERT INTO base_fetter (id, pids, property) VALUES (1, '1001,2003', '{"hp":0.1}
 -- The Archer's first skill opens at grow 1.
 INSERT INTO base_skill_open (id, lv, type, num, sort) VALUES (1, 1, 1, 1, 1);
 UPDATE base_skill SET info = 'A swift cut', urlPic = 'slash' WHERE id = 101;
+-- The red dots of the sample player at his login: the missions of Task in the town (story mission 10 done and not yet
+-- claimed, 11 open, daily mission 20 done), his maid's levels, the VIP levels of free gifts, the strengthen cost of his equips' quality and his gem.
+INSERT INTO base_mission (id, name, c_num, type, isMain, c_id, lv, info, npc, npcEnd, talkEnd, award) VALUES (10, 'Wolves', 5, 2, 0, 3, 1, 'Beat 5 wolves', 0, 0, '', 'i_2001:1'), (11, 'Keys', 1, 2, 0, 4, 1, 'Open a chest', 0, 0, '', 'i_2003:1');
+INSERT INTO base_mission_daily (id, lv, isShow, sort, num, info, jump, award) VALUES (20, 1, 1, 1, 1, 'Win a fight', '', 'i_2002:1');
+INSERT INTO base_maid (id, giftNum, max, name) VALUES (1, 5, 10, 'Lily');
+INSERT INTO base_maid_other (id, openCon, openHigh) VALUES (1, 3, 3);
+INSERT INTO base_gem (id, name, type, lv, nextStoneID) VALUES (401, 'Ruby', 1, 1, 0);
+INSERT INTO base_equip_lv (id, quality, levelDown, levelMax, coin, coe) VALUES (1, 1, 1, 120, 100, 1.1);

@@ -142,12 +142,13 @@ public class Port_equip : IPort
         return property.ToStringArray(":", false).ToString("\n");
     }
     /// <summary>
-    /// Merges the rows and tells OnValueChange.
+    /// Merges the rows and tells OnValueChange. At the login the equips come before the heroes,
+    /// whose own load then tells the red dots of the role's equips.
     /// </summary>
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.id);
-        if (OnValueChange != null)
+        if (OnValueChange != null && DataPort.pet.GetAllUserPet().Count > 0)
         {
             OnValueChange();
         }

@@ -103,6 +103,12 @@ public class SocketController : IAPIFlow
         if (data.Contains("user"))
         {
             DataPort.user.Load(data["user"]);
+            // The red dots start with the player's state, once the game's tables are open: a new
+            // player's state comes before them, and his red dots wait for his next login.
+            if (Singleton.Instance.DBH != null)
+            {
+                DataPort.redMessage.init();
+            }
         }
         if (data.Contains("updateEquips"))
         {

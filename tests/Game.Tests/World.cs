@@ -65,14 +65,14 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        /// <summary>Opens the game's database, as the game does, and inserts rows: a table, its columns, and values.</summary>
+        /// <summary>Opens the game's database, as the game does, and inserts rows (in place of the sample's of the same id): a table, its columns, and values.</summary>
         public static void Rows(string table, string columns, params object[][] rows)
         {
             if (Singleton.Instance.DBH == null)
                 Singleton.Instance.InitDB();
             var marks = string.Join(",", columns.Split(',').Select(c => "?"));
             foreach (var row in rows)
-                Singleton.Instance.DBH.dbManager.dbManager.Execute("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + marks + ")", row);
+                Singleton.Instance.DBH.dbManager.dbManager.Execute("INSERT OR REPLACE INTO `" + table + "` (" + columns + ") VALUES (" + marks + ")", row);
         }
 
         /// <summary>The parameters of the last request of that name that the stand-in server received, and how many came.</summary>
