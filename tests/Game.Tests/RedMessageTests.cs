@@ -4,12 +4,12 @@ using System.IO;
 using LitJson;
 using Play;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Red dots (Port_RedMessage) on a login reply loaded into the ports, as SocketController.before() hands it on.</summary>
+    /// <summary>Red dots (Port_RedMessage): the town's badges from the login on; then the port's rules, on a login reply loaded
+    /// into the ports, as SocketController.before() hands it on.</summary>
     public class RedMessageTests
     {
         const string Login = """
@@ -60,6 +60,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTownsTaskButtonShowsItsBadgeUntilTheDoneMissionsAreClaimed()
+        {
+            const string Init = "UI/Main/Cover/Account.Init/", Panel = "UI/Main/Mission/";
+            var world = World.Cover(out var servers);
+            using (servers)
+            {
+                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+                world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
+                world.Run("click UI/Main/Cover/Account.Start/Enter");
+                world.WaitFor(() => World.Find("Town") != null);
+                world.Run("wait 0.5");
+                Assert.True(World.Find("UI/Main/Task/Red").activeSelf);
+                Assert.Equal(1, PlayerPrefs.GetInt("100001:mission/buyBack:" + Singleton.Instance.dayZero, -1));
+                // The story mission, then the daily one: the badge goes with the last.
+                world.Run("click UI/Main/Task", "click " + Panel + "View/Content/Cell0/Btn");
+                world.WaitFor(() => World.Find("UI/Front/TipInBag")?.activeSelf == true);
+                world.Run("click UI/Front/TipInBag/Close");
+                Assert.True(World.Find("UI/Main/Task/Red").activeSelf);
+                world.Run("wait 1.1", "click " + Panel + "Tabs/Daily", "click " + Panel + "View/Content/Cell0/Btn");
+                world.WaitFor(() => World.Find("UI/Front/TipInBag")?.activeSelf == true);
+                Assert.False(World.Find("UI/Main/Task/Red").activeSelf);
+            }
+        }
+
+        [Fact]
         public void ServerFlagsLightANodeAndItsParentsForTheirListeners()
         {
             JsonData reply = LogIn();
@@ -74,16 +99,10 @@ namespace Game.Tests
         public void BadgesClearedByAClickOrDismissedStayOffAfterARestart()
         {
             LogIn();
-            GameObject button = new GameObject("FirstCharge");
-            button.AddComponent<Button>().onClick.AddListener(() => DataPort.redMessage.OnRedNodeClick("activity/firstCharge"));
-            GameObject badge = new GameObject("Red");
-            badge.transform.SetParent(button.transform);
-            DataPort.redMessage.HandlerNodeListener("activity/firstCharge", (v, i) => badge.SetActive(v));
-            Listen("shop/silver");
+            Listen("activity/firstCharge", "shop/silver");
             DataPort.redMessage.UpdateMessageByName("activity/firstCharge");
-            Assert.True(badge.activeSelf);
-            world.Run("click FirstCharge");
-            Assert.False(badge.activeSelf);
+            DataPort.redMessage.OnRedNodeClick("activity/firstCharge");
+            Assert.Equal(new[] { "activity/firstCharge+", "activity/firstCharge-" }, heard);
             Singleton.Instance.curServerTime = Singleton.Instance.dayZero + 32398;
             world.Run("wait 3");
             DataPort.redMessage.SetPointerDownOneActive("shop/silver", false);
