@@ -14,6 +14,14 @@ namespace Play
 {
     public class Host
     {
+        /// <summary>A command that can't be carried out: its message is printed.</summary>
+        class CommandException : ArgumentException
+        {
+            public CommandException(string message) : base(message)
+            {
+            }
+        }
+
         readonly TextWriter output;
 
         /// <summary>With real time on, wait runs its frames at the pace of the clock, so that replies
@@ -104,10 +112,15 @@ namespace Play
                         return true;
                 }
             }
-            catch (ArgumentException e)
+            catch (CommandException e)
             {
                 output.WriteLine(e.Message);
                 return true;
+            }
+            catch (Exception e)
+            {
+                // A handler's exception is logged, as the engine logs one, and the game goes on.
+                Debug.LogException(e);
             }
             Engine.Step();
             return !Application.HasQuit;
@@ -137,7 +150,7 @@ namespace Play
             var a = rest.Split(' ');
             var pet = a.Length > 1 ? DataPort.pet.GetUserPetPID((int)Number(a[1])) : null;
             if (a.Length > 1 && pet == null)
-                throw new ArgumentException("no hero " + a[1]);
+                throw new CommandException("no hero " + a[1]);
             object data = a[0] == UIViewName.HeroPetProperty ? new HeroPetData { userPet = pet, selectTab = a.Length > 2 ? (int)Number(a[2]) : 1 } : pet;
             MainController.OpenUI(a[0], null, data);
         }
@@ -156,7 +169,7 @@ namespace Play
         static float Number(string s)
         {
             if (!float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var f))
-                throw new ArgumentException("not a number: " + s);
+                throw new CommandException("not a number: " + s);
             return f;
         }
 
@@ -164,31 +177,41 @@ namespace Play
         {
             var c = go.GetComponent<T>();
             if (c == null)
-                throw new ArgumentException("no " + typeof(T).Name + " on " + go.name);
+                throw new CommandException("no " + typeof(T).Name + " on " + go.name);
             return c;
         }
 
         /// <summary>An object by its path from a root object, inactive ones too.</summary>
         public static GameObject Lookup(string path)
         {
-            var parts = path.Trim('/').Split('/', 2);
-            foreach (var root in Engine.Roots())
-                if (root.name == parts[0])
-                {
-                    var t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
-                    if (t != null)
-                        return t.gameObject;
-                }
+            var parts = path.Trim('/').Split('/');
+            foreach (var root in Named(Engine.Roots().Select(r => r.transform), parts[0]))
+            {
+                var t = root;
+                for (int i = 1; i < parts.Length && t != null; i++)
+                    t = Named(t.Cast<Transform>(), parts[i]).FirstOrDefault();
+                if (t != null)
+                    return t.gameObject;
+            }
             return null;
+        }
+
+        /// <summary>The siblings of that name, in order; "NAME#N" names only the N-th of them, from 1.</summary>
+        static IEnumerable<Transform> Named(IEnumerable<Transform> siblings, string part)
+        {
+            int cut = part.LastIndexOf('#');
+            if (cut < 0 || !int.TryParse(part.Substring(cut + 1), out int n))
+                return siblings.Where(s => s.name == part);
+            return siblings.Where(s => s.name == part.Substring(0, cut)).Skip(n - 1).Take(1);
         }
 
         static GameObject Find(string path)
         {
             var go = Lookup(path);
             if (go == null)
-                throw new ArgumentException("no object at " + path);
+                throw new CommandException("no object at " + path);
             if (!go.activeInHierarchy)
-                throw new ArgumentException(path + " is not active");
+                throw new CommandException(path + " is not active");
             return go;
         }
 
@@ -201,7 +224,7 @@ namespace Play
                     rest = cut < line.Length ? line.Substring(cut + 1) : "";
                     return Find(line.Substring(0, cut));
                 }
-            throw new ArgumentException("no object at " + line);
+            throw new CommandException("no object at " + line);
         }
 
         // Pointer events go to the nearest object, from the target up, that handles them.
@@ -301,6 +324,8 @@ namespace Play
                     return " [input \"" + f.text + "\"]";
                 case Text t:
                     return " [text \"" + t.text + "\"]";
+                case TextMesh m:
+                    return " [text \"" + m.text + "\"]";
                 case Toggle t:
                     return " [toggle " + (t.isOn ? "on" : "off") + "]";
                 case Dropdown d:

@@ -27,14 +27,16 @@ namespace Play
                 }
             }
             var host = new Host(Path.Combine(Root(), "Assets"), data, Console.Out) { RealTime = true };
-            if (scene == null && server == null)
+            bool cover = scene == null || scene == "cover";
+            if (cover && server == null)
             {
                 // The cover scene talks to the stand-in servers: a copy of the sample state in the data folder.
                 server = Path.Combine(data, "server-state.json");
                 if (!File.Exists(server))
                     File.Copy(Path.Combine(Root(), "stubs", "GameServer", "sample-state.json"), server);
-                rows = rows ?? Path.Combine(Root(), "play", "sample-rows.sql");
             }
+            if (cover)
+                rows = rows ?? Path.Combine(Root(), "play", "sample-rows.sql");
             if (rows != null)
                 Host.InsertRows(Path.Combine(data, "game.db"), Path.Combine(Root(), "Assets", "StreamingAssets", "schema.sql"), rows);
             using var servers = server == null ? null : GameServer.Servers.OnSettings(server, Path.Combine(Root(), "Assets", "StreamingAssets", "settings.json"));

@@ -43,6 +43,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHandlersExceptionIsLoggedAndTheRunGoesOn_AndAPathNamesTheNthOfSameNamedSiblings()
+        {
+            var world = new World("widgets");
+            var press = World.Find("Canvas/Press");
+            var first = Object.Instantiate(press, press.transform.parent).GetComponent<PointerAction>();
+            var second = Object.Instantiate(press, press.transform.parent).GetComponent<PointerAction>();
+            log = "";
+            first.OnPointerInsideUpAction = () => throw new System.InvalidOperationException("tap");
+            second.OnPointerInsideUpAction = () => log += "second ";
+            Assert.True(world.Host.Run("click Canvas/Press(Clone)"));
+            Assert.IsType<System.InvalidOperationException>(Assert.Single(Engine.Exceptions));
+            Assert.True(world.Host.Run("click Canvas/Press(Clone)#2"));
+            Assert.Equal("second ", log);
+        }
+
+        [Fact]
         public void LongPointerButtonReportsPressAndRelease()
         {
             var world = new World("widgets");
