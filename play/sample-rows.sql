@@ -64,3 +64,24 @@ INSERT INTO base_fetter (id, pids, property) VALUES (1, '1001,2003', '{"hp":0.1}
 -- The Archer's first skill opens at grow 1.
 INSERT INTO base_skill_open (id, lv, type, num, sort) VALUES (1, 1, 1, 1, 1);
 UPDATE base_skill SET info = 'A swift cut', urlPic = 'slash' WHERE id = 101;
+-- Missions (town: Task): the main-line mission 10 (given and ended by the NPC 100, done, to claim), the story
+-- mission 11 (the monthly sign-ins), the daily mission 20, and the gold and potion of their awards.
+INSERT INTO base_item (id, name, urlPic) VALUES (1, 'Gold', 'gold'), (2101, 'Potion', 'potion');
+INSERT INTO base_mission (id, name, c_num, type, isMain, c_id, lv, info, jump, property, npc, npcEnd, talkEnd, award) VALUES (10, 'Guide', 1, 1, 1, 1, 1, 'guide', '', '', 100, 100, '', 'i_1:100');
+INSERT INTO base_mission (id, name, c_num, type, isMain, c_id, lv, info, jump, property, npc, npcEnd, talkEnd, award) VALUES (11, 'Sign', 1, 2, 0, 8, 1, 'sign', '', '', 0, 0, '', 'i_1:50');
+INSERT INTO base_mission_daily (id, lv, isShow, sort, num, info, jump, award) VALUES (20, 1, 1, 3, 2, 'fight', '', 'i_1:30');
+-- Maids (open MaidLive2D): the maid Lily, the VIP levels that open high and super training, her talent
+-- levels, the free trainings of the player's VIP level, the texts of the maid screens, and the power
+-- rule of a raid's fight.
+INSERT INTO base_maid (id, giftNum, max, name, spar, openGift, highSpar, conSpar) VALUES (1, 3, 10, 'Lily', 100, 5, 20, 40);
+INSERT INTO base_maid_other (id, openCon, openHigh) VALUES (1, 3, 1);
+INSERT INTO base_maid_talent (lv, gold, gift, box) VALUES (0, 0, 0, 0), (1, 10, 1, 1);
+UPDATE base_vip SET highLv = 2, conNum = 1 WHERE lv = 2;
+INSERT INTO base_language (id, language) VALUES (4, 'Charge'), (8, 'Not enough spar, charge?'), (10, 'Too fast'), (47, 'Lv.'), (56, 'Free '), (57, 'VIP # opens it');
+INSERT INTO base_language (id, language) VALUES (30153, 'Gold +'), (30154, 'Gifts +'), (30155, 'Boxes +'), (31019, 'Travel limit reached'), (31047, 'My power'), (31048, 'Opponent'), (31049, 'No opponent'), (31050, 'Raid'), (31051, 'Loading'), (31052, 'No raids yet');
+INSERT INTO base_language (id, language) VALUES (31061, 'Exp x#, spar'), (31062, 'Cost '), (31063, 'Not enough gifts'), (31064, 'VIP # needed'), (31065, 'Lily is unlocked');
+INSERT INTO base_gameConfig (id, name, value) VALUES (1, 'RATIO2_ATK_FIGHT', '2'), (2, 'RATIO_ATK_FIGHT', '0.5');
+-- The world map (town: Map): the names of its three towns.
+INSERT INTO base_language (id, language) VALUES (154, 'Harbour'), (155, 'Forest'), (156, 'Mountains');
+-- The fight result's buttons: fight again, back to the stages, back to the town.
+INSERT INTO base_language (id, language) VALUES (44034, 'Fight again'), (44035, 'Stages'), (44036, 'Town');

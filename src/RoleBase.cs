@@ -576,7 +576,15 @@ public class RoleBase : BattleStageObject, IAIRole
         }
         if (enemy && side.RoleList.Count == 0)
         {
-            FightWaveManager.I.Next(this);
+            // A PvP fight has no waves: its last enemy down ends it.
+            if (GameInfo.fightSType.isPvp)
+            {
+                InGameManager.I.fightEntrance.WaveEnd();
+            }
+            else
+            {
+                FightWaveManager.I.Next(this);
+            }
         }
         else if (!enemy && side.RoleList.Count == 0)
         {

@@ -19,23 +19,9 @@ namespace Game.Tests
         static World InMaids(out GameServer.Servers servers, System.Action<System.Text.Json.Nodes.JsonNode> replies = null)
         {
             const string Init = "UI/Main/Cover/Account.Init/";
-            var world = World.Cover(out servers, r =>
-            {
-                r["Main.test"]["omaid"] = System.Text.Json.Nodes.JsonNode.Parse("[{\"uid\":100002,\"name\":\"Rival\",\"lv\":15,\"fight\":3200}]");
-                r["Maid.SnatchMaid"] = System.Text.Json.Nodes.JsonNode.Parse("{\"otherUser\":{\"uid\":100002,\"name\":\"Rival\",\"lv\":15,\"fight\":3200},"
-                    + "\"award\":\"300,2,1\",\"maidSubAward\":\"50,0,-1\",\"otherPet\":[{\"id\":9,\"pid\":1001,\"lv\":15}]}");
-                r["Maid.MaidFightStart"] = System.Text.Json.Nodes.JsonNode.Parse("{\"outnum\":1,\"players\":[{\"pets\":[{\"id\":9,\"pid\":1001,\"lv\":15}]}]}");
-                replies?.Invoke(r);
-            });
-            World.Rows("base_maid", "id,giftNum,max,name,spar,openGift,highSpar,conSpar", new object[] { 1, 3, 10, "Lily", 100, 5, 20, 40 });
-            World.Rows("base_maid_other", "id,openCon,openHigh", new object[] { 1, 3, 1 });
-            World.Rows("base_maid_talent", "lv,gold,gift,box", new object[] { 0, 0, 0, 0 }, new object[] { 1, 10, 1, 1 });
-            Singleton.Instance.DBH.dbManager.dbManager.Execute("UPDATE base_vip SET highLv = 2, conNum = 1 WHERE lv = 2");
-            World.Rows("base_vip", "id,lv,highLv,conNum", new object[] { 4, 3, 3, 2 });
-            World.Rows("base_language", "id,language", new object[] { 31047, "My power" }, new object[] { 31048, "Opponent" }, new object[] { 47, "Lv." },
-                new object[] { 31052, "No raids yet" }, new object[] { 31019, "Travel limit reached" }, new object[] { 10, "Too fast" },
-                new object[] { 31049, "No opponent" }, new object[] { 8, "Not enough spar, charge?" }, new object[] { 31063, "Not enough gifts" });
             Language.Destroy();
+            var world = World.Cover(out servers, replies);
+            World.Rows("base_vip", "id,lv,highLv,conNum", new object[] { 4, 3, 3, 2 });
             world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
             world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
             world.Run("click UI/Main/Cover/Account.Start/Enter");
@@ -53,7 +39,7 @@ namespace Game.Tests
                 world.Run("click " + View + "Out/Raid");
                 world.WaitFor(() => World.Find(Kill + "Name") != null);
                 Assert.Equal("100002", Sent(servers, "Maid.SnatchMaid", out _)["ouid"].ToString());
-                Assert.Equal(("Opponent：Rival", "Lv.15", "3200"), (Text(Kill + "Name"), Text(Kill + "Lv"), Text(Kill + "Power")));
+                Assert.Equal(("Opponent：Rival", "Lv.5", "350"), (Text(Kill + "Name"), Text(Kill + "Lv"), Text(Kill + "Power")));
                 // Bonuses other than 0 follow the reward in red, a positive one with its sign; my power is my maid formation's.
                 Assert.Equal(("300<color=#ff0000> +50</color>", "2", "1<color=#ff0000> -1</color>"), (Text(Kill + "Gold"), Text(Kill + "Gift"), Text(Kill + "Box")));
                 Assert.Equal("My power：" + DataPort.pet.GetUserPetsInPosition(FormationType.MAID).Sum(p => p.FightPower), Text(Kill + "PowerMy"));
@@ -63,7 +49,7 @@ namespace Game.Tests
                 world.Run("click " + Kill + "Fight");
                 world.WaitFor(() => GameInfo.isLoadFight);
                 var fight = Assert.IsType<FightStartMaid>(GameInfo.fightSType.fightStartType);
-                Assert.Equal(("Rival", 3200, 1, 1001), (fight.eName, fight.enemyFight, fight.outNum, fight.enemy.Single().pid));
+                Assert.Equal(("Rival", 350, 1, 1001), (fight.eName, fight.enemyFight, fight.outNum, fight.enemy.Single().pid));
                 Assert.Equal("100002", Sent(servers, "Maid.MaidFightStart", out _)["ouid"].ToString());
             }
         }
@@ -99,7 +85,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Thief", "Rival" }, names);
                 Assert.False(World.Find("UI/Front/MaidTipLog/NoLog").activeSelf);
             }
-            world = InMaids(out servers);
+            world = InMaids(out servers, r => r["Maid.SnatchLog"] = new System.Text.Json.Nodes.JsonObject());
             using (servers)
             {
                 world.Run("click " + View + "Out/Log");

@@ -24,15 +24,12 @@ namespace Game.Tests
                 replies["Main.test"]["user_mission_daily"] = JsonNode.Parse("[{\"mid\":20,\"status\":1,\"progress\":2},{\"mid\":21,\"status\":0},{\"mid\":22,\"status\":2},"
                     + "{\"mid\":23,\"status\":0},{\"mid\":24,\"status\":0},{\"mid\":25,\"status\":0}]");
                 replies["Mission.GetMissionAward"] = JsonNode.Parse("{\"addWards\":\"i_1:500,i_2101:2\",\"updateUser\":{\"gold\":1400},\"updateMission\":[{\"mid\":13,\"status\":2}]}");
-                replies["Mission.GetMissionDailyAward"] = JsonNode.Parse("{\"addWards\":\"i_1:30\",\"updateUser\":{\"gold\":1430},\"updateMissionDaily\":[{\"mid\":20,\"status\":2}]}");
             });
-            World.Rows("base_item", "id,name,urlPic", new object[] { 1, "Gold", "gold" }, new object[] { 2101, "Potion", "potion" });
             World.Rows("base_mission", "id,name,c_num,type,isMain,c_id,lv,info,npc,npcEnd,talkEnd,award",
-                new object[] { 10, "Guide", 1, 1, 1, 1, 1, "guide", 100, 100, "", "i_1:100" }, new object[] { 11, "Sign", 1, 2, 0, 8, 1, "sign", 0, 0, "", "i_1:50" },
                 new object[] { 12, "Deed", 1, 2, 0, 2, 1, "deed", 0, 0, "", "i_1:10" }, new object[] { 13, "Wolves", 3, 2, 0, 3, 1, "wolves", 0, 0, "", "i_1:500,i_2101:2" },
                 new object[] { 14, "Potions", 2, 2, 0, 4, 1, "potions", 0, 0, "", "i_2101:1" });
             World.Rows("base_mission_daily", "id,lv,isShow,sort,num,info,jump,award",
-                new object[] { 20, 1, 1, 3, 2, "fight", "", "i_1:30" }, new object[] { 21, 1, 1, 1, 3, "sign", "SignMthPanel", "i_1:30" },
+                new object[] { 21, 1, 1, 1, 3, "sign", "SignMthPanel", "i_1:30" },
                 new object[] { 22, 1, 1, 0, 1, "login", "", "i_1:10" }, new object[] { 23, 20, 1, 0, 1, "tower", "", "i_1:10" },
                 new object[] { 24, 1, 0, 0, 1, "hidden", "", "i_1:10" }, new object[] { 25, 1, 1, 2, 1, "card", "", "i_2101:1" });
             world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");

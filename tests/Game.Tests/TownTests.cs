@@ -16,6 +16,7 @@ namespace Game.Tests
 
         static World Enter(out GameServer.Servers servers, System.Action<JsonNode> replies = null)
         {
+            Language.Destroy();
             var world = World.Cover(out servers, replies);
             world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
             world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
@@ -64,13 +65,10 @@ namespace Game.Tests
         [Fact]
         public void TheWorldMapTurnsPagesByButtonsAndSwipesAndGoesToAnotherTown()
         {
-            var world = Enter(out var servers, replies => replies["Main.GotoTown"] = new JsonObject { ["user"] = new JsonObject { ["town"] = 2 } });
+            var world = Enter(out var servers);
             using (servers)
             {
                 world.WaitFor(() => World.Find("Town") != null);
-                World.Rows("base_language", "id,language", new object[] { 154, "Harbour" }, new object[] { 155, "Forest" });
-                Language.Destroy();
-                Language.Init();
                 world.Run("click UI/Main/Map");
                 Assert.Equal("Harbour", World.Find<Text>(Map + "Title").text);
                 Assert.False(World.Find<Button>(Map + "Left").interactable);
