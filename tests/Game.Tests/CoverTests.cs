@@ -197,7 +197,8 @@ namespace Game.Tests
                 System.Console.SetOut(printed);
                 world.Run("click " + Init + "Declare");
                 System.Console.SetOut(console);
-                Assert.Contains("OpenURL http://127.0.0.1:17351/declare", printed.ToString());
+                var settings = JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json")));
+                Assert.Contains("OpenURL " + (string)settings["env"]["t"]["URL_DECLARE"] + "\n", printed.ToString());
                 world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
                 world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
                 Assert.Null(World.Find("UI/Main/Notice"));
