@@ -33,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void RaidShowsTheOpponentTheRewardsWithTheirBonusAndMyPower_AndItsFightStarts()
         {
-            var world = InMaids(out var servers);
+            var world = InMaids(out var servers, r => r["Main.test"]["user_pet"][1]["positionMaid"] = 1);
             using (servers)
             {
                 world.Run("click " + View + "Out/Raid");
@@ -57,7 +57,11 @@ namespace Game.Tests
         [Fact]
         public void ARaidWithoutPlayersStartsNoFight_AndAnotherWithin6SecondsIsNotSent()
         {
-            var world = InMaids(out var servers, r => r["Maid.MaidFightStart"] = System.Text.Json.Nodes.JsonNode.Parse("{}"));
+            var world = InMaids(out var servers, r =>
+            {
+                r["Maid.MaidFightStart"] = System.Text.Json.Nodes.JsonNode.Parse("{}");
+                r["Main.test"]["user_pet"][1]["positionMaid"] = 1;
+            });
             using (servers)
             {
                 world.Run("click " + View + "Out/Raid");
@@ -76,7 +80,7 @@ namespace Game.Tests
         public void ARaidWithNoMaidFormationOpensIt_WhereCardsDraggedOntoASlotTakeItForTheFight()
         {
             const string Formation = "UI/Main/Formation/";
-            var world = InMaids(out var servers, r => r["Main.test"]["user_pet"][1]["positionMaid"] = 0);
+            var world = InMaids(out var servers);
             using (servers)
             {
                 world.Run("click " + View + "Out/Raid");

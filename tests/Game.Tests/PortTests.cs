@@ -46,8 +46,9 @@ namespace Game.Tests
         public PortTests()
         {
             new World();
+            World.SampleRows();
             DataPort.Reset();
-            World.Rows("base_item", "id,name,info,type", new object[] { 2001, "Potion", "Heals", 3 });
+            World.Rows("base_item", "id,name,info,type,property", new object[] { 2001, "Potion", "Heals", 3, "{\"num\":5}" });
             World.Rows("base_equip", "id,name,quality", new object[] { 501, "Sword", 2 });
             World.Rows("base_equip_lv", "id,quality,levelDown,levelMax,coin,coe", new object[] { 1, 1, 1, 20, 10, 1.5f }, new object[] { 2, 2, 21, 40, 100, 2f });
             SocketController.getInstance().isUpdateBlock = false;

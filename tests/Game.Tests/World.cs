@@ -32,12 +32,11 @@ namespace Game.Tests
         {
             var world = new World();
             var data = Application.persistentDataPath;
-            var root = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..");
-            var state = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(root, "stubs", "GameServer", "sample-state.json")));
+            var state = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "sample-state.json")));
             replies?.Invoke(state["replies"]);
             File.WriteAllText(Path.Combine(data, "state.json"), state.ToJsonString());
-            Host.InsertRows(Path.Combine(data, "game.db"), Path.Combine(root, "Assets", "StreamingAssets", "schema.sql"), Path.Combine(root, "play", "sample-rows.sql"));
-            servers = GameServer.Servers.OnSettings(Path.Combine(data, "state.json"), Path.Combine(root, "Assets", "StreamingAssets", "settings.json"));
+            SampleRows();
+            servers = GameServer.Servers.OnSettings(Path.Combine(data, "state.json"), Path.Combine(Root, "Assets", "StreamingAssets", "settings.json"));
             world.Host.RealTime = true;
             LanguageKit.Lang = "zh_hans";
             // A new start of the game: what an earlier test's session left in the statics goes.
@@ -48,6 +47,14 @@ namespace Game.Tests
             world.Host.LoadScene("cover");
             world.WaitFor(() => Find("UI/Main/Cover/Account.Init")?.activeInHierarchy == true);
             return world;
+        }
+
+        static readonly string Root = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..");
+
+        /// <summary>A new database of the game, with the sample player's rows.</summary>
+        public static void SampleRows()
+        {
+            Host.InsertRows(Path.Combine(Application.persistentDataPath, "game.db"), Path.Combine(Root, "Assets", "StreamingAssets", "schema.sql"), Path.Combine(Root, "play", "sample-rows.sql"));
         }
 
         /// <summary>Runs frames in real time, while replies come in, until the condition holds.</summary>
