@@ -95,6 +95,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Disabled, or its object made inactive, it forgets its state: enabled again, it starts
+        /// from its default state, as Unity's does.</summary>
+        void OnDisable()
+        {
+            loaded = false;
+            state = null;
+            lastTime = -1f;
+        }
+
         public void Play(string stateName)
         {
             Load();
