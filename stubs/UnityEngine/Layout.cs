@@ -1,7 +1,8 @@
 // The layout loader: builds scenes and prefabs from the plain JSON layouts in Assets/ (name, active,
-// tag, layer, components with their fields, children). A field value "@Path/To/Object" names an object
-// or component inside the same layout (a path from the layout's top object, "@" the top object
-// itself); "asset:Path" names another asset (a prefab in Resources, or a blank placeholder).
+// tag, layer (a number or a layer's name), components with their fields, children). A field value
+// "@Path/To/Object" names an object or component inside the same layout (a path from the layout's
+// top object, "@" the top object itself); "asset:Path" names another asset (a prefab in Resources,
+// or a blank placeholder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,7 +63,7 @@ namespace UnityEngine
             if (e.TryGetProperty("tag", out var tag))
                 go.tag = tag.GetString();
             if (e.TryGetProperty("layer", out var layer))
-                go.layer = layer.GetInt32();
+                go.layer = layer.ValueKind == JsonValueKind.String ? LayerMask.NameToLayer(layer.GetString()) : layer.GetInt32();
             if (parent != null)
                 go.transform.SetParentQuiet(parent);
             if (e.TryGetProperty("components", out comps))
