@@ -3,7 +3,7 @@ using SimpleSQL;
 
 /// <summary>
 /// A stage of the copies (base_copy): its name, scene, part, the stage after it, the power advised, its star missions
-/// ("1,2,3") and its fight data (fid).
+/// ("1,2,3"), its fight data (fid) and its fight's tune.
 /// </summary>
 public class Base_copy
 {
@@ -25,6 +25,8 @@ public class Base_copy
     public string starMission { get; set; }
 
     public int fid { get; set; }
+
+    public string bgm { get; set; }
 
     public List<int> listStarMission
     {

@@ -3,7 +3,7 @@ using LitJson;
 
 /// <summary>
 /// One fight of a stage: its waves ("wave"), traps ("trap"), things ("thing"), the drops its enemies
-/// name by index ("awards"), scene and camera settings.
+/// name by index ("awards"), scene, tune ("bgm") and camera settings.
 /// </summary>
 public class FightData
 {
@@ -15,6 +15,7 @@ public class FightData
     public bool startZoom = true;
     public bool isCameraLockEnemy = true;
     public string scene = string.Empty;
+    public string bgm = string.Empty;
     public List<string> resources;
     public List<string> awards;
     public SceneAppearVo sceneAppearVo;
@@ -45,6 +46,7 @@ public class FightData
         startZoom = FightJson.Bool(d, "startZoom", startZoom);
         isCameraLockEnemy = FightJson.Bool(d, "isCameraLockEnemy", isCameraLockEnemy);
         scene = FightJson.Str(d, "scene", scene);
+        bgm = FightJson.Str(d, "bgm", bgm);
         if (d.Contains("resources"))
         {
             resources = new List<string>(d["resources"].ToString().ToArray(',', true, true));

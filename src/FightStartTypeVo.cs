@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// What starts a fight, of any kind: its scene, star missions, mount, the two sides' power, the
-/// heroes (those of the normal formation, unless the fight names others), and whether heroes start
-/// at part hp.
+/// heroes (those of the normal formation, unless the fight names others), whether heroes start
+/// at part hp, and its tune.
 /// </summary>
 public class FightStartTypeVo
 {
@@ -14,6 +14,10 @@ public class FightStartTypeVo
     public int myFight;
     public int enemyFight;
     public bool hpPStart;
+    /// <summary>
+    /// The fight's own tune, played while its waves name none.
+    /// </summary>
+    public string bgm = string.Empty;
     public List<User_pet> pets = DataPort.pet.GetUserPetsInPosition(FormationType.NORMAL);
 
     /// <summary>

@@ -335,7 +335,8 @@ CREATE TABLE `base_copy` (
     `nextPass` INTEGER,
     `fightAdvice` INTEGER,
     `starMission` TEXT,
-    `fid` INTEGER
+    `fid` INTEGER,
+    `bgm` TEXT
 );
 
 CREATE TABLE `base_copyActivity` (

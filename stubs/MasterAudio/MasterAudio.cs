@@ -1,4 +1,5 @@
-// Stand-in for the Master Audio plug-in: nothing is heard; each sound asked for is recorded.
+// Stand-in for the Master Audio plug-in: nothing is heard; each sound asked for is recorded and
+// written to stderr.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,6 +35,7 @@ namespace DarkTonic.MasterAudio
         public static void PlaySound(string sType)
         {
             Played.Add(sType);
+            System.Console.Error.WriteLine("[MasterAudio] plays " + sType);
         }
 
         public static void PlaySound(string sType, float volumePercentage)
