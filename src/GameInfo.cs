@@ -586,6 +586,14 @@ public class GameInfo
         IsBloodSub = false;
         HurtList = null;
 
+        // The roles left the pool as they came in, so they go here with the fight.
+        foreach (RoleBase r in listAllRole)
+        {
+            if (r != null)
+            {
+                GameObject.Destroy(r.gameObject);
+            }
+        }
         listAllRole = null;
         listRoleDie = null;
 

@@ -61,12 +61,12 @@ public class MainController : MonoBehaviour
 
     /// <summary>
     /// Back to the town: the player's town scene ("scene_" + town, as ControllerScene names them) is
-    /// loaded, then the view opened with its data, if a name is given. type says how the player
-    /// comes back (FIGHT: from a copy's fight); nothing in the town asks it yet.
+    /// loaded with the town's UI, then the view opened with its data, if a name is given. type says
+    /// how the player comes back (FIGHT: from a copy's fight); nothing in the town asks it yet.
     /// </summary>
     public static void loadMainSceneF(string name, object data, InCityType type)
     {
-        SceneManager.LoadScene("scene_" + DataPort.user.data.town);
+        UISceneLoader.Create(new UISceneLoadConfig("scene_" + DataPort.user.data.town), new UISceneLoadConfig("Main"), LoadProgressUI.isShowLoad, string.Empty);
         if (!string.IsNullOrEmpty(name))
         {
             Singleton.Instance.StartCoroutine(OpenAfterLoad(name, data));
