@@ -590,6 +590,8 @@ public class RoleFly : RoleBase
                             // 击飞播动画
                             stunTime1 = Mathf.Max(veffect == null ? 0.8f :veffect.freezingTime, stunTime1);
                             currentHitAnimation = hitAnimation;
+                            // It cuts a stand-up short: the role stands up (or dies) anew after it.
+                            standUpAnimation = string.Empty;
                             doHitAnimation = true;
                             // 如果击打断技能并且再次播放动画就停掉涅槃
                             BackLongPress();

@@ -7,6 +7,7 @@ namespace Battle
     /// What an attack does to the role it lands on: how it throws it, how hard, the push, the camera
     /// shake, and the effects that replace the role's own.
     /// </summary>
+    [System.Serializable]
     public class Hit
     {
         public HitAnimation hitAnimation;

@@ -5,6 +5,7 @@ using UnityEngine;
 
 namespace com.ootii.Physics
 {
+    [System.Serializable]
     public class Force
     {
         static readonly Stack<Force> pool = new Stack<Force>();
