@@ -1,6 +1,7 @@
 using System.Linq;
 using Battle;
 using Battle.Enum;
+using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,18 +16,19 @@ namespace Game.Tests
         const string Wolves = @"{""eid"":70001,""urlSwf"":""Wolf"",""awards"":0,""num"":2}";
 
         /// <summary>The test screen with the heroes (the Hero and the Archer, unless others are given), the
-        /// wolves (of that hp) and a fight of the given waves typed in.</summary>
+        /// wolves (of that hp) and a fight of the given waves, with its tune (Forest), typed in.</summary>
         static World TestFight(string waves, string heroes = "1001_1_1,2003_1_1", int wolfHp = 100)
         {
             var world = new World("fightTest");
             DataPort.Reset();
             GameInfo.isLoadFight = GameInfo.isStartFight = false;
             InGameManager._EditorTest = true;
+            MasterAudio.Played.Clear();
             World.Rows("base_pet", "id,name,career,urlSwf,hp,atk,defW,defM,mov,hitRecover", new object[] { 1001, "Hero", 1, "Hero", 500, 40, 10, 10, 4, 1 }, new object[] { 2003, "Archer", 2, "Archer", 300, 60, 5, 5, 5, 1 });
             World.Rows("base_grow", "id,phase,grow", new object[] { 1, 1, 0 });
             World.Rows("base_enemy", "id,name,carrer,hp,atk,defW,defM,mov,hitRecover", new object[] { 70001, "Wolf", 2, wolfHp, 10, 5, 5, 3, 2 });
             world.Run("type TestUI/Scene Scene_Fight_1", "type TestUI/Role " + heroes, "type TestUI/Enemy 70001_1_1",
-                "type TestUI/EnemyData {\"awards\":[\"gold:1_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
+                "type TestUI/EnemyData {\"bgm\":\"Forest\",\"awards\":[\"gold:100_2_3\"],\"wave\":[" + waves + "]}", "click TestUI/OK");
             world.WaitFor(() => GameInfo.isStartFight);
             return world;
         }
@@ -43,7 +45,15 @@ namespace Game.Tests
             Assert.Equal("Scene_Fight_1", TextData.obj.nameSecen);
             Assert.Single(Roles("Hero_1"));
             Assert.Single(Roles("Archer_1"));
-            Assert.Equal(2, Roles("Wolf").Length);
+            RoleBase[] wolves = Roles("Wolf");
+            Assert.Equal(2, wolves.Length);
+            // The clock runs from the start; paused, it and the roles stand still until the pause is tapped again.
+            world.Run("wait 1", "click " + UI + "Pause");
+            (string, Vector3) paused = (World.Text(UI + "Time"), wolves[0].m_transform.position);
+            world.Run("wait 2");
+            Assert.Equal(paused, (World.Text(UI + "Time"), wolves[0].m_transform.position));
+            world.Run("click " + UI + "Pause", "wait 1");
+            Assert.NotEqual(paused.Item1, World.Text(UI + "Time"));
             int combo = 0, coins = 0;
             world.WaitFor(() =>
             {
@@ -56,18 +66,24 @@ namespace Game.Tests
             Assert.False(World.Find(UI + "FightResultCommon(Clone)/Lose").activeSelf);
             Assert.Contains(World.Find(UI + "Container").GetComponentsInChildren<HurtNumber>(), n => int.TryParse(n.GetComponent<Text>().text, out int hurt) && hurt > 0);
             Assert.All(Roles("Wolf"), r => Assert.True(r.IsDie));
-            // Each wolf drops 2 coins ("gold:1_2_3"), which land and are picked up.
+            // The wolves stood on the fight's ground, which made their bodies solid, and the archer's arrow
+            // went on the first it met.
+            Assert.All(wolves, w => Assert.False(w.m_transform.Find("Body").GetComponent<Collider2D>().isTrigger));
+            Assert.Null(World.Find("Archer_1(Clone)/Arrow"));
+            // Each wolf drops 2 coins of 50 ("gold:100_2_3"), which land and are picked up, and the top bar counts them.
             world.Run("wait 6");
             Assert.Equal(4, coins);
+            Assert.Equal(("1/1", "200"), (World.Text(UI + "Top/Wave"), World.Text(UI + "Top/Golds")));
             Assert.Equal(0, DorpGoods.totGoodsControList.Count(c => c.transform.localScale.x == 1));
             Assert.True(InGameComboManager.I.comboTimes == 0 && !InGameComboManager.I.animator.gameObject.activeSelf);
         }
     
         [Fact]
-        public void WavesComePartByPartWithTheirBanners()
+        public void WavesComePartByPartWithTheirBannersTunesAndTheBossBar()
         {
             const string Wolf = @"{""eid"":70001,""urlSwf"":""Wolf"",""num"":1";
-            var world = TestFight("{\"enemys\":[" + Wolf + "}]},{\"enemys\":[" + Wolf + @",""appearTip"":""Next""}," + Wolf + @",""delay"":1,""appearTip"":""Go""}]}");
+            var world = TestFight("{\"enemys\":[" + Wolf + "}]},{\"enemys\":[" + Wolf + @",""appearTip"":""Next""}," + Wolf + @",""delay"":1,""appearTip"":""Go""}]},"
+                + @"{""bgm"":""Boss"",""enemys"":[" + Wolf + @",""appearTip"":""Next"",""hpTopBar"":1}]}");
             System.Func<int> wolves = () => GameInfo.listAllRole.Count(r => r.name == "Wolf(Clone)");
             Assert.Equal(1, wolves());
             world.WaitFor(() => wolves() == 2, 30);
@@ -77,24 +93,53 @@ namespace Game.Tests
             // Its second part, a second later, has the Go banner.
             world.WaitFor(() => wolves() == 3, 30);
             Assert.NotNull(World.Find("FightWaveTip/Go(Clone)"));
+            // The third wave's banner is the second of its kind: it shows again, and its wolf comes once it ends.
+            world.WaitFor(() => FightWaveManager.I.curWave == 2, 30);
+            world.Run("wait 0.5");
+            Assert.Equal((true, "3", 3), (World.Find("FightWaveTip/fx_boshu(Clone)").activeInHierarchy, World.Find<TextMesh>("FightWaveTip/fx_boshu(Clone)/Num").text, wolves()));
+            world.WaitFor(() => wolves() == 4);
+            // That wolf has the boss bar, whose hp falls with its own.
+            Assert.Equal("Wolf", World.Text(UI + "Bossinfo(Clone)/Name"));
             world.WaitFor(() => GameInfo.isFightEnd, 60);
             Assert.True(GameInfo.isWin);
+            Assert.Equal(0f, World.Find<Slider>(UI + "Bossinfo(Clone)/Hp").value);
+            // The fight's tune plays from its start, the third wave's as it comes.
+            Assert.Equal(new[] { "Forest", "Boss" }, MasterAudio.Played);
         }
     
+        const string Fight = "InGameManager(Clone)/FightUI/", Result = Fight + "FightResultCommon(Clone)/Buttons/";
+
+        /// <summary>The sample player, still in the tutorial (teachID 2), logs in and enters its fight, the first
+        /// stage (1011); the server's replies and the rows as the test sets them first.</summary>
+        static World Tutorial(out GameServer.Servers servers, System.Action<System.Text.Json.Nodes.JsonNode> replies, params (string, string, object[])[] rows)
+        {
+            const string Init = "UI/Main/Cover/Account.Init/";
+            MasterAudio.Played.Clear();
+            var world = World.Cover(out servers, r =>
+            {
+                r["Main.test"]["user"]["teachID"] = 2;
+                replies?.Invoke(r);
+            });
+            foreach (var (table, columns, row) in rows)
+                World.Rows(table, columns, row);
+            Language.Destroy();
+            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+            world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
+            world.Run("click UI/Main/Cover/Account.Start/Enter");
+            world.WaitFor(() => GameInfo.isStartFight && World.Find(Fight + "Auto") != null, 20);
+            return world;
+        }
+
         [Fact]
         public void TheTutorialFightOfTheLoginRunsOnAutoShowsTheArtifactItUnlocksAndGoesBackToTheTown()
         {
-            const string Init = "UI/Main/Cover/Account.Init/", Fight = "InGameManager(Clone)/FightUI/";
-            var world = World.Cover(out var servers, replies => replies["Main.test"]["user"]["teachID"] = 2);
+            var world = Tutorial(out var servers, null, ("base_artifact", "id,name,param,content", new object[] { 2, "Wolf Fang", 1011, "A fang wakes\nIt is yours" }));
             using (servers)
             {
-                World.Rows("base_artifact", "id,name,param,content", new object[] { 2, "Wolf Fang", 1011, "A fang wakes\nIt is yours" });
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => GameInfo.isStartFight && World.Find(Fight + "Auto") != null, 20);
                 Assert.Single(Roles("Hero_1"));
                 Assert.Equal(2, Roles("Wolf").Length);
+                // The stage's tune (base_copy.bgm) plays.
+                Assert.Equal(new[] { "ForestRoad" }, MasterAudio.Played);
                 // The player's hero waits for him, until he lets it fight on its own.
                 world.Run("wait 1");
                 Assert.Equal("Idle", Roles("Hero_1")[0].curretStuts);
@@ -103,13 +148,39 @@ namespace Game.Tests
                 Assert.True(GameInfo.isWin);
                 Assert.Equal(("A fang wakes", "It is yours"), (World.Find<Text>("Artifact(Clone)/Text0").text, World.Find<Text>("Artifact(Clone)/Text1").text));
                 world.Run("wait 4", "click Artifact(Clone)");
-                world.WaitFor(() => World.Find(Fight + "FightResultCommon(Clone)") != null);
+                world.WaitFor(() => World.Find(Result + "B0") != null);
                 Assert.Null(World.Find("Artifact(Clone)"));
-                Assert.Equal(new[] { true, true, true }, new[] { "B0", "B1", "B2" }.Select(b => World.Find(Fight + "FightResultCommon(Clone)/Buttons/" + b).activeSelf));
-                world.Run("click " + Fight + "FightResultCommon(Clone)/Buttons/B2");
+                // Its next stage is not reached: again, the copies and the town.
+                Assert.Equal(new[] { true, true, true, false }, new[] { "B0", "B1", "B2", "B3" }.Select(b => World.Find(Result + b).activeSelf));
+                world.Run("click " + Result + "B2");
                 world.WaitFor(() => World.Find("Town") != null);
                 Assert.Null(World.Find("InGameManager(Clone)"));
                 Assert.False(GameInfo.isLoadFight);
+                // The town comes with its menus.
+                Assert.NotNull(World.Find("UI/Main/Menu/SuperEquip"));
+            }
+        }
+
+        [Fact]
+        public void AWonStageOffersTheNextOnceReached_WhoseFightComesWithoutTheOldRoles()
+        {
+            var world = Tutorial(out var servers, r => r["Main.test"]["user_copy"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"id\":1012}")),
+                ("base_copy", "id,name,fid", new object[] { 1012, "Forest Edge", 1 }), ("base_language", "id,language", new object[] { 44032, "Next" }));
+            using (servers)
+            {
+                RoleBase hero = Roles("Hero_1")[0];
+                world.Run("click " + Fight + "Auto");
+                world.WaitFor(() => World.Find(Result + "B3") != null, 60);
+                Assert.True(World.Find(Result + "B3").activeSelf);
+                Assert.Equal("Next", World.Text(Result + "B0/Label"));
+                world.Run("click " + Result + "B0");
+                Assert.Equal("Forest Edge", World.Text("UI/Main/ReadyFight/Name"));
+                world.Run("click UI/Main/ReadyFight/Fight");
+                world.WaitFor(() => GameInfo.isStartFight && hero == null, 20);
+                Assert.Equal("1012", World.Sent(servers, "Copy.GoFight", out _)["cid"].ToString());
+                Assert.Equal("Forest Edge", GameInfo.fightSType.fightStartCommon.name);
+                Assert.Single(Roles("Hero_1"));
+                Assert.Equal(2, Roles("Wolf").Length);
             }
         }
     
@@ -119,26 +190,29 @@ namespace Game.Tests
             // The player's hero alone, who does nothing unless told, against one wolf.
             var world = TestFight(@"{""enemys"":[{""eid"":70001,""urlSwf"":""Wolf""}]}", "1001_1_1", 1000);
             RoleBase hero = Roles("Hero_1")[0], wolf = Roles("Wolf")[0];
-            world.Run("wait 0.5");
+            // Left to fight, the hero's own attack (his layout's attackHit) knocks the wolf back and up; then he stops.
+            world.Run("wait 0.5", "click " + UI + "Auto");
             Vector3 start = wolf.m_transform.position;
-            var hit = new Hit { hitAnimation = HitAnimation.KnockBack, hitStrength = HitStrengh.Heavy };
-            hit.pushForce.Type = ForceMode.Impulse;
-            hit.pushForce.Value = new Vector3(3, 6, 0);
-            var result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
-            Assert.True(result.isHit && result.isAirHit && result.isPlayAnimation && !result.isArmor);
-            Assert.Equal("KnockBack2", wolf.curretStuts);
+            world.WaitFor(() =>
+            {
+                if (wolf.curretStuts != "KnockBack2")
+                    start = wolf.m_transform.position;
+                return wolf.curretStuts == "KnockBack2";
+            });
+            world.Run("click " + UI + "Auto");
             Assert.True(wolf.Data.hp < 1000);
             var states = new System.Collections.Generic.List<string>();
-            float top = start.y;
+            float top = start.y, far = 0f;
             world.WaitFor(() =>
             {
                 top = Mathf.Max(top, wolf.m_transform.position.y);
+                far = Mathf.Max(far, Mathf.Abs(wolf.m_transform.position.x - start.x));
                 if (states.LastOrDefault() != wolf.curretStuts)
                     states.Add(wolf.curretStuts);
                 return wolf.curretStuts == "Run" || wolf.curretStuts == "Attack1";
             }, 10);
             Assert.True(top > start.y + 1f, top + " " + start.y + " " + wolf.m_transform.position.x + " " + start.x + " " + string.Join(",", states));
-            Assert.True(wolf.m_transform.position.x > start.x + 1f);
+            Assert.True(far > 0.5f);
             Assert.Equal(new[] { "KnockBack2", "StandUp2" }, states.Take(2));
             // It floats back up to where it stood.
             world.WaitFor(() => Mathf.Abs(wolf.m_transform.position.y - start.y) < 0.05f);
@@ -147,9 +221,17 @@ namespace Game.Tests
             Assert.True(wolf.GetHit(hero, light, wolf.ActorCenter, Quaternion.identity).isPlayAnimation);
             Assert.Equal("Hit1", wolf.curretStuts);
             float hp = wolf.Data.hp;
-            result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
+            var hit = new Hit { hitAnimation = HitAnimation.KnockBack, hitStrength = HitStrengh.Heavy };
+            var result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
             Assert.True(result.isArmor && !result.isPlayAnimation);
             Assert.True(wolf.Data.hp < hp);
+            // A knock-back that kills it as it stands up throws it once more, and it dies where it lands.
+            world.Run("wait 2.5");
+            wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
+            world.WaitFor(() => wolf.curretStuts == "StandUp2");
+            wolf.Data.hp = 1;
+            wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
+            world.WaitFor(() => wolf.IsInDie);
         }
     
         [Fact]
@@ -179,32 +261,6 @@ namespace Game.Tests
             {
                 GameInfo.changePlayTest = false;
             }
-        }
-
-        [Fact]
-        public void AnEnemyEnteringTheGroundTurnsSolidAndABulletGoesOnTheFirstEnemyItMeets()
-        {
-            var world = new World("fightTest");
-            var ground = new GameObject("Ground");
-            ground.AddComponent<BoxCollider2D>().isTrigger = true;
-            ground.AddComponent<GrondOnCollision>();
-            var bullet = new GameObject("Bullet");
-            bullet.transform.position = new Vector3(5, 0, 0);
-            bullet.AddComponent<BoxCollider2D>().isTrigger = true;
-            bullet.AddComponent<BulletOnCollision>();
-            var enemy = new GameObject("Enemy") { layer = LayerMask.NameToLayer("Enemy") };
-            enemy.transform.position = new Vector3(0, 3, 0);
-            var body = enemy.AddComponent<BoxCollider2D>();
-            body.isTrigger = true;
-            world.Run("wait 0.1");
-            Assert.True(body.isTrigger);
-            enemy.transform.position = new Vector3(0.5f, 0, 0);
-            world.Run("wait 0.1");
-            Assert.False(body.isTrigger);
-            Assert.NotNull(World.Find("Bullet"));
-            enemy.transform.position = new Vector3(5, 0.5f, 0);
-            world.Run("wait 0.1");
-            Assert.Null(World.Find("Bullet"));
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RaidShowsTheOpponentTheRewardsWithTheirBonusAndMyPower_AndItsFightStarts()
+        public void RaidShowsTheOpponentTheRewardsWithTheirBonusAndMyPower_AndItsFightLeadsBackToTheMaids()
         {
             var world = InMaids(out var servers);
             using (servers)
@@ -65,6 +65,16 @@ namespace Game.Tests
                 var fight = Assert.IsType<FightStartMaid>(GameInfo.fightSType.fightStartType);
                 Assert.Equal(("Rival", 3200, 1, 1001), (fight.eName, fight.enemyFight, fight.outNum, fight.enemy.Single().pid));
                 Assert.Equal("100002", Sent(servers, "Maid.MaidFightStart", out _)["ouid"].ToString());
+                // Its result leads back to the maids, or to the town.
+                world.WaitFor(() => GameInfo.isStartFight, 20);
+                world.Run("click InGameManager(Clone)/FightUI/Auto");
+                world.WaitFor(() => Find("InGameManager(Clone)/FightUI/FightResultCommon(Clone)") != null, 60);
+                const string Result = "InGameManager(Clone)/FightUI/FightResultCommon(Clone)/Buttons/";
+                Assert.Equal(new[] { true, true, false }, new[] { "B0", "B1", "B2" }.Select(b => Find(Result + b).activeSelf));
+                GameObject maids = Find(View.TrimEnd('/'));
+                world.Run("click " + Result + "B0");
+                world.WaitFor(() => Find(View.TrimEnd('/')) is GameObject view && view != maids && view.activeInHierarchy);
+                Assert.Null(Find("InGameManager(Clone)"));
             }
         }
 
