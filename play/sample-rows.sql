@@ -88,5 +88,5 @@ INSERT INTO base_language (id, language) VALUES (31061, 'Exp x#, spar'), (31062,
 INSERT INTO base_gameConfig (id, name, value) VALUES (1, 'RATIO2_ATK_FIGHT', '2'), (2, 'RATIO_ATK_FIGHT', '0.5');
 -- The world map (town: Map): the names of its three towns.
 INSERT INTO base_language (id, language) VALUES (154, 'Harbour'), (155, 'Forest'), (156, 'Mountains');
--- The fight result's buttons: fight again, back to the stages, back to the town.
-INSERT INTO base_language (id, language) VALUES (44034, 'Fight again'), (44035, 'Stages'), (44036, 'Town');
+-- The fight result's buttons: the next stage, fight again, back to the stages, back to the town, back to where the fight came from.
+INSERT INTO base_language (id, language) VALUES (44032, 'Next'), (44034, 'Fight again'), (44035, 'Stages'), (44036, 'Town'), (44042, 'Back');

@@ -166,7 +166,7 @@ namespace Game.Tests
         public void AWonStageOffersTheNextOnceReached_WhoseFightComesWithoutTheOldRoles()
         {
             var world = Tutorial(out var servers, r => r["Main.test"]["user_copy"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"id\":1012}")),
-                "INSERT INTO base_copy (id, name, fid) VALUES (1012, 'Forest Edge', 1)", "INSERT OR REPLACE INTO base_language (id, language) VALUES (44032, 'Next')");
+                "INSERT INTO base_copy (id, name, fid) VALUES (1012, 'Forest Edge', 1)");
             using (servers)
             {
                 RoleBase hero = Roles("Hero_1")[0];
