@@ -15,24 +15,11 @@ namespace Game.Tests
         const string Wishes = "UI/Main/SuperEquip/Wishes/";
         const string Shop = "UI/Main/CardShop/";
 
-        static World InTown(out GameServer.Servers servers, System.Action<System.Text.Json.Nodes.JsonNode> replies = null)
-        {
-            const string Init = "UI/Main/Cover/Account.Init/";
-            // The texts an earlier test read go: the game reads this start's own.
-            Language.Destroy();
-            var world = World.Cover(out servers, replies);
-            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-            world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
-            world.Run("click UI/Main/Cover/Account.Start/Enter");
-            world.WaitFor(() => World.Find("Town") != null);
-            return world;
-        }
-
         [Fact]
         public void PouringSoulLevelsUpLocallySendsOneRequestARelease_RegeneratesAndTheResultSumsTheBonuses()
         {
             // The next regeneration an hour away, so that only the one the test sets comes.
-            var world = InTown(out var servers, r => r["Artifact.init"]["user"]["soulTime"] = 1700003600);
+            var world = World.InTown(out var servers, r => r["Artifact.init"]["user"]["soulTime"] = 1700003600);
             using (servers)
             {
                 world.Run("click UI/Main/Menu/SuperEquip");
@@ -75,7 +62,7 @@ namespace Game.Tests
         [Fact]
         public void WishRowsShowTheirFreeUsesOrCostAndTheirButtonsActByStatus()
         {
-            var world = InTown(out var servers, r => r["Artifact.wish"]["user_artifact_wish_log"][0]["wid"] = 2);
+            var world = World.InTown(out var servers, r => r["Artifact.wish"]["user_artifact_wish_log"][0]["wid"] = 2);
             using (servers)
             {
                 world.Run("click UI/Main/Menu/SuperEquip");
@@ -116,7 +103,7 @@ namespace Game.Tests
         [Fact]
         public void PointsShopAsksForItsOffersCountsDownAsksAgainBuysAndGoesToTheDraw()
         {
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 world.Run("click UI/Main/Menu/CardShop");

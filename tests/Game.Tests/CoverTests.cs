@@ -287,13 +287,9 @@ namespace Game.Tests
         [Fact]
         public void BuyingAnOfferOfTheChargeViewAsksThePayUrlAndReportsThatItIsUnpaid()
         {
-            var world = World.Cover(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => World.Find("Town") != null);
                 world.Run("open Charge");
                 Assert.Equal(("spar:300", "30.00"), (World.Text("UI/Main/Charge/Offers/Offer2/Award"), World.Text("UI/Main/Charge/Offers/Offer2/Price")));
                 world.Run("click UI/Main/Charge/Offers/Offer1");
@@ -306,13 +302,9 @@ namespace Game.Tests
         [Fact]
         public void PausingInTheTownSetsTheRemindersAndResumingCancelsThem()
         {
-            var world = World.Cover(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => World.Find("Town") != null);
                 world.Run("pause");
                 var reminders = com.pelsalio.starutil.StarUtil.Notifications;
                 Assert.Contains(reminders, n => n.id == 5 && n.seconds == 259200 && n.content == "好久不见，快回来看看吧");
@@ -326,7 +318,7 @@ namespace Game.Tests
         public void TestChatsGoToTheServerOnlyWithTheirFieldsFilled()
         {
             const string Chat = "UI/Main/ChatTest/";
-            var world = World.Cover(out var servers, replies =>
+            var world = World.InTown(out var servers, replies =>
             {
                 replies["Chat.TestWorldChat"] = new JsonObject { ["err1"] = "world" };
                 replies["Chat.TestUserChat"] = new JsonObject { ["err1"] = "user" };
@@ -334,10 +326,6 @@ namespace Game.Tests
             });
             using (servers)
             {
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => World.Find("Town") != null);
                 world.Run("type " + Chat + "Msg hello", "click " + Chat + "Sys");
                 world.WaitFor(() => World.Find("UI/Front/TipGoto") != null && World.Find<Text>("UI/Front/TipGoto/Info").text == "system");
                 world.Run("click " + Chat + "World", "wait 0.5");

@@ -15,7 +15,7 @@ namespace Game.Tests
         public void StoneTipSendsItsGemRequestsAndClosesOnTheReply()
         {
             const string Tip = "UI/Main/tipEquipStoneConfirm/Bg/";
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 DataPort.equip.Load(JsonMapper.ToObject("[{\"id\":31,\"gem\":\"0,401,-1\"}]"));
@@ -50,22 +50,10 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The sample player logged in and in his town.</summary>
-        static World InTown(out GameServer.Servers servers)
-        {
-            const string Init = "UI/Main/Cover/Account.Init/";
-            var world = World.Cover(out servers);
-            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-            world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
-            world.Run("click UI/Main/Cover/Account.Start/Enter");
-            world.WaitFor(() => World.Find("Town") != null);
-            return world;
-        }
-
         [Fact]
         public void FightAgainAsksTheServerAndLoadsTheStageAnew()
         {
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 GameInfo.fightSType = new FightStartType();

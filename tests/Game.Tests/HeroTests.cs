@@ -10,19 +10,6 @@ namespace Game.Tests
         const string View = "UI/Main/HeroPetProperty/";
         const string P = View + "Panels/Property/";
 
-        static World InTown(out GameServer.Servers servers)
-        {
-            const string Init = "UI/Main/Cover/Account.Init/";
-            // Texts an earlier test loaded go: the game loads its own once it has entered.
-            Language.Destroy();
-            var world = World.Cover(out servers);
-            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-            world.WaitFor(() => Shown("UI/Main/Cover/Account.Start"));
-            world.Run("click UI/Main/Cover/Account.Start/Enter");
-            world.WaitFor(() => World.Find("Town") != null);
-            return world;
-        }
-
         static bool Shown(string path)
         {
             return World.Find(path)?.activeInHierarchy == true;
@@ -42,7 +29,7 @@ namespace Game.Tests
         [Fact]
         public void HeroDetailShowsItsTabsFitsRunesAndRanksUpWithTheResult()
         {
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 // The panel is first shown for the role, then reused for the Archer.
@@ -77,7 +64,7 @@ namespace Game.Tests
         public void ExpBottlesRaiseTheHeroAndAreSentOnceOnCloseThenTheGrowResultShows()
         {
             const string Exp = "UI/Front/HeroUpExp/";
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 world.Run("open HeroPetProperty 2003", "wait 0.5", "click " + P + "Upgrade", "wait 0.2");
@@ -111,7 +98,7 @@ namespace Game.Tests
         public void AGrowShowsItsCostsIsAskedForOnlyWhenTheyAreThereAndShowsItsGain()
         {
             const string Foster = View + "Panels/HeroPetFoster/";
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 world.Run("open HeroPetProperty 2003", "wait 0.5", "click " + P + "Foster");
@@ -139,7 +126,7 @@ namespace Game.Tests
         public void MainCharacterTabsShowHisValuesGearAndSkillsWithATipAndHeroDotsFollowHisMeans()
         {
             const string Role = "UI/Main/HeroUpgradeMainRole/";
-            var world = InTown(out var servers);
+            var world = World.InTown(out var servers);
             using (servers)
             {
                 world.Run("open HeroUpgradeMainRole", "wait 0.2");

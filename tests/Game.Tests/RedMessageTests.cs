@@ -62,14 +62,10 @@ namespace Game.Tests
         [Fact]
         public void TheTownsTaskButtonShowsItsBadgeUntilTheDoneMissionsAreClaimed()
         {
-            const string Init = "UI/Main/Cover/Account.Init/", Panel = "UI/Main/Mission/";
-            var world = World.Cover(out var servers);
+            const string Panel = "UI/Main/Mission/";
+            var world = World.InTown(out var servers);
             using (servers)
             {
-                world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
-                world.WaitFor(() => World.Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
-                world.Run("click UI/Main/Cover/Account.Start/Enter");
-                world.WaitFor(() => World.Find("Town") != null);
                 world.Run("wait 0.5");
                 Assert.True(World.Find("UI/Main/Task/Red").activeSelf);
                 Assert.Equal(1, PlayerPrefs.GetInt("100001:mission/buyBack:" + Singleton.Instance.dayZero, -1));

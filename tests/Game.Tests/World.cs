@@ -49,6 +49,20 @@ namespace Game.Tests
             return world;
         }
 
+        /// <summary>The cover scene, as Cover starts it, where the sample player logs in and enters his town.</summary>
+        public static World InTown(out GameServer.Servers servers, Action<System.Text.Json.Nodes.JsonNode> replies = null)
+        {
+            const string Init = "UI/Main/Cover/Account.Init/";
+            // The texts an earlier test read go: the game reads this start's own.
+            Language.Destroy();
+            var world = Cover(out servers, replies);
+            world.Run("type " + Init + "Account player1", "type " + Init + "Password 123456", "click " + Init + "Login");
+            world.WaitFor(() => Find("UI/Main/Cover/Account.Start")?.activeInHierarchy == true);
+            world.Run("click UI/Main/Cover/Account.Start/Enter");
+            world.WaitFor(() => Find("Town") != null);
+            return world;
+        }
+
         static readonly string Root = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..");
 
         /// <summary>A new database of the game, with the sample player's rows.</summary>
