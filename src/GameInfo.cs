@@ -715,6 +715,8 @@ public class GameInfo
             return;
         }
 
+        // Not a stage of chained fights: one fight of one, recorded before Init as for pve.
+        FightTypeFights.OnLoadBattleScene(0, 1);
         Init();
         FightTypeFights.rage = 0f;
         fightSType.Init(data);

@@ -36,6 +36,8 @@ namespace Game.Tests
             var world = InMaids(out var servers, r => r["Main.test"]["user_pet"][1]["positionMaid"] = 1);
             using (servers)
             {
+                // A stage of two chained fights ended at its first before the raid.
+                FightTypeFights.OnLoadBattleScene(0, 2);
                 world.Run("click " + View + "Out/Raid");
                 world.WaitFor(() => World.Find(Kill + "Name") != null);
                 Assert.Equal("100002", Sent(servers, "Maid.SnatchMaid", out _)["ouid"].ToString());
