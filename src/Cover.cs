@@ -641,6 +641,11 @@ public class Cover : MonoBehaviour
             DataPort.tip.ViewSys(LanguageCoverData.GetCover(50),false);
             return;
         }
+        if (!pwd.Equals(inputsForgetPwd[3].text))
+        {
+            DataPort.tip.ViewSys(LanguageCoverData.GetCover(51),false);
+            return;
+        }
         SDK.Instance.ResetPassword(account, code, pwd, () =>
         {
             int isKeep = PlayerPrefs.GetInt(GamePrefs.KeepPassword.ToString(), 0);
@@ -1086,9 +1091,9 @@ public class Cover : MonoBehaviour
                 UISceneLoader.Create(new UISceneLoadConfig("scene_" + DataPort.user.data.town, true, 40f), new UISceneLoadConfig("Main", true, 40f), true, string.Empty, true);
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
-
+            Server.SocketServer.ReportErr(e.StackTrace);
         }
 
         DataPort.user.CreateTextUID();

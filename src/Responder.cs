@@ -46,6 +46,7 @@ public class Responder : MonoBehaviour {
 			CallOver ();
 		}
 		Count -= 1;    //正常或异常，减该对象的引用计数值1
+		www.Dispose();
 		www = null;
 	}
 

@@ -129,8 +129,11 @@ public class SDK
 
     public void Login(string account, string password, Action<string,string> success, Action<Dictionary<string, object>> fail)
     {
+        this.mobile = null;
+        this.email = null;
+        this.username = null;
 
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.login&username=" + Escape(account) + "&password=" + Escape(password)  + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.login&username=" + Escape(account) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
         (req, res) =>
         {
 
@@ -161,6 +164,7 @@ public class SDK
 
         });
 
+        request.AddField("password", password);
         request.Send();
     }
 
@@ -249,7 +253,7 @@ public class SDK
         this.mobile = null;
         this.email = null;
 
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.register&username=" + Escape(account) + "&password=" + Escape(password) + "&email=" + Escape(email) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.register&username=" + Escape(account) + "&email=" + Escape(email) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -265,6 +269,7 @@ public class SDK
 
             });
 
+        request.AddField("password", password);
         request.Send();
     }
 
@@ -274,7 +279,7 @@ public class SDK
         this.mobile = null;
         this.email = null;
 
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.register2&mobile=" + Escape(mobile) + "&password=" + Escape(password) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.register2&mobile=" + Escape(mobile) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -291,6 +296,7 @@ public class SDK
 
             });
 
+        request.AddField("password", password);
         request.Send();
     }
 
@@ -339,7 +345,7 @@ public class SDK
 
     public void ResetPassword(string account, string token, string newPwd, Action success, Action<Dictionary<string, object>> fail)
     {
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.resetPass&username=" + Escape(account) + "&password=" + Escape(newPwd) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.resetPass&username=" + Escape(account) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -350,12 +356,13 @@ public class SDK
 
             });
 
+        request.AddField("password", newPwd);
         request.Send();
     }
 
     public void ChangePassword(string oldPwd, string newPwd, Action success, Action<Dictionary<string, object>> fail)
     {
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.changePass&username=" + Escape(this.account) + "&password=" + Escape(oldPwd) + "&password2=" + Escape(newPwd) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.changePass&username=" + Escape(this.account) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -366,13 +373,15 @@ public class SDK
 
             });
 
+        request.AddField("password", oldPwd);
+        request.AddField("password2", newPwd);
         request.Send();
     }
 
     public void ChangeName(string username, string pwd, string username2 ,string pwd2,string email, Action success, Action<Dictionary<string, object>> fail)
     {
         Debug.Log(GameVO.authURL + "?api=User2.changeName&username=" + username + "&password=***" + "&username2=" + username2 + "&password2=***" + "&email=" + email + "&channelid=" + AssetBundleUpdate.ChannelID);
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.changeName&username=" + Escape(username) + "&password=" + Escape(pwd) + "&username2=" + Escape(username2) + "&password2=" +Escape(pwd2)+"&email="+Escape(email)+ "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.changeName&username=" + Escape(username) + "&username2=" + Escape(username2) + "&email="+Escape(email)+ "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -387,6 +396,8 @@ public class SDK
 
             });
 
+        request.AddField("password", pwd);
+        request.AddField("password2", pwd2);
         request.Send();
     }
 
@@ -408,7 +419,7 @@ public class SDK
 
     public void BoundEmail(string account, string password, string email, Action success, Action<Dictionary<string, object>> fail)
     {
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.boundEmail&username=" + Escape(account) + "&password=" + Escape(password) + "&email=" + Escape(email) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.boundEmail&username=" + Escape(account) + "&email=" + Escape(email) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -419,12 +430,13 @@ public class SDK
 
             });
 
+        request.AddField("password", password);
         request.Send();
     }
 
     public void BoundMobile(string account, string password, string mobile, string token, Action success, Action<Dictionary<string, object>> fail)
     { 
-        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.boundMobile&username=" + Escape(account) + "&password=" + Escape(password) + "&mobile=" + Escape(mobile) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID),
+        HTTPRequest request = new HTTPRequest(new Uri(GameVO.authURL + "?api=User2.boundMobile&username=" + Escape(account) + "&mobile=" + Escape(mobile) + "&token=" + Escape(token) + "&channelid=" + AssetBundleUpdate.ChannelID), HTTPMethods.Post,
             (req, res) =>
             {
 
@@ -441,6 +453,7 @@ public class SDK
 
             });
 
+        request.AddField("password", password);
         request.Send();
     }
 

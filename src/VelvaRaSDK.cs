@@ -177,7 +177,7 @@ public class VelvaRaSDK : MonoBehaviour {
                 spi.userLv = u.lv.ToString();
                 spi.userName = u.name;
                 spi.userServerId = UserVO.zoneid;
-                spi.userServerName = UserVO.zoneid;
+                spi.userServerName = UserVO.zoneName;
                 spi.userSpar = u.spar.ToString();
                 spi.userVipLv = u.vip.ToString();
                 spi.userPartyName = LanguageCoverData.GetCover(77);
@@ -346,8 +346,7 @@ public class VelvaRaSDK : MonoBehaviour {
                         callBack(msg);
                 });
         }
-
-        if (callBack != null)
+        else if (callBack != null)
             callBack(msg);
 
         data["price"] = double.Parse(spi.price);

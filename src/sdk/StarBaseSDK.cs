@@ -101,7 +101,7 @@ namespace sdk {
             curUI.SetActive(bl);
         }
         public void ResetPass() {
-            Application.OpenURL("http://203.0.113.10/auth/client/getPass/ResetPass.php?username=" + userNameStr);
+            Application.OpenURL("http://203.0.113.10/auth/client/getPass/ResetPass.php?username=" + Uri.EscapeDataString(userNameStr));
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace sdk {
             passwordStr = pass;
             callBack = _callBack;
             apiName = "Login";
-			string url = host + "?api=User.login&username=" + userName + "&password=" + pass;
+			string url = host + "?api=User.login&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass);
             SocketController.showLoading();
 			rep.CallServer(url,wwwwCallBack);
             return null;
@@ -133,7 +133,7 @@ namespace sdk {
             emailStr = email;
             callBack = _callBack;
             apiName = "Register";
-			string url = host + "?api=User.register&username=" + userName + "&password=" + pass + "&email=" + email;
+			string url = host + "?api=User.register&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass) + "&email=" + Uri.EscapeDataString(email);
             SocketController.showLoading();
 			rep.CallServer(url,wwwwCallBack);
 			return null;
@@ -150,7 +150,7 @@ namespace sdk {
             emailStr = email;
             callBack = _callBack;
             apiName = "AddEmail";
-			string url = host + "?api=User.boundEmail&username=" + userName + "&password=" + pass + "&email=" + email;
+			string url = host + "?api=User.boundEmail&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass) + "&email=" + Uri.EscapeDataString(email);
             SocketController.showLoading();
 			rep.CallServer(url,wwwwCallBack);
             return null;
@@ -249,7 +249,7 @@ namespace sdk {
         /// </summary>
 
         public JsonData editProfile(string newpassword,string emailnew) {
-            Application.OpenURL("http://203.0.113.10/auth/client/getPass/Profile.php?username="+ userNameStr+"&oldpassword="+ passwordStr);
+            Application.OpenURL("http://203.0.113.10/auth/client/getPass/Profile.php?username="+ Uri.EscapeDataString(userNameStr)+"&oldpassword="+ Uri.EscapeDataString(passwordStr));
             return null;
         }
         public string SendRequest(string url, Encoding encoding)
@@ -260,10 +260,12 @@ namespace sdk {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";
                 request.Timeout = 10000;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
-                SocketController.hideLoading();
-                return reader.ReadToEnd();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), encoding))
+                {
+                    SocketController.hideLoading();
+                    return reader.ReadToEnd();
+                }
             }
             catch (Exception e)
             {

@@ -144,12 +144,21 @@ namespace GameServer
                 NetworkStream stream = c.GetStream();
                 StreamReader reader = new StreamReader(stream);
                 Uri uri = new Uri(new Uri("http://127.0.0.1/"), reader.ReadLine().Split(' ')[1]);
-                while (!string.IsNullOrEmpty(reader.ReadLine()))
+                int length = 0;
+                string header;
+                while (!string.IsNullOrEmpty(header = reader.ReadLine()))
                 {
+                    if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                        length = int.Parse(header.Substring(15));
                 }
+                // The fields of a POST's form body count as the address's own.
+                char[] form = new char[length];
+                reader.ReadBlock(form, 0, length);
+                NameValueCollection q = HttpUtility.ParseQueryString(uri.Query);
+                q.Add(HttpUtility.ParseQueryString(new string(form)));
                 string body = uri.AbsolutePath.EndsWith("/pay")
                     ? "{\"err\":\"unpaid\",\"msg\":\"unpaid\",\"code\":0}"
-                    : Account(HttpUtility.ParseQueryString(uri.Query)).ToJsonString();
+                    : Account(q).ToJsonString();
                 byte[] data = Encoding.UTF8.GetBytes(body);
                 stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: "
                     + data.Length + "\r\nConnection: close\r\n\r\n"));

@@ -1,17 +1,25 @@
-// Stand-in for UnityEngine.WWW: a GET handed on to HttpClient; yielded until it is done.
+// Stand-in for UnityEngine.WWW: a GET handed on to HttpClient; yielded until it is done; Dispose stops it.
+using System;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : YieldInstruction
+    public sealed class WWW : YieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient();
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         readonly Task<string> request;
 
         public WWW(string url)
         {
-            request = client.GetStringAsync(url);
+            request = client.GetStringAsync(url, cancel.Token);
+        }
+
+        public void Dispose()
+        {
+            cancel.Cancel();
         }
 
         public bool isDone

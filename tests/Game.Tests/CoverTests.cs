@@ -54,6 +54,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LoginSendsThePasswordInTheRequestsBodyAndNotInItsAddress()
+        {
+            var world = new World();
+            world.Host.RealTime = true;
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string authURL = GameVO.authURL;
+            GameVO.authURL = "http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port + "/";
+            try
+            {
+                bool refused = false;
+                SDK.Instance.Login("player1", "123456", (uid, key) => { }, err => refused = true);
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var reader = new System.IO.StreamReader(client.GetStream());
+                    string address = reader.ReadLine(), header;
+                    int length = 0;
+                    while ((header = reader.ReadLine()) != "")
+                        if (header.StartsWith("Content-Length:"))
+                            length = int.Parse(header.Substring(15));
+                    var body = new char[length];
+                    reader.ReadBlock(body, 0, length);
+                    Assert.DoesNotContain("123456", address);
+                    Assert.Equal("password=123456", new string(body));
+                    client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 26\r\nConnection: close\r\n\r\n{\"err\":\"refused\",\"code\":1}"));
+                }
+                world.WaitFor(() => refused);
+            }
+            finally
+            {
+                GameVO.authURL = authURL;
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void GuestLoginSavesTheMadeAccount()
         {
             var world = World.Cover(out var servers);
@@ -114,7 +150,7 @@ namespace Game.Tests
                 Assert.Equal("账号存在", World.Find<Text>(Pwd + "Reminder0").text);
                 world.Run("type " + Pwd + "Account ab12", "click " + Pwd + "Submit");
                 Assert.Equal("密码至少6位", World.Find<Text>("UI/Front/TipGoto/Info").text);
-                world.Run("type " + Pwd + "Password 654321", "click " + Pwd + "Submit");
+                world.Run("type " + Pwd + "Password 654321", "type " + Pwd + "Password2 654321", "click " + Pwd + "Submit");
                 world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "用户不存在!");
                 world.Run("type " + Pwd + "Account player1", "click " + Pwd + "Submit");
                 world.WaitFor(() => World.Find<Text>("UI/Front/TipGoto/Info").text == "密码已重置");
