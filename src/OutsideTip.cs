@@ -89,7 +89,7 @@ public class OutsideTip : MonoBehaviour
     }
     private void _DisAppear()
     {
-        // Tweens a 0..1 factor; with dis 50 and left true, x moves from initPos.x to initPos.x +
+        // Tweens a 0..1 factor; with dis 50 and left true, x moves from initPos.x to initPos.x -
         // 50 while alpha goes from 1 to 0.
         float to = 0;
             DOTween.To(()=> {return to; },x=>to=x, 1f, .25f)
@@ -97,7 +97,7 @@ public class OutsideTip : MonoBehaviour
             {
 
                 Vector2 pos = m_transform.rectTransform().anchoredPosition;
-                pos.x = Mathf.Lerp(initPos.x, left ? initPos.x + dis : initPos.x - dis, to);
+                pos.x = Mathf.Lerp(initPos.x, left ? initPos.x - dis : initPos.x + dis, to);
                 m_transform.rectTransform().anchoredPosition = pos;
 
                 var c = img.color;

@@ -1375,6 +1375,7 @@ public class Port_RedMessage : IPort
                         SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
                         index = 1;
                         HandlerNewDic(name, index, (1));
+                        HasNew = true;
                     }
                 }
             }
@@ -1792,9 +1793,8 @@ public class Port_RedMessage : IPort
     }
 	
 	/// <summary>
-	/// Several names share one delegate, for example "menu/maid" with "role/maid", "chat/guild"
-	/// with "guild/chat/gline", and "hero/addFightPower" with "hero". A listener on one of them
-	/// fires for both nodes.
+	/// Several names share one delegate, for example "menu/maid" with "role/maid", and "chat/guild"
+	/// with "guild/chat/gline". A listener on one of them fires for both nodes.
 	/// </summary>
 	public void HandlerNodeListener(string noteName,Action<bool, int> onNewUpdate,int operatortion = 1)
 	{
@@ -2048,7 +2048,7 @@ public class Port_RedMessage : IPort
                 OperatorNode(ref rma.onHeroNew, onNewUpdate, operatortion);
                 break;
             case "hero/addFightPower":
-                OperatorNode(ref rma.onHeroNew, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onHeroAddFightPowerNew, onNewUpdate, operatortion);
                 break;
             case "guild/game/battle/empty":
                 OperatorNode(ref rma.onGuildGameBattleEmptyNew, onNewUpdate, operatortion);
@@ -3431,9 +3431,9 @@ public class Port_RedMessage : IPort
             }
         }
         HandlerNewDic(name, RedIndex != -1 ? 1 : 0, 0);
-        if (rma.onRoleOneEquipNew != null)
+        if (rma.onRoleOneStrenthenNew != null)
         {
-            rma.onRoleOneEquipNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onRoleOneStrenthenNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -3474,9 +3474,9 @@ public class Port_RedMessage : IPort
             }
         }
         HandlerNewDic(name, RedIndex != -1 ? 1 : 0, 0);
-        if (rma.onRoleOneStrenthenNew != null)
+        if (rma.onRoleOneEquipNew != null)
         {
-            rma.onRoleOneStrenthenNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onRoleOneEquipNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
     void UpdateActivityNewMoneyBowlReadMessage()

@@ -45,8 +45,8 @@ public class TipConfirmPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs the callback with true, then clears the static state so the next Instance call builds a
-	/// new panel.
+	/// Clears the static state, so the next Instance call (one from the callback too) builds a new
+	/// panel, then runs the callback with true.
 	/// </summary>
 	public void confirmUI()
 	{
@@ -54,12 +54,13 @@ public class TipConfirmPanel : MonoBehaviour
 		{
 			SoundManage.single.PlaySoundEF(SoundManage.NAME_EF_CLICK);
 		}
-		if (confirmFunc != null)
-		{
-			confirmFunc(true);
-		}
+		Action<bool> func = confirmFunc;
 		confirmFunc = null;
 		_instance = null;
+		if (func != null)
+		{
+			func(true);
+		}
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
@@ -72,12 +73,13 @@ public class TipConfirmPanel : MonoBehaviour
 		{
 			SoundManage.single.PlaySoundEF(SoundManage.NAME_EF_CLICK);
 		}
-		if (confirmFunc != null)
-		{
-			confirmFunc(false);
-		}
+		Action<bool> func = confirmFunc;
 		confirmFunc = null;
 		_instance = null;
+		if (func != null)
+		{
+			func(false);
+		}
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

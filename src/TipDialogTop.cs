@@ -72,6 +72,7 @@ public class TipDialogTop : MonoBehaviour
             txtCancel.text = tipVo.cancelBtnName;
         }
         TipDialogVoType type = tipVo.type;
+        btnRichEnter.gameObject.SetActive(false);
         if (type == TipDialogVoType.RICH)
         {
             btnEnter.gameObject.SetActive(false);

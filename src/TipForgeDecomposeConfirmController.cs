@@ -80,9 +80,11 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
         {
             onCancel = null;
         }
-        // This assumes CallAfterEnterState already set vo. If the view is destroyed before being
-        // shown, this throws.
-        vo.clear();
+        // vo is still null when the view is destroyed before CallAfterEnterState ran.
+        if (vo != null)
+        {
+            vo.clear();
+        }
         vo = null;
     }
     /// <summary>

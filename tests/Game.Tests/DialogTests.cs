@@ -84,8 +84,12 @@ namespace Game.Tests
             world.Run("click UI/Front/TipDialogTop/Cancel");
             Assert.False(World.Find("UI/Front/TipDialogTop").activeSelf);
 
+            UIViewSwitcher.LoadToState(null, "TipDialogTop", ViewState.Show, new TipDialogVo { content = "Pay?", isAnswer = true, type = TipDialogVoType.RICH, num = "50" });
+            Assert.True(World.Find("UI/Front/TipDialogTop/RichEnter").activeSelf);
+            world.Run("click UI/Front/TipDialogTop/Cancel");
             UIViewSwitcher.LoadToState(null, "TipDialogTop", ViewState.Show, new TipDialogVo { content = "Quit?", isAnswer = true, cancelBtnName = "Stay" });
             Assert.Equal("Stay", World.Find<Text>("UI/Front/TipDialogTop/Cancel/Label").text);
+            Assert.False(World.Find("UI/Front/TipDialogTop/RichEnter").activeSelf);
         }
 
         [Fact]
@@ -116,9 +120,12 @@ namespace Game.Tests
             Assert.Equal("Sure?", World.Find<Text>("tipConfirmPanel(Clone)/Info").text);
             world.Run("click tipConfirmPanel(Clone)/Close");
             Assert.Null(World.Find("tipConfirmPanel(Clone)"));
-            TipConfirmPanel.showTip("Again?", answers.Add);
+            // A choice that asks again gets a panel of its own, which answers too.
+            TipConfirmPanel.showTip("Again?", b => { answers.Add(b); TipConfirmPanel.showTip("Last?", answers.Add); });
             world.Run("click tipConfirmPanel(Clone)/Confirm");
-            Assert.Equal(new[] { false, true }, answers);
+            Assert.Equal("Last?", World.Find<Text>("tipConfirmPanel(Clone)/Info").text);
+            world.Run("click tipConfirmPanel(Clone)/Close");
+            Assert.Equal(new[] { false, true, false }, answers);
             Assert.Equal(new[] { "click", "click" }, MasterAudio.Played.GetRange(MasterAudio.Played.Count - 2, 2));
         }
     }

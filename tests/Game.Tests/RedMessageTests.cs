@@ -117,12 +117,13 @@ namespace Game.Tests
         public void EachNodeTellsItsOwnListenerAndPrivateChatIsHeardAlone()
         {
             LogIn();
-            Listen("menu/ride/hatch", "menu/ride", "artifact/input/max", "artifact/input/buy", "artifact/input", "activity/firstCharge", "activity/new");
+            Listen("menu/ride/hatch", "menu/ride", "artifact/input/max", "artifact/input/buy", "artifact/input", "hero/addFightPower", "hero", "activity/firstCharge", "activity/new");
             DataPort.redMessage.UpdateMessageByName("menu/ride/hatch");
             DataPort.redMessage.UpdateMessageByName("artifact/input/max");
             DataPort.redMessage.UpdateMessageByName("artifact/input/buy");
+            DataPort.redMessage.UpdateMessageByName("hero/addFightPower");
             DataPort.redMessage.SetPointerDownOneActive("activity/firstCharge", false);
-            Assert.Equal(new[] { "menu/ride/hatch+", "artifact/input/max+", "artifact/input/buy+", "activity/firstCharge-" }, heard);
+            Assert.Equal(new[] { "menu/ride/hatch+", "artifact/input/max+", "artifact/input/buy+", "hero/addFightPower+", "activity/firstCharge-" }, heard);
             DataPort.chat.Received("privateChat", JsonMapper.ToObject("{\"uid\": \"8\", \"name\": \"Bo\", \"msg\": \"hi\"}"));
             Assert.Equal(1, DataPort.redMessage.dicOneHasRed["chat"]);
         }

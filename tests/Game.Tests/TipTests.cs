@@ -240,7 +240,7 @@ namespace Game.Tests
             Assert.Equal(Vector3.one, hint.transform.localScale);
             world.Run("wait 0.3");
             Assert.Equal(Vector3.zero, hint.transform.localScale);
-            Assert.Equal(55f, ((RectTransform)hint.transform).anchoredPosition.x, 1);
+            Assert.Equal(-45f, ((RectTransform)hint.transform).anchoredPosition.x, 1);
             Assert.Equal(0f, World.Find<Image>("Hint/Arrow").color.a, 2);
         }
 
