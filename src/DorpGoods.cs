@@ -213,10 +213,13 @@ public class DorpGoods : MonoBehaviour
                 dorpControl.gameObject.transform.position = _position;
             }
 
-            // Only spar and badge swap the sprite. Other types keep the sprite the object already
+            // Gold, spar and badge set their sprite. Other types keep the sprite the object already
             // has.
             switch (_name)
             {
+                case "gold":
+                    dorpControl.SetSpriteRenderer(goodSprite);
+                    break;
                 case "spar":
                     dorpControl.SetSpriteRenderer(sparSprite);
                     break;

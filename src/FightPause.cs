@@ -71,6 +71,7 @@ public class FightPause
     /// </summary>
     public static void Destroy()
     {
+        Resume();
         listData = null;
         onPause = null;
         onPauseHandle = null;

@@ -138,14 +138,15 @@ public class FightWaveManager : BaseISingleton<FightWaveManager>
     }
     public void Next(RoleBase r)
     {
-        // While a wave banner is still playing, the call is dropped, not queued.
-        if(!FightWaveTip.I.isEnd)
-        {
-            return;
-        }
         if(r!=null&&r.IsBoss)
         {
             isBossDie = true;
+        }
+        // While a wave banner is still playing, the call waits for it, a frame at a time.
+        if(!FightWaveTip.I.isEnd)
+        {
+            Invoke("Next", 0f);
+            return;
         }
         int[] nextWaveData = NextPartId(curWave,curPart);
         // A boss death or the end of the fight ends the waves early, even when parts remain.

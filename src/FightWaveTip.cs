@@ -246,8 +246,9 @@ public class FightWaveTip : BaseISingleton<FightWaveTip>
                 isEnd = true;
                 if(onEnd!=null)
                 {
-                    onEnd();
+                    System.Action end = onEnd;
                     onEnd = null;
+                    end();
                 }
             }
         }

@@ -972,8 +972,11 @@ public class GameInfo
         _fightStart.name = copy.baseData.name;
         _fightStart.nextPass = copy.baseData.nextPass;
 
-        // Overwrites the part 4 star missions set above.
-        _fightStart.listStarMission = copy.baseData.listStarMission;
+        // Part 4 keeps the star missions set above.
+        if (copy.baseData.part != 4)
+        {
+            _fightStart.listStarMission = copy.baseData.listStarMission;
+        }
         _fightStart.SetLastPassMission(copy.starMissionStatus);
 
         _fightStart.enemyFight = copy.baseData.fightAdvice;
@@ -1713,10 +1716,10 @@ public class GameInfo
                     FightRoleVo roleVo = FightChangeManage.Change2FightRoleVo(new FightRoleVo(), _listMyChange[i]);
                     Battle.AppearVo appear = new Battle.AppearVo();
                     help.pos = Battle.AppearManager.AppearPos(roleVo, appear, GameInfo.SelfSideStageObjects.RoleList.Count);
+                    help.r = null;
                     help.c = _listMyChange[i];
                 }
-                // help is one struct reused across the loop; the branches above set only some
-                // fields, so a previous r can carry over.
+                // help is one struct reused across the loop; each branch sets all its fields.
                 helpList.Add(help);
             }
             else

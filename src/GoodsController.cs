@@ -69,7 +69,8 @@ public class GoodsController : MonoBehaviour
             transform.DOLocalMove(_targetposition, 0.8f)
                 .SetUpdate(true)
                 .SetEase(Ease.OutCubic)
-                .OnComplete(Movecomplete1);
+                .OnComplete(Movecomplete1)
+                .SetTarget(gameObject);
             if (rigibody)
             {
                 rigibody.gravityScale = 0;
@@ -87,7 +88,8 @@ public class GoodsController : MonoBehaviour
         value.a = 1;
         DOTween.ToAlpha(() => value, x => value = x, 0, 0.5f)
             .OnUpdate(() => { sr.color = value; })
-            .OnComplete(Movecomplet2);
+            .OnComplete(Movecomplet2)
+            .SetTarget(gameObject);
         //粒子
         if (type == 1)
         {
@@ -116,7 +118,8 @@ public class GoodsController : MonoBehaviour
         Color value = sr.color;
         value.a = 0;
         DOTween.ToAlpha(() => value, x => value = x, 1, 0.5f)
-            .OnUpdate(() => { sr.color = value; });
+            .OnUpdate(() => { sr.color = value; })
+            .SetTarget(gameObject);
     }
 
     private void it_update(float alpha)
@@ -176,6 +179,7 @@ public class GoodsController : MonoBehaviour
         gameObject.transform.localScale = new Vector3(0, 0, 0);
         StopAllCoroutines();
         CancelInvoke(FLY_FUNCTION);
+        DOTween.Kill(gameObject);
         enabled = false;
     }
 

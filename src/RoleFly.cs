@@ -309,7 +309,7 @@ public class RoleFly : RoleBase
                         if (hit.pushForce.Type == ForceMode.Force)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = (hitAirTime) + 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
+                                airSeathVelocity = 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                             else
                                 airSeathVelocity = m_rigidbody2d.velocity.x * hitAirTime +
                                                    0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;

@@ -187,7 +187,7 @@ namespace DG.Tweening
         {
             if (runner == null)
                 return 0;
-            var killed = runner.tweens.FindAll(t => t.target == target || Equals(t.id, target) || t.target is Component c && (object)c.gameObject == target);
+            var killed = runner.tweens.FindAll(t => t.target == target || Equals(t.id, target));
             foreach (var t in killed)
             {
                 runner.tweens.Remove(t);

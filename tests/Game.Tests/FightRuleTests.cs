@@ -35,8 +35,13 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             world.Run("wait 2");
             Assert.Equal(5, FightPause.runTime);
+            // A fight that ends paused leaves the game running, and the next fight's clock starts at 0.
+            FightPause.Pause(true);
             FightPause.Destroy();
             Assert.False(FightPause.isPause);
+            FightPause.Init(true);
+            FightPause.StartFight();
+            Assert.Equal((1f, 0), (Time.timeScale, FightPause.runTime));
         }
 
         [Fact]

@@ -107,6 +107,42 @@ namespace Game.Tests
             Assert.Equal(new[] { "Forest", "Boss" }, MasterAudio.Played);
         }
     
+        [Fact]
+        public void ALayerBannerHoldsTheNextPartUntilItEnds_AndABannerShownAsAnotherEndsReportsItsOwnEnd()
+        {
+            // The hero alone, who does nothing unless told, and one wave: a wolf under the Layer banner (a second long), another 0.3 s later.
+            const string Wolf = @"{""eid"":70001,""urlSwf"":""Wolf"",""num"":1";
+            var world = TestFight("{\"enemys\":[" + Wolf + @",""appearTip"":""Layer""}," + Wolf + @",""delay"":0.3}]}", "1001_1_1", 1000);
+            world.WaitFor(() => Roles("Wolf").Length == 2, 3);
+            bool reported = false;
+            FightWaveTip.I.View(new WaveTipVo_go(), () => FightWaveTip.I.View(new WaveTipVo_sneak(), () => reported = true));
+            world.WaitFor(() => reported, 3);
+        }
+
+        [Fact]
+        public void ACoinPutBackOrDeletedOnItsWayToTheCounterGoesNoFurther()
+        {
+            var world = TestFight(@"{""enemys"":[{""eid"":70001,""urlSwf"":""Wolf""}]}", "1001_1_1", 1000);
+            Transform container = World.Find(UI + "Container").transform;
+            string golds = World.Text(UI + "Top/Golds");
+            var coins = new System.Collections.Generic.List<GoodsController>();
+            foreach (bool delete in new[] { false, true })
+            {
+                // One coin of 100, which lands and then flies to the counter.
+                DorpGoods.DorpGoodsInIt("gold:100_1_2", Roles("Wolf")[0].m_transform.position);
+                GoodsController coin = DorpGoods.totGoodsControList.Last();
+                world.WaitFor(() => coin.transform.parent == container);
+                if (delete)
+                    coin.delet();
+                else
+                    coin.Cache();
+                coins.Add(coin);
+            }
+            Vector3 at = coins[1].transform.localPosition;
+            world.Run("wait 2");
+            Assert.Equal((golds, Vector3.zero, at), (World.Text(UI + "Top/Golds"), coins[0].transform.localScale, coins[1].transform.localPosition));
+        }
+
         const string Fight = "InGameManager(Clone)/FightUI/", Result = Fight + "FightResultCommon(Clone)/Buttons/";
 
         /// <summary>The sample player, still in the tutorial (teachID 2), logs in and enters its fight, the first
@@ -286,6 +322,18 @@ namespace Game.Tests
             wolf.Data.hp = 1;
             wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
             world.WaitFor(() => wolf.IsInDie);
+        }
+    
+        [Fact]
+        public void ALiftThatClearsTheSidewaysPushThrowsTheRoleUpWithoutKnockingItBack()
+        {
+            var world = TestFight(@"{""enemys"":[{""eid"":70001,""urlSwf"":""Wolf""}]}", "1001_1_1", 1000);
+            world.Run("wait 0.5");
+            RoleBase wolf = Roles("Wolf")[0];
+            // A light hit's force of 60 for 0.1 s lifts it for over a second, and nothing pushes it sideways.
+            var lift = new Hit { resetPreviousXPush = true, pushForce = new com.ootii.Physics.Force { Value = new Vector3(0, 60, 0), Duration = 0.1f } };
+            wolf.GetHit(Roles("Hero_1")[0], lift, wolf.ActorCenter, Quaternion.identity);
+            Assert.Equal("AirHit1", wolf.curretStuts);
         }
     
         [Fact]

@@ -200,6 +200,8 @@ namespace Game.Tests
             Assert.Same(player, help[1].r);
             Assert.Equal(-5f, help[0].pos.x);
             Assert.Equal(2, GameInfo.ChangeLowstRole(changes).Count);
+            // With fewer than three on the field, one in place of the weakest comes anew, even after one beside the player.
+            Assert.Null(GameInfo.ChangeLowstRole(new List<FightChange> { changes[1], changes[0] })[1].r);
         }
     }
 }
