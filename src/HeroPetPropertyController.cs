@@ -212,6 +212,10 @@ public class HeroPetPropertyController : UIViewController<User_pet>
         {
             btnUpgrade.gameObject.SetActive(false);
         }
+        else
+        {
+            btnUpgrade.gameObject.SetActive(true);
+        }
 
         CareerImg.sprite = CareerSpr[basePet.career];
 

@@ -153,8 +153,7 @@ public class MissionListController : MissionList
         // goes after a different status, and status 1 always goes before one.
         list.Sort((User_mission_daily left, User_mission_daily right) =>
         {
-            // Equal sort values return 1 rather than 0, so two entries that compare equal in both
-            // directions can be placed in either order by List.Sort.
+            // Equal sort values return 0, so List.Sort may place such entries in either order.
             if (left.status == right.status)
             {
                 //数值一样排序
@@ -162,7 +161,7 @@ public class MissionListController : MissionList
                 {
                     return -1;
                 }
-                return 1;
+                return left.BaseMissionDaily.sort > right.BaseMissionDaily.sort ? 1 : 0;
             }
             if (left.status == 2)
             {

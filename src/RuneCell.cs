@@ -73,7 +73,7 @@ public class RuneCell : MonoBehaviour
                     colorIndex = 0;
 
                 }
-                else if (DataPort.getWay.GetDataOpenCopy("f_" + baseRune.id))
+                else if (baseRune != null && DataPort.getWay.GetDataOpenCopy("f_" + baseRune.id))
                 {
                     addIcon.gameObject.SetActive(true);
                     addIndex = 1; 

@@ -32,6 +32,7 @@ public class SuperEquipSoul : MonoBehaviour
 	private bool adding = false;
 	private bool isDelayAdd = false;
 	private bool isPointUp = true;
+	private int pressNum = 0;
 
 	private int clickNum = 0;
 	private bool isUp = false;
@@ -251,6 +252,7 @@ public class SuperEquipSoul : MonoBehaviour
 		// turns on continuous feeding through delayAdd.
 		Invoke("delayAdd", 0.3f);
 		isPointUp = false;
+		pressNum++;
 	}
 
 	private void OnPointerUp()
@@ -284,14 +286,14 @@ public class SuperEquipSoul : MonoBehaviour
 		JsonData data = new JsonData();
 		data["aid"] = userArtifact.aid;
 		data["number"] = clickNum;
+		// The steps sent are taken off the count as they go, so a press before the reply sends only
+		// its own.
+		clickNum = 0;
 
 		int old_slv = userArtifact.slv;
 
 		SocketController.api("Artifact.update_soul", data, delegate (JsonData res)
 		{
-			// The counter is cleared only in the response handler. A press that starts before the
-			// reply arrives adds to the count that is already being sent.
-			clickNum = 0;
 			if (isUp)
 			{
 				// After a level-up, formation power is recalculated so the change shows in fight
@@ -323,8 +325,10 @@ public class SuperEquipSoul : MonoBehaviour
 	{
 		// Waits 0.2 s between feeding steps while the hold lasts.
 		if (!adding) yield break;
+		int press = pressNum;
 		yield return new WaitForSeconds(0.2f);
-		RequestAddSoul();
+		// Only the press that fed the last step goes on from it; a new press feeds its own.
+		if (press == pressNum) RequestAddSoul();
 	}
 
 	void RequestAddSoul()
@@ -390,14 +394,15 @@ public class SuperEquipSoul : MonoBehaviour
 
 	IEnumerator AddSoulRoutine()
 	{
-		// The loop runs 11 frames, from 0 to 10 inclusive, adding a tenth of the step each time.
+		// The loop runs 10 frames, from 0 to 9, adding a tenth of the step each time.
 		// Integer division can leave the value short, so the exact values are set after the loop.
 		int playNum = 10;
 		int curPlayNum = 0;
+		int press = pressNum;
 		int curSoul = userArtifact.soul - curNeedSoul;
 		int addSoul = curNeedSoul / playNum;
 		float fillAmount = 0;
-		while (playNum >= curPlayNum)
+		while (playNum > curPlayNum)
 		{
 			yield return new WaitForSeconds(0.01f);
 			curSoul += addSoul;
@@ -416,7 +421,7 @@ public class SuperEquipSoul : MonoBehaviour
 		UpdateUserSoul();
 
 		//递归调用请求
-		RequestAddSoul();
+		if (press == pressNum) RequestAddSoul();
 		yield return null;
 	}
 

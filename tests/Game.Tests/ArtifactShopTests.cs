@@ -60,6 +60,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APressWhileTheLastStepStillMovesTheBarOrBeforeItsReplyPoursAndSendsOnlyItsOwnStep()
+        {
+            var world = World.InTown(out var servers, r => r["Artifact.init"]["user"]["soulTime"] = 1700003600);
+            using (servers)
+            {
+                world.Run("click UI/Main/Menu/SuperEquip");
+                world.WaitFor(() => DataPort.user.data.soul == 90);
+                // A level-up tap, then a tap whose bar still moves as the next press starts.
+                world.Run("click " + Soul + "Pour", "wait 0.5", "click " + Soul + "Pour", "wait 0.1", "hold " + Soul + "Pour 0.25", "wait 0.5");
+                Assert.Equal(("40/80", 30), (Text(Soul + "NeedSoul"), DataPort.user.data.soul));
+                // Two taps before the first one's reply comes.
+                lock (servers.Received)
+                    world.Run("click " + Soul + "Pour", "click " + Soul + "Pour");
+                world.WaitFor(() => Sent(servers, "Artifact.update_soul", out int n) != null && n == 5);
+                world.Run("wait 0.5");
+                lock (servers.Received)
+                    Assert.Equal(new[] { 1, 1, 1, 1, 1 }, servers.Received.Where(q => (string)q["api"] == "Artifact.update_soul").Select(q => (int)q["parms"]["number"]));
+                Assert.Equal(("70/80", 0), (Text(Soul + "NeedSoul"), DataPort.user.data.soul));
+            }
+        }
+
+        [Fact]
         public void WishRowsShowTheirFreeUsesOrCostAndTheirButtonsActByStatus()
         {
             var world = World.InTown(out var servers, r => r["Artifact.wish"]["user_artifact_wish_log"][0]["wid"] = 2);

@@ -34,7 +34,7 @@ namespace Game.Tests
             {
                 // The panel is first shown for the role, then reused for the Archer.
                 world.Run("open HeroPetProperty 1001", "wait 0.5", "open HeroPetProperty 2003", "wait 0.5");
-                Assert.Equal(("Archer  +1", "L5", "10/100"), (Text(P + "Name"), Text(P + "Lv"), Text(P + "Exp/Text")));
+                Assert.Equal(("Archer  +1", "L5", "10/100", true), (Text(P + "Name"), Text(P + "Lv"), Text(P + "Exp/Text"), Shown(P + "Upgrade")));
                 Assert.Equal("Might I", Text(P + "Runes/Rune1/Name"));
                 Assert.Equal((true, true, false), (Shown(P + "Runes/Rune1/Cell/Add"), Shown(P + "Runes/Rune0/Cell/Icon"), Shown(P + "Runes/Rune3/Cell/Add")));
                 Assert.True(Shown(View + "Tabs/Property/Red"));
@@ -57,6 +57,19 @@ namespace Game.Tests
                 Assert.Equal("Archer+2", Text("UI/Front/HeroPetRuneUpSucceed/Name"));
                 Assert.StartsWith("HP:390\nAttack:85", Text("UI/Front/HeroPetRuneUpSucceed/Before"));
                 Assert.Equal(("Archer  +2", "Life III", true), (Text(P + "Name"), Text(P + "Runes/Rune0/Name"), Shown(P + "WearRune")));
+            }
+        }
+
+        [Fact]
+        public void AnEmptyRuneSlotWhoseRuneIsNotInTheTableShowsNoHintAndTheSlotsAfterItShowTheirs()
+        {
+            var world = World.InTown(out var servers);
+            using (servers)
+            {
+                World.Rows("base_runeUpgrade", "id,name,quality,grow,type,gradeRune,runeNum",
+                    new object[] { 2, "Rank 2", 1, 2, 1, "1_24011,1_24012,1_24013,1_24099,1_24015,1_24016", "1,1,1,1,1,2" });
+                world.Run("open HeroPetProperty 2003", "wait 0.5");
+                Assert.Equal(("", false, "Life II"), (Text(P + "Runes/Rune3/Name"), Shown(P + "Runes/Rune3/Cell/Add"), Text(P + "Runes/Rune4/Name")));
             }
         }
 
@@ -119,6 +132,9 @@ namespace Game.Tests
                 world.Run("click " + Foster + "Close", "wait 0.5");
                 // 450 hp from his grow, 10 from his rune.
                 Assert.Equal(("460", "450", true), (Text(P + "Info/Hp"), Text(P + "Info/HpUp"), Shown(P + "Model")));
+                // Shown again, the card cost opens one tip a tap.
+                world.Run("click " + P + "Foster", "click " + Foster + "Materials/0/CommonCell(Clone)");
+                Assert.Single(World.Find("UI/Front/TipUp").GetComponentsInChildren<Tip>());
             }
         }
 
