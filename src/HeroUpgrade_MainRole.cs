@@ -17,7 +17,7 @@ public class HeroUpgrade_MainRole : MonoBehaviour
 
 	[SerializeField]
 	private TipSkillInfo tipSkillInfo ;
-	private TipSkillInfo tipSkillInfoInstnce ;
+	private TipSkillInfo tipSkillInfoInstance ;
 
 	[SerializeField]
 	private RectTransform LoadContainer ;
@@ -42,12 +42,12 @@ public class HeroUpgrade_MainRole : MonoBehaviour
 		vo.uSkill = obj ;
 		vo.position = v ;
 
-		if (tipSkillInfoInstnce == null)
+		if (tipSkillInfoInstance == null)
 		{
-			this.tipSkillInfoInstnce = Instantiate (this.tipSkillInfo) ;
-			this.tipSkillInfoInstnce.transform.SetParent (instance.transform , false) ;
+			this.tipSkillInfoInstance = Instantiate (this.tipSkillInfo) ;
+			this.tipSkillInfoInstance.transform.SetParent (instance.transform , false) ;
 		}
-		this.tipSkillInfoInstnce.Show (vo) ;
+		this.tipSkillInfoInstance.Show (vo) ;
 	}
 
 	void Awake ()
@@ -58,9 +58,9 @@ public class HeroUpgrade_MainRole : MonoBehaviour
 
 	public void OnHideSkillInfo () 
 	{
-		if (this.tipSkillInfoInstnce != null)
+		if (this.tipSkillInfoInstance != null)
 		{
-			this.tipSkillInfoInstnce.Hide () ;
+			this.tipSkillInfoInstance.Hide () ;
 		}
 	}
 
@@ -247,9 +247,9 @@ public class HeroUpgrade_MainRole : MonoBehaviour
 	/// </summary>
 	void OnDestroy()
 	{
-		if (this.tipSkillInfoInstnce != null)
+		if (this.tipSkillInfoInstance != null)
 		{
-			Destroy (this.tipSkillInfoInstnce.gameObject) ;
+			Destroy (this.tipSkillInfoInstance.gameObject) ;
 		}
 		instance = null;
 
