@@ -45,19 +45,17 @@ public class HeroPetRuneUpSucceed : UIViewController<User_pet>
 
         User_pet petCopy = data.Copy();
 
-        Property preProperty = Data.Property;
+        Property afterProperty = Data.Property;
 
-        Property afterProperty = pty;
+        Property preProperty = pty;
 
-        // Label 0 shows hprud.pty, the property captured before the rise, even though the variable
-        // is named "after".
-        txt_Property[0].text = Config.Property.GetFieldName(PropertyField.Hp) + ":" + afterProperty.hp.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.Attack) + ":" + afterProperty.attack.ToString("f0") +
-                               "\n" + Config.Property.GetFieldName(PropertyField.PDef) + ":" + afterProperty.pDef.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.MDef) + ":" + afterProperty.mDef.ToString("f0");
-
-        // Label 1 shows the current pet property, the one after the rise, even though the variable
-        // is named "pre".
-        txt_Property[1].text = Config.Property.GetFieldName(PropertyField.Hp) + ":" + preProperty.hp.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.Attack) + ":" + preProperty.attack.ToString("f0") +
+        // Label 0 shows hprud.pty, the property captured before the rise.
+        txt_Property[0].text = Config.Property.GetFieldName(PropertyField.Hp) + ":" + preProperty.hp.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.Attack) + ":" + preProperty.attack.ToString("f0") +
                                "\n" + Config.Property.GetFieldName(PropertyField.PDef) + ":" + preProperty.pDef.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.MDef) + ":" + preProperty.mDef.ToString("f0");
+
+        // Label 1 shows the current pet property, the one after the rise.
+        txt_Property[1].text = Config.Property.GetFieldName(PropertyField.Hp) + ":" + afterProperty.hp.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.Attack) + ":" + afterProperty.attack.ToString("f0") +
+                               "\n" + Config.Property.GetFieldName(PropertyField.PDef) + ":" + afterProperty.pDef.ToString("f0") + "\n" + Config.Property.GetFieldName(PropertyField.MDef) + ":" + afterProperty.mDef.ToString("f0");
     }
 }
 
