@@ -43,8 +43,6 @@ public class HeroPetRuneUpSucceed : UIViewController<User_pet>
 
         txtName.text = data.BasePet.name + "+" + data.upgrade;
 
-        User_pet petCopy = data.Copy();
-
         Property afterProperty = Data.Property;
 
         Property preProperty = pty;
