@@ -73,16 +73,16 @@ public class HeroUpFosterSucceed : UIViewController<User_pet>
 
         // Growth bonus = base stats × (phaseUp × growUp); for example, base hp 100 with 1.2 × 1.5
         // shows 180.0.
-        var growPettedPro = basePetPro * (data.BGrow.phaseUp * data.BGrow.growUp);
-        var prePetProPet = basePetPro * (preUserPet.BGrow.phaseUp * preUserPet.BGrow.growUp);
+        var growPetPro = basePetPro * (data.BGrow.phaseUp * data.BGrow.growUp);
+        var preGrowPetPro = basePetPro * (preUserPet.BGrow.phaseUp * preUserPet.BGrow.growUp);
 
         var str_addProperty = Language.Get(12048);
-        txt_Property[0].text = Property.GetFieldName(PropertyField.Hp) + str_addProperty + ":" + prePetProPet.hp.ToString("f1") + "\n"
-                             + Property.GetFieldName(PropertyField.Attack) + str_addProperty + ":" + prePetProPet.attack.ToString("f1") + "\n"
-                             + Property.GetFieldName(PropertyField.PDef) + str_addProperty + ":" + prePetProPet.pDef.ToString("f1") + "\n"
-                             + Property.GetFieldName(PropertyField.MDef) + str_addProperty + ":" + prePetProPet.mDef.ToString("f1");
+        txt_Property[0].text = Property.GetFieldName(PropertyField.Hp) + str_addProperty + ":" + preGrowPetPro.hp.ToString("f1") + "\n"
+                             + Property.GetFieldName(PropertyField.Attack) + str_addProperty + ":" + preGrowPetPro.attack.ToString("f1") + "\n"
+                             + Property.GetFieldName(PropertyField.PDef) + str_addProperty + ":" + preGrowPetPro.pDef.ToString("f1") + "\n"
+                             + Property.GetFieldName(PropertyField.MDef) + str_addProperty + ":" + preGrowPetPro.mDef.ToString("f1");
 
-        txt_Property[1].text = growPettedPro.hp.ToString("f1") + "\n" + growPettedPro.attack.ToString("f1") + "\n" + growPettedPro.pDef.ToString("f1") + "\n" + growPettedPro.mDef.ToString("f1");
+        txt_Property[1].text = growPetPro.hp.ToString("f1") + "\n" + growPetPro.attack.ToString("f1") + "\n" + growPetPro.pDef.ToString("f1") + "\n" + growPetPro.mDef.ToString("f1");
 
         // Gains are shown rounded to whole numbers ("f0"), while the bonus columns keep one
         // decimal.
