@@ -31,7 +31,7 @@ public class SuperEquipUpgradeSucceed : UIViewController<User_artifact>
 		User_artifact d = Data.Copy();
 		List<Base_artifact_upgrade> listUp = DataPort.artifact.ListBaseArtifactUpgrade.FindAll((Base_artifact_upgrade data) =>
 		{ return data.aid == d.aid && data.lv < d.lv; });
-		List<Base_artifact_star_upgrade> listWork = DataPort.artifact.ListBaseArtifactStarUpgrade.FindAll((Base_artifact_star_upgrade data) =>
+		List<Base_artifact_star_upgrade> listStarUp = DataPort.artifact.ListBaseArtifactStarUpgrade.FindAll((Base_artifact_star_upgrade data) =>
 		{ return data.aid == d.aid && data.lv < d.lv; });
 		Base_artifact_upgrade baseU = DataPort.artifact.ListBaseArtifactUpgrade.Find((Base_artifact_upgrade data) =>
 		{ return data.aid == d.aid && data.lv == d.lv; });
@@ -54,38 +54,38 @@ public class SuperEquipUpgradeSucceed : UIViewController<User_artifact>
 				}
 			}
 		}
-		for (int i = 0; i < listWork.Count; i++)
+		for (int i = 0; i < listStarUp.Count; i++)
 		{
 			for (int j = 0; j <= 1; j++)
 			{
-				if (j == 0 && !string.IsNullOrEmpty(listWork[i].property_role))
+				if (j == 0 && !string.IsNullOrEmpty(listStarUp[i].property_role))
 				{
 					Property p = new Property();
-					p.InitValueFromJson(listWork[i].property_role, string.Empty);
+					p.InitValueFromJson(listStarUp[i].property_role, string.Empty);
 					propertys[0] += p;
 				}
-				else if (j == 1 && !string.IsNullOrEmpty(listWork[i].property_hero))
+				else if (j == 1 && !string.IsNullOrEmpty(listStarUp[i].property_hero))
 				{
 					Property p1 = new Property();
-					p1.InitValueFromJson(listWork[i].property_hero, string.Empty);
+					p1.InitValueFromJson(listStarUp[i].property_hero, string.Empty);
 					propertys[1] += p1;
 				}
 			}
 		}
-		Property[] propertyps = new Property[2] { new Property(), new Property() };
+		Property[] propertyUps = new Property[2] { new Property(), new Property() };
 		for (int j = 0; j <= 1; j++)
 		{
 			if (j == 0 && !string.IsNullOrEmpty(baseU.property_role))
 			{
-				propertyps[0].InitValueFromJson(baseU.property_role, string.Empty);
+				propertyUps[0].InitValueFromJson(baseU.property_role, string.Empty);
 			}
 			else if (j == 1 && !string.IsNullOrEmpty(baseU.property_hero))
 			{
-				propertyps[1].InitValueFromJson(baseU.property_hero, string.Empty);
+				propertyUps[1].InitValueFromJson(baseU.property_hero, string.Empty);
 			}
 		}
-		propRole.UpdateUIBy2Prop(propertys[0], propertyps[0], "{p1}", "+{p2}");
-		propHero.UpdateUIBy2Prop(propertys[1], propertyps[1], "{p1}", "+{p2}");
+		propRole.UpdateUIBy2Prop(propertys[0], propertyUps[0], "{p1}", "+{p2}");
+		propHero.UpdateUIBy2Prop(propertys[1], propertyUps[1], "{p1}", "+{p2}");
 		// The icons show the level before and after, so Data.lv is taken to be at least 1 past the
 		// first icon.
 		img_data[0].sprite = LoadManager.GetBundleAsset<Sprite>("icon/artifact", Data.aid + "_" + (Data.lv - 1));
