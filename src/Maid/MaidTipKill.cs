@@ -87,21 +87,21 @@ namespace Maid
 
         private void MaidFightStartCB(JsonData obj)
         {
-            int item = 0;
+            int outNum = 0;
             if (((IDictionary)obj).Contains("outnum"))
             {
                 // outnum defaults to 0 when the response omits it.
-                item = (int)obj["outnum"];
+                outNum = (int)obj["outnum"];
             }
             FightPlayerVO fightPlayerVO = null;
             if (((IDictionary)obj).Contains("players"))
             {
-                JsonData item1 = obj["players"];
+                JsonData players = obj["players"];
                 fightPlayerVO = new FightPlayerVO();
                 // Every player entry goes into the same VO; each SetData call adds to it.
-                for (int i = 0; i < item1.Count; i++)
+                for (int i = 0; i < players.Count; i++)
                 {
-                    fightPlayerVO.SetData(item1[i], FightStartTypeEnum.Maid);
+                    fightPlayerVO.SetData(players[i], FightStartTypeEnum.Maid);
                 }
             }
             // A missing players list aborts with a tip instead of loading the battle.
@@ -123,7 +123,7 @@ namespace Maid
             fightStartMaid.enemy = fightPlayerVO.listUserPets;
             // Uses the power summed when the pop-up opened, not a fresh value.
             fightStartMaid.myFight = (int)this.myPower;
-            fightStartMaid.outNum = item;
+            fightStartMaid.outNum = outNum;
             GameInfo.LoadBattleScene(fightStartMaid);
         }
 
