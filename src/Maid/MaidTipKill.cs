@@ -265,18 +265,15 @@ namespace Maid
             // Non-zero bonuses are appended in red after the base reward, including negative ones.
             if (!this.subGold.Equals("0"))
             {
-                Text text = this.txt_gold;
-                text.text = string.Concat(text.text, "<color=#ff0000> ", this.subGold, "</color>");
+                this.txt_gold.text = string.Concat(this.txt_gold.text, "<color=#ff0000> ", this.subGold, "</color>");
             }
             if (!this.subGift.Equals("0"))
             {
-                Text text1 = this.txt_gift;
-                text1.text = string.Concat(text1.text, "<color=#ff0000> ", this.subGift, "</color>");
+                this.txt_gift.text = string.Concat(this.txt_gift.text, "<color=#ff0000> ", this.subGift, "</color>");
             }
             if (!this.subBox.Equals("0"))
             {
-                Text text2 = this.txt_box;
-                text2.text = string.Concat(text2.text, "<color=#ff0000> ", this.subBox, "</color>");
+                this.txt_box.text = string.Concat(this.txt_box.text, "<color=#ff0000> ", this.subBox, "</color>");
             }
         }
     }
