@@ -51,10 +51,10 @@ namespace Maid
         {
             if (((IDictionary)obj).Contains("unlock"))
             {
-                bool index = (bool)obj["unlock"];
+                bool isUnlock = (bool)obj["unlock"];
                 // The unlock tip only shows when the server reports an unlock and the maid has
                 // reached level 1.
-                if (index && this.vo.lv >= 1)
+                if (isUnlock && this.vo.lv >= 1)
                 {
                     DataPort.tip.ViewSys(Language.Get(31065, null), false);
                 }
