@@ -163,7 +163,7 @@ namespace Maid
                 else
                 {
                     // Locked state swaps the spar cost text for the required VIP level at a larger
-                    // font; updataTest resets the font to 26.
+                    // font; updataText resets the font to 26.
                     this.TrainLianTipSpar.gameObject.SetActive(false);
                     this.TxtTrainLianSpar.fontSize = 30;
                     this.TxtTrainLianSpar.text = Language.Get(57, new string[] { this.maidOther.openCon.ToString() });
@@ -230,7 +230,7 @@ namespace Maid
         /// Before the free uses run out the tip shows remaining/total, otherwise the spar cost.
         /// Example: highLv 3, highNum 1 gives 2/3; a negative remainder shows as 0.
         /// </summary>
-        private void updataTest()
+        private void updataText()
         {
             if (DataPort.user.data.conNum >= this.vip.conNum)
             {
@@ -271,7 +271,7 @@ namespace Maid
         {
             // Order matters: setBtnsStatus runs after this and overrides the spar text and font
             // for locked rows.
-            this.updataTest();
+            this.updataText();
             this.setBtnsStatus();
             this.UpdateRedMessage();
         }
