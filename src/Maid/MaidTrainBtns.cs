@@ -256,10 +256,10 @@ namespace Maid
                 this.TxtTrainHightSpar.gameObject.SetActive(false);
                 this.TrainHightTipSpar.gameObject.SetActive(false);
             }
-            int num = this.vip.highLv - DataPort.user.data.highNum;
-            int num1 = this.vip.conNum - DataPort.user.data.conNum;
-            this.TxtTrainHightTip.text = string.Concat(Language.Get(56, null), (num < 0 ? 0 : num).ToString(), "/", this.vip.highLv);
-            this.TxtTrainLianTip.text = string.Concat(Language.Get(56, null), (num1 < 0 ? 0 : num1).ToString(), "/", this.vip.conNum);
+            int highLeft = this.vip.highLv - DataPort.user.data.highNum;
+            int conLeft = this.vip.conNum - DataPort.user.data.conNum;
+            this.TxtTrainHightTip.text = string.Concat(Language.Get(56, null), (highLeft < 0 ? 0 : highLeft).ToString(), "/", this.vip.highLv);
+            this.TxtTrainLianTip.text = string.Concat(Language.Get(56, null), (conLeft < 0 ? 0 : conLeft).ToString(), "/", this.vip.conNum);
             this.TxtTrainLianSpar.fontSize = 26;
             this.TxtTrainHightSpar.fontSize = 26;
             this.TxtTrainLianSpar.text = string.Concat(Language.Get(31061, new string[] { "40" }), " ", this.vo.baseData.conSpar);
