@@ -64,25 +64,25 @@ namespace Maid
             this.imgThis.enabled = false;
             this.imgNum.enabled = false;
             this.anim.enabled = false;
-            int num1 = 0;
+            int spriteIndex = 0;
             // Multipliers 2 to 5 map to sprites 0 to 3; any other value falls back to sprite 0.
             if (num == 2)
             {
-                num1 = 0;
+                spriteIndex = 0;
             }
             else if (num == 3)
             {
-                num1 = 1;
+                spriteIndex = 1;
             }
             else if (num == 4)
             {
-                num1 = 2;
+                spriteIndex = 2;
             }
             else if (num == 5)
             {
-                num1 = 3;
+                spriteIndex = 3;
             }
-            this.imgNum.sprite = this.imgs[num1];
+            this.imgNum.sprite = this.imgs[spriteIndex];
             // Everything stays hidden until the delay passes, so the popup does not flash early.
             base.Invoke("StartPlayAnim", delayTime);
         }
