@@ -200,9 +200,9 @@ public class CardShopItemCell : UIViewController<CardShopItemCellVo> {
         string uTipTxt = Language.Get(22034);
         // The localized text is split on '#' into the parts before and after the countdown; it
         // must contain at least one '#' or reading index 1 throws.
-        string[] arr__ = uTipTxt.ToArray('#', true, true);
-        timeTipL = arr__[0];
-        timeTipR = arr__[1];
+        string[] tipParts = uTipTxt.ToArray('#', true, true);
+        timeTipL = tipParts[0];
+        timeTipR = tipParts[1];
 
         base.Awake();
 
@@ -286,10 +286,10 @@ public class CardShopItemCellVo {
     public bool isReadCard;
     public Base_box_score_shop baseData;
 
-    public CardShopItemCellVo(string _pid, int _time, bool _isReadCArd) {
+    public CardShopItemCellVo(string _pid, int _time, bool _isReadCard) {
         time = _time;
         pid = _pid;
-        isReadCard = _isReadCArd;
+        isReadCard = _isReadCard;
         // The pid is prefixed with "pf_" to match the award column, and the first matching row is
         // taken; pid is concatenated into the filter unescaped.
         baseData = Singleton.Instance.DBH.SelectFirstDB<Base_box_score_shop>("base_box_score_shop", "award='pf_" + pid + "'", string.Empty);
