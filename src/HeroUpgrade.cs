@@ -70,7 +70,7 @@ public class HeroUpgrade : MonoBehaviour
                 int stoneNum = 0;
                 int stoneid = 0;
 
-                int stonenum = 0;
+                int stoneOwned = 0;
                 string materialStr = base_grow.material;
                 // The material string is comma separated "key:count" pairs; a repeated key would
                 // throw in Add.
@@ -78,8 +78,8 @@ public class HeroUpgrade : MonoBehaviour
                 Dictionary<string, int> dictNum = new Dictionary<string, int>();
                 for (int i = 0; i < cost.Length; i++)
                 {
-                    string[] tempArrat = cost[i].ToArray(':', true, true);
-                    dictNum.Add(tempArrat[0], System.Convert.ToInt32(tempArrat[1]));
+                    string[] pair = cost[i].ToArray(':', true, true);
+                    dictNum.Add(pair[0], System.Convert.ToInt32(pair[1]));
                 }
 
                 foreach (string keys in dictNum.Keys)
@@ -98,9 +98,9 @@ public class HeroUpgrade : MonoBehaviour
                 User_item stoneItem = DataPort.item.GetAllUserBag().Find(d => stoneid == d.iid);
                 if (stoneItem != null)
                 {
-                    stonenum += stoneItem.num;
+                    stoneOwned += stoneItem.num;
                 }
-                if (DataPort.user.GetUser().gold >= goldnum && up.card >= jingpu && stonenum >= stoneNum)
+                if (DataPort.user.GetUser().gold >= goldnum && up.card >= jingpu && stoneOwned >= stoneNum)
                     redMessage[2].SetActive(true);
                 else
                     redMessage[2].SetActive(false);
