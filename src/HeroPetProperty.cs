@@ -188,7 +188,7 @@ public class HeroPetProperty : UIViewController<HeroPetData>
         {
             if (heroSkillController == null)
             {
-                GameObject heroSkillPooled = UnityEngine.Object.Instantiate(heroSkillControllerObj) as GameObject;
+                GameObject heroSkillPooled = UnityEngine.Object.Instantiate(heroSkillControllerObj);
                 heroSkillPooled.transform.SetParent(parentObj.transform, false);
                 heroSkillController = heroSkillPooled.GetComponent<HeroSkillController>();
             }
@@ -199,7 +199,7 @@ public class HeroPetProperty : UIViewController<HeroPetData>
         {
             if (heroPetGodController == null)
             {
-                GameObject heroPetGodPooled = UnityEngine.Object.Instantiate(heroPetGodControllerObj) as GameObject;
+                GameObject heroPetGodPooled = UnityEngine.Object.Instantiate(heroPetGodControllerObj);
                 heroPetGodPooled.transform.SetParent(parentObj.transform, false);
                 heroPetGodController = heroPetGodPooled.GetComponent<HeroPetGodController>();
             }
@@ -210,7 +210,7 @@ public class HeroPetProperty : UIViewController<HeroPetData>
         {
             if (heroPetFetterController == null)
             {
-                GameObject heroPetFetterPooled = UnityEngine.Object.Instantiate(heroPetFetterControllerObj) as GameObject;
+                GameObject heroPetFetterPooled = UnityEngine.Object.Instantiate(heroPetFetterControllerObj);
                 heroPetFetterPooled.transform.SetParent(parentObj.transform, false);
                 heroPetFetterController = heroPetFetterPooled.GetComponent<HeroPetFetterController>();
             }
