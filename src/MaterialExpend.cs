@@ -23,7 +23,7 @@ public class MaterialExpend : UIDataController<string>
 
         var originData = new CommonCellData(data, 0);
         // The needed count is kept before num is replaced with the owned count for display.
-        needNum = (int)originData.num;
+        needNum = originData.num;
         if (originData.originData.GetType() == typeof(Base_item))
         {
             var item = (Base_item)originData.originData;
