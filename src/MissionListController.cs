@@ -461,8 +461,7 @@ public class MissionListController : MissionList
         OrderCopyVo vo = new OrderCopyVo();
         vo.partType = (jump.Equals("CopyElite")) ? 2 : 1;
         vo.id_chapter = DataPort.copy.getLastCopy(vo.partType, isComplete).chapter;
-        Vo_CopySelect vo_CopySelect = new Vo_CopySelect(vo);
-        return vo_CopySelect;
+        return new Vo_CopySelect(vo);
     }
     private void cb(JsonData obj)
     {
