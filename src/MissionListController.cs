@@ -764,10 +764,10 @@ public class MissionListController : MissionList
                     return false;
                 }
             }
-            List<Base_area_starBox> listBoox = Singleton.Instance.DBH.SelectDB<Base_area_starBox>("base_area_starBox", "chapter=" + 2 + " and copyType=" + 1);
+            List<Base_area_starBox> listBox = Singleton.Instance.DBH.SelectDB<Base_area_starBox>("base_area_starBox", "chapter=" + 2 + " and copyType=" + 1);
             // Only the first star-box row for chapter 2, copy type 1 is compared against the stars
             // earned.
-            if (listBoox != null && DataPort.copy.GetAllStar(2, 1) >= listBoox[0].star)
+            if (listBox != null && DataPort.copy.GetAllStar(2, 1) >= listBox[0].star)
             {
                 return true;
             }
