@@ -398,8 +398,8 @@ public class HeroPetPropertyController : UIViewController<User_pet>
     private void callBackRiseRune(JsonData obj)
     {
         // Animates the old rank's runes, then moves the animation set forward to the current rank.
-        heroPetRuneAni.StarPlay(baseRuneUpgradeAni.runeIdList);
-        heroPetRuneTextAni.StarPlay(baseRuneUpgradeAni.runeIdList);
+        heroPetRuneAni.StartPlay(baseRuneUpgradeAni.runeIdList);
+        heroPetRuneTextAni.StartPlay(baseRuneUpgradeAni.runeIdList);
 
         baseRuneUpgradeAni = baseRuneUpgrade;
 

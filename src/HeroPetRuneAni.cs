@@ -15,7 +15,7 @@ public class HeroPetRuneAni : MonoBehaviour
 
     private List<CommonCell> listCommonCell = new List<CommonCell>();
 
-    public void StarPlay(List<int> listRunes)
+    public void StartPlay(List<int> listRunes)
     {
         for (int i = 0, n = listRunes.Count; i < n; i++)
         {

@@ -13,7 +13,7 @@ public class HeroPetRuneTextAni : MonoBehaviour
     [SerializeField]
     private Animator animator;
 
-    public void StarPlay(List<int> listRunes)
+    public void StartPlay(List<int> listRunes)
     {
         for (int i = 0, n = listRunes.Count; i < n; i++)
         {
