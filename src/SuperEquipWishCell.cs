@@ -345,12 +345,11 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
     private void SetButtonStyle(Text txt, Button btn, int value = 0)
     {
         txt.font = LanguageKit.GetFont(fontStyle[value]);
-        Button nubtn_qiangHuai = btn.GetComponent<Button>();
         // The text font, pressed sprite and normal sprite all come from the same index in the
         // style arrays, so those arrays must line up.
-        SpriteState ss = nubtn_qiangHuai.GetComponent<Selectable>().spriteState;
+        SpriteState ss = btn.GetComponent<Selectable>().spriteState;
         ss.pressedSprite = imgStyle[value];
-        nubtn_qiangHuai.GetComponent<Selectable>().spriteState = ss;
+        btn.GetComponent<Selectable>().spriteState = ss;
         btn.GetComponent<Image>().sprite = imgButton[value];
     }
 }
