@@ -26,7 +26,7 @@ public class ArtifactMovie : MonoBehaviour
     Base_artifact data;
     int idTxt = -1;
 
-    Animator artfactAn;
+    Animator artifactAn;
     Animator whiteAn;
 
     string[] listData;
@@ -83,7 +83,7 @@ public class ArtifactMovie : MonoBehaviour
 
     void Awake()
     {
-        artfactAn = GetComponent<Animator>();
+        artifactAn = GetComponent<Animator>();
 
         whiteAn = white.GetComponent<Animator>();
 
@@ -136,18 +136,18 @@ public class ArtifactMovie : MonoBehaviour
 
     IEnumerator Appear()
     {
-        artfactAn.Play("Appear");
+        artifactAn.Play("Appear");
 
         BaseISingleton<Common.SoundManager>.I.PlayKeySound2D(acAppear);
 
         // Waits until the state's normalized time reaches 1. This can read the previous state for
         // the first frame after Play.
-        AnimatorStateInfo stateInfo = artfactAn.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo stateInfo = artifactAn.GetCurrentAnimatorStateInfo(0);
 
         while (stateInfo.normalizedTime < 1)
         {
             yield return null;
-            stateInfo = artfactAn.GetCurrentAnimatorStateInfo(0);
+            stateInfo = artifactAn.GetCurrentAnimatorStateInfo(0);
         }
 
         appearEnd = true;
