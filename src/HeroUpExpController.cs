@@ -214,7 +214,7 @@ public class HeroUpExpController : UIViewController<User_pet>
     /// Reports a level-up since the last check and clears the flag, so each level-up is reported
     /// once.
     /// </summary>
-    public bool ChectUpLv()
+    public bool CheckUpLv()
     {
         if (isUpLv)
         {
