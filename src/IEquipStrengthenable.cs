@@ -4,7 +4,7 @@
 public interface IEquipStrengthenable
 {
     int EquipableId { get; }
-    bool IsCanSthrengthen { get; }
+    bool IsCanStrengthen { get; }
     int EquipStrengthenExp { get; }
     int EquipStrengthenPartType { get; }
     float EquipStrengthenPartExpEx { get; }
