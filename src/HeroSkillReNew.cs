@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The hero skill renewal panel: the open one, and what it calls when its action is done. The panel
-/// itself is not in the build, so instance stays null until it comes.
+/// The hero skill renewal panel: the open one, and what it calls when its action is done.
 /// </summary>
 public class HeroSkillReNew : MonoBehaviour
 {

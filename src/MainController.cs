@@ -62,7 +62,7 @@ public class MainController : MonoBehaviour
     /// <summary>
     /// Back to the town: the player's town scene ("scene_" + town, as ControllerScene names them) is
     /// loaded with the town's UI, then the view opened with its data, if a name is given. type says
-    /// how the player comes back (FIGHT: from a copy's fight); nothing in the town asks it yet.
+    /// how the player comes back (FIGHT: from a copy's fight); the town does not read it.
     /// </summary>
     public static void loadMainSceneF(string name, object data, InCityType type)
     {
