@@ -87,21 +87,21 @@ namespace Maid
 
         private void MaidFightStartCB(JsonData obj)
         {
-            int item = 0;
+            int outNum = 0;
             if (((IDictionary)obj).Contains("outnum"))
             {
                 // outnum defaults to 0 when the response omits it.
-                item = (int)obj["outnum"];
+                outNum = (int)obj["outnum"];
             }
             FightPlayerVO fightPlayerVO = null;
             if (((IDictionary)obj).Contains("players"))
             {
-                JsonData item1 = obj["players"];
+                JsonData players = obj["players"];
                 fightPlayerVO = new FightPlayerVO();
                 // Every player entry goes into the same VO; each SetData call adds to it.
-                for (int i = 0; i < item1.Count; i++)
+                for (int i = 0; i < players.Count; i++)
                 {
-                    fightPlayerVO.SetData(item1[i], FightStartTypeEnum.Maid);
+                    fightPlayerVO.SetData(players[i], FightStartTypeEnum.Maid);
                 }
             }
             // A missing players list aborts with a tip instead of loading the battle.
@@ -123,7 +123,7 @@ namespace Maid
             fightStartMaid.enemy = fightPlayerVO.listUserPets;
             // Uses the power summed when the pop-up opened, not a fresh value.
             fightStartMaid.myFight = (int)this.myPower;
-            fightStartMaid.outNum = item;
+            fightStartMaid.outNum = outNum;
             GameInfo.LoadBattleScene(fightStartMaid);
         }
 
@@ -265,18 +265,15 @@ namespace Maid
             // Non-zero bonuses are appended in red after the base reward, including negative ones.
             if (!this.subGold.Equals("0"))
             {
-                Text text = this.txt_gold;
-                text.text = string.Concat(text.text, "<color=#ff0000> ", this.subGold, "</color>");
+                this.txt_gold.text = string.Concat(this.txt_gold.text, "<color=#ff0000> ", this.subGold, "</color>");
             }
             if (!this.subGift.Equals("0"))
             {
-                Text text1 = this.txt_gift;
-                text1.text = string.Concat(text1.text, "<color=#ff0000> ", this.subGift, "</color>");
+                this.txt_gift.text = string.Concat(this.txt_gift.text, "<color=#ff0000> ", this.subGift, "</color>");
             }
             if (!this.subBox.Equals("0"))
             {
-                Text text2 = this.txt_box;
-                text2.text = string.Concat(text2.text, "<color=#ff0000> ", this.subBox, "</color>");
+                this.txt_box.text = string.Concat(this.txt_box.text, "<color=#ff0000> ", this.subBox, "</color>");
             }
         }
     }
