@@ -54,10 +54,10 @@ public class Port_RedMessage : IPort
         {
             isListener = true;
         }
-        ResuemListener();
+        ResumeListener();
     }
 
-    void ResuemListener()
+    void ResumeListener()
     {
         int curTime = Singleton.Instance.curServerTime;
 
@@ -83,7 +83,7 @@ public class Port_RedMessage : IPort
     {
         if (DataPort.chat != null)
         {
-            DataPort.chat.MyReceived += onRecieveChatNotice;
+            DataPort.chat.MyReceived += onReceiveChatNotice;
         }
         if (DataPort.title != null)
         {
@@ -91,7 +91,7 @@ public class Port_RedMessage : IPort
         }
 		if(DataPort.mail!=null)
 		{
-			DataPort.mail.actionGetMailPrize += OnRecieveMail;
+			DataPort.mail.actionGetMailPrize += OnReceiveMail;
 		}
 		if (DataPort.equip != null)
 		{
@@ -108,7 +108,7 @@ public class Port_RedMessage : IPort
         }
         if (DataPort.chat != null)
         {
-            DataPort.chat.onReceivedPrivate += onUpdateReceiveChatPrivte;
+            DataPort.chat.onReceivedPrivate += onUpdateReceiveChatPrivate;
         }
         if (DataPort.user != null)
         {
@@ -188,7 +188,7 @@ public class Port_RedMessage : IPort
         UpdateMessageByName("role");
     }
 
-    void OnRecieveMail()
+    void OnReceiveMail()
     {
         UpdateMessageByName("menu/mail");
         UpdateMessageByName("menu");
@@ -220,7 +220,7 @@ public class Port_RedMessage : IPort
     /// The pushed chat type is first stored as a one-shot flag, then refreshed, and "chat" is
     /// recomputed after either branch.
     /// </summary>
-    void onRecieveChatNotice(string type)
+    void onReceiveChatNotice(string type)
     {
         if (type == "sysChat")
         {
@@ -628,7 +628,7 @@ public class Port_RedMessage : IPort
     void initAllUpdateTimerData(object sender=null,object e=null)
     {
         TimerUpdateAll(0, "RedMessage_Total");
-        int time = GetLeasetTargetTime(totalRefresh);
+        int time = GetLeastTargetTime(totalRefresh);
         // When AddTimer returns false the existing "RedMessage_Total" timer is reused. Removing
         // the handler before adding it keeps this method from being attached twice when it is
         // re-entered from the timer's own end event.
@@ -657,7 +657,7 @@ public class Port_RedMessage : IPort
     /// </summary>
     /// <param name="times"></param>
     /// <returns></returns>
-    private int GetLeasetTargetTime(int[] times)
+    private int GetLeastTargetTime(int[] times)
     {
         int zeroTime = Singleton.Instance.dayZero;
         int n24 = 24 * 60 * 60;
@@ -944,7 +944,7 @@ public class Port_RedMessage : IPort
                 UpdateMenuSocialRequestRedMessage();
                 break;
             case "menu/social/num":
-                UPdateMenuSocialNoticeNumReadMessage();
+                UpdateMenuSocialNoticeNumReadMessage();
                 break;
             case "menu/social/flowerRecord":
                 UpdateMenuSocialFlowerRecord();
@@ -1197,7 +1197,7 @@ public class Port_RedMessage : IPort
                 UpdateGuildGameGuessRedMessage();
                 break;
             case "guild/game/mantio":
-                UpdateGuildGameMonitoRedMessage();
+                UpdateGuildGameManitoRedMessage();
                 break;
             case "guild/game/worldBoss":
                 UpdateGuildGameWorldBossRedMessage();
@@ -2436,7 +2436,7 @@ public class Port_RedMessage : IPort
         UpdateMenuSocialFlowerRecordPage99RedMessage();
         UpdateMenuSocialFlowerRecordPage1RedMessage();
         UpdateMenuSocialFlowerRecord();
-        UPdateMenuSocialNoticeNumReadMessage();
+        UpdateMenuSocialNoticeNumReadMessage();
         UpdateMenuSocialMakeFriendReadMessage();
         UpdateMenuSocialOneKeySendReadMessage();
         UpdateMenuSocialRequestRedMessage();
@@ -2451,13 +2451,13 @@ public class Port_RedMessage : IPort
         UpdateGuildChatGLineRedMessage();
         UpdateGuildChatRedMessage();
         UpdateChatReadMessage();
-        UpdaetGuildScienceRedMessage();
+        UpdateGuildScienceRedMessage();
 
         UpdateGuildGameBattleBatingRedMessage();
         UpdateGuildGameBattleEmptyRedMessage();
         UpdateGuildGameBattleRedMessage();
 
-        UpdateGuildGameMonitoRedMessage();
+        UpdateGuildGameManitoRedMessage();
         UpdateGuildGameWorldBossRedMessage();
         UpdateGuildGameGuessRedMessage();
         UpdateGuildGameRedMessage();
@@ -2513,7 +2513,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdaetGuildScienceRedMessage()
+    void UpdateGuildScienceRedMessage()
     {
     }
 
@@ -3086,7 +3086,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UPdateMenuSocialNoticeNumReadMessage()
+    void UpdateMenuSocialNoticeNumReadMessage()
     {
         string name = "menu/social/num";
         int num = DataPort.social.GetSocialNoticeNum();
@@ -3919,7 +3919,7 @@ public class Port_RedMessage : IPort
     /// <summary>
     /// 竞技商店
     /// </summary>
-    public void UpdateShopLadderReadMessage(bool forseRed = false)
+    public void UpdateShopLadderReadMessage(bool forceRed = false)
     {
         if (!IsEnoughLvOpen(BtnFuncCellType.j竞技商店))
         {
@@ -5044,7 +5044,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdateGuildGameMonitoRedMessage()
+    void UpdateGuildGameManitoRedMessage()
     {
         if (!IsEnoughLvOpen(BtnFuncCellType.g公会))
         {
@@ -5322,7 +5322,7 @@ public class Port_RedMessage : IPort
 
         if (DataPort.chat.MyReceived != null)
         {
-            DataPort.chat.MyReceived -= onRecieveChatNotice;
+            DataPort.chat.MyReceived -= onReceiveChatNotice;
         }
         if (DataPort.title.OnReceiveTitle != null)
         {
@@ -5331,7 +5331,7 @@ public class Port_RedMessage : IPort
 
         if (DataPort.mail.actionGetMailPrize != null)
         {
-            DataPort.mail.actionGetMailPrize -= OnRecieveMail;
+            DataPort.mail.actionGetMailPrize -= OnReceiveMail;
         }
         if (DataPort.equip.OnValueChange != null)
         {
@@ -5344,7 +5344,7 @@ public class Port_RedMessage : IPort
         }
         if (DataPort.chat.onReceivedPrivate != null)
         {
-            DataPort.chat.onReceivedPrivate -= onUpdateReceiveChatPrivte;
+            DataPort.chat.onReceivedPrivate -= onUpdateReceiveChatPrivate;
         }
         if (DataPort.pet != null)
         {
@@ -5373,7 +5373,7 @@ public class Port_RedMessage : IPort
     /// <summary>
     /// Marks "chat" in the one-shot table. The shown chat badge itself comes from its children.
     /// </summary>
-    void onUpdateReceiveChatPrivte(string arg1, string arg2, string arg3)
+    void onUpdateReceiveChatPrivate(string arg1, string arg2, string arg3)
     {
         HandlerNewDic("chat", 1, (1));
         UpdateMessageByName("chat");
