@@ -480,10 +480,10 @@ public class Port_RedMessage : IPort
 				SaveRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), (1));
 			}
 
-			int copyist = ReadRedRecord(uid.ToString(), "copyAct", string.Empty);
+			int copyAct = ReadRedRecord(uid.ToString(), "copyAct", string.Empty);
 			if (IsEnoughLvOpen(BtnFuncCellType.t特惠))
 			{
-				HandlerNewDic("copyAct",GetRed(copyist),1);
+				HandlerNewDic("copyAct",GetRed(copyAct),1);
 			}
 
 			initAllUpdateTimerData();
@@ -1034,7 +1034,7 @@ public class Port_RedMessage : IPort
                 UpdateRoleUpgradeSkillRedMessage();
                 break;
             case "role/upgradeSkill/study":
-                UpgradeRoleUpgradeSkillStudyRedMessage();
+                UpdateRoleUpgradeSkillStudyRedMessage();
                 break;
             case "role/upgradeSkill/time":
                 UpdateRoleUpgradeSkillTimeRedMessage();
@@ -1055,10 +1055,10 @@ public class Port_RedMessage : IPort
                 UpdateRoleEquipStoneRedMessage();
                 break;
             case "role/oneEquip":  //一键装备
-                UpdateRoleOneEquipsStrengRedMessage();
+                UpdateRoleOneEquipRedMessage();
                 break;
             case "role/oneStrengthen":  //一键强化
-                UpdateRoleOneEquipReadMessage();
+                UpdateRoleOneStrengthenRedMessage();
                 break;
             case "role/property":
                 UpdateRolePropertyRedMessage();
@@ -1368,8 +1368,8 @@ public class Port_RedMessage : IPort
                 {
                     int curTime = Singleton.Instance.curServerTime;
                     int dayZero = Singleton.Instance.dayZero;
-                    int halfPer = activityNewRankListRefresh[i];
-                    int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                    int slot = activityNewRankListRefresh[i];
+                    int spanMin = Math.Abs((curTime - dayZero) - slot);
                     if (spanMin <= 1)
                     {
                         SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
@@ -2372,7 +2372,7 @@ public class Port_RedMessage : IPort
         UpdateRoleBagCardReadMessage();
         UpdateRoleBagReadMessage();
 
-        UpgradeRoleUpgradeSkillStudyRedMessage();
+        UpdateRoleUpgradeSkillStudyRedMessage();
         UpdateRoleUpgradeSkillTimeRedMessage();
         UpdateRoleUpgradeSkillRedMessage();
 
@@ -3409,7 +3409,7 @@ public class Port_RedMessage : IPort
         HandlerNewDic(name, RedIndex != -1 ? 1 : 0, 0);
     }
 
-    void UpdateRoleOneEquipReadMessage()
+    void UpdateRoleOneStrengthenRedMessage()
     {
         string name = "role/oneStrengthen";
         int RedIndex = -1;
@@ -3437,7 +3437,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdateRoleOneEquipsStrengRedMessage()
+    void UpdateRoleOneEquipRedMessage()
     {
         string name = "role/oneEquip";
         int RedIndex = -1;
@@ -3896,8 +3896,8 @@ public class Port_RedMessage : IPort
             {
                 int curTime = Singleton.Instance.curServerTime;
                 int dayZero = Singleton.Instance.dayZero;
-                int halfPer = SilverRefresh[i];
-                int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                int slot = SilverRefresh[i];
+                int spanMin = Math.Abs((curTime - dayZero) - slot);
                 if (spanMin <= 1)
                 {
                     // Persists the re-lit badge so that a restart after the refresh slot still
@@ -3944,8 +3944,8 @@ public class Port_RedMessage : IPort
             {
                 int curTime = Singleton.Instance.curServerTime;
                 int dayZero = Singleton.Instance.dayZero;
-                int halfPer = LadderRefresh[i];
-                int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                int slot = LadderRefresh[i];
+                int spanMin = Math.Abs((curTime - dayZero) - slot);
                 if (spanMin <= 1)
                 {
                     SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
@@ -4844,7 +4844,7 @@ public class Port_RedMessage : IPort
     bool roleCanStudy = false;
     bool roleAllSkillTop = false;
 
-    private void UpgradeRoleUpgradeSkillStudyRedMessage()
+    private void UpdateRoleUpgradeSkillStudyRedMessage()
     {
         if (!OpenFunc.IsOpen(BtnFuncCellType.z主角技能))
         {
@@ -5270,23 +5270,23 @@ public class Port_RedMessage : IPort
     /// </summary>
     public void HandlerNewDic(string name, int value, int type = 0)
     {
-        Dictionary<string, int> temp = null;
+        Dictionary<string, int> dic = null;
         if (type == 0)
         {
-            temp = this.dicHasRed;
+            dic = this.dicHasRed;
         }
         else if (type == 1)
         {
-            temp = this.dicOneHasRed;
+            dic = this.dicOneHasRed;
         }
         // The key is created on first use, so callers never need to seed either table before
         // writing.
-        if (!temp.ContainsKey(name))
+        if (!dic.ContainsKey(name))
         {
-            temp.Add(name, 0);
+            dic.Add(name, 0);
         }
         // Assigning through the indexer replaces any earlier value for the name.
-        temp[name] = (int)value;
+        dic[name] = (int)value;
     }
 
     public bool IsEnoughLvOpen(BtnFuncCellType bfct)
