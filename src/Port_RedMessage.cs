@@ -150,14 +150,14 @@ public class Port_RedMessage : IPort
     {
         if (value == "1")
         {
-            HandlerNewDic("menu/social/flowerRecord/page1", 1, (1));
+            HandlerNewDic("menu/social/flowerRecord/page1", 1, 1);
             UpdateMessageByName("menu/social/flowerRecord");
             UpdateMessageByName("menu/social");
             UpdateMessageByName("menu");
         }
         else if (value == "99")
         {
-            HandlerNewDic("menu/social/flowerRecord/page99", 1, (1));
+            HandlerNewDic("menu/social/flowerRecord/page99", 1, 1);
             UpdateMessageByName("menu/social/flowerRecord");
             UpdateMessageByName("menu/social");
             UpdateMessageByName("menu");
@@ -463,7 +463,7 @@ public class Port_RedMessage : IPort
             // OnRedNodeClick stores 0 under the same day key.
             if (firstChargeSign == -1)
             {
-               SaveRedRecord(uid.ToString(), "activity/firstCharge", Singleton.Instance.dayZero.ToString(), (1));
+               SaveRedRecord(uid.ToString(), "activity/firstCharge", Singleton.Instance.dayZero.ToString(), 1);
             }
 			}
 
@@ -471,13 +471,13 @@ public class Port_RedMessage : IPort
 			int missionSign = ReadRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString());
 			if (missionSign == -1)
 			{
-				SaveRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString(), (1));
+				SaveRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString(), 1);
 			}
 
 			int actSeven = ReadRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString());
 			if (actSeven == -1)
 			{
-				SaveRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), (1));
+				SaveRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), 1);
 			}
 
 			int copyAct = ReadRedRecord(uid.ToString(), "copyAct", string.Empty);
@@ -492,7 +492,7 @@ public class Port_RedMessage : IPort
 			int title = ReadRedRecord(uid.ToString(), "role/property/title", string.Empty);
 			// A stored 1 relights the title badge in the one-shot table. A missing record is
 			// stored as 0, so a fresh player starts with it off.
-			if( title == (1)) 
+			if( title == 1) 
             {
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
@@ -503,13 +503,13 @@ public class Port_RedMessage : IPort
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
-					SaveRedRecord(uid.ToString(), "role/property/title", string.Empty, (0));
+					SaveRedRecord(uid.ToString(), "role/property/title", string.Empty, 0);
 				}
 			}
 
 			//初始化花魁称号红点
 			int titleFlower = ReadRedRecord(uid.ToString(), "menu/title/flower", string.Empty);
-			if (titleFlower == (1))
+			if (titleFlower == 1)
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
@@ -520,14 +520,14 @@ public class Port_RedMessage : IPort
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
-					SaveRedRecord(uid.ToString(), "menu/title/flower", string.Empty, (0));
+					SaveRedRecord(uid.ToString(), "menu/title/flower", string.Empty, 0);
 				}
 			}
 
             //初始化工会聊天线红点
             if (IsEnoughLvOpen(BtnFuncCellType.g公会) && DataPort.chat.guildChat != null && DataPort.chat.guildChat.Count > 0)
             {
-                HandlerNewDic("guild/chat/gline", 1, (1));
+                HandlerNewDic("guild/chat/gline", 1, 1);
             }
             // These user events are removed again in Destroy. Keep both lists in step, or
             // callbacks will reach a destroyed instance.
@@ -545,7 +545,7 @@ public class Port_RedMessage : IPort
 
     void onReceiveGuild(string v1, string v2, int v3)
     {
-        HandlerNewDic("guild/chat/gline", 1, (1));
+        HandlerNewDic("guild/chat/gline", 1, 1);
         UpdateMessageByName("guild/chat/gline");
         UpdateMessageByName("guild/chat");
         UpdateMessageByName("chat/guild");
@@ -600,8 +600,7 @@ public class Port_RedMessage : IPort
     //红点记录功能
     public int ReadRedRecord(string uid, string type,string data)
     {
-        int value = PlayerPrefs.GetInt(uid + ":" + type + ":"+data, -1);
-        return value;
+        return PlayerPrefs.GetInt(uid + ":" + type + ":"+data, -1);
     }
 
     /// <summary>
@@ -743,24 +742,24 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("menu");
                 break;
             case "ladder/record":
-                HandlerNewDic("ladder/record", value, (1));
+                HandlerNewDic("ladder/record", value, 1);
                 UpdateMessageByName("ladder/record");
                 UpdateMessageByName("copyAct/ladder");
                 break;
             case "activity/new/addCharge":
-                HandlerNewDic("activity/new/addCharge", value, (1));
+                HandlerNewDic("activity/new/addCharge", value, 1);
                 UpdateMessageByName("activity/new/addCharge");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/addCost":
-                HandlerNewDic("activity/new/addCost", value, (1));
+                HandlerNewDic("activity/new/addCost", value, 1);
                 UpdateMessageByName("activity/new/addCost");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/serverSign":
-                HandlerNewDic("activity/new/serverSign", value, (1));
+                HandlerNewDic("activity/new/serverSign", value, 1);
                 UpdateMessageByName("activity/new/serverSign");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
@@ -771,26 +770,26 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/luckMoney":
-                HandlerNewDic("activity/new/luckMoney", value, (1));
+                HandlerNewDic("activity/new/luckMoney", value, 1);
                 UpdateMessageByName("activity/new/luckMoney");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "maid/out/record":
-                HandlerNewDic("maid/out/record", value, (1));
+                HandlerNewDic("maid/out/record", value, 1);
                 UpdateMessageByName("maid/out/record");
                 UpdateMessageByName("maid/out");
                 UpdateMessageByName("menu/maid");
                 break;
             case "menu/social/flowerRecord/page1":
-                HandlerNewDic("menu/social/flowerRecord/page1", value, (1));
+                HandlerNewDic("menu/social/flowerRecord/page1", value, 1);
                 UpdateMessageByName("menu/social/flowerRecord/page1");
                 UpdateMessageByName("menu/social/flowerRecord");
                 UpdateMessageByName("menu/social");
                 UpdateMessageByName("menu");
                 break;
             case "menu/social/flowerRecord/page99":
-                HandlerNewDic("menu/social/flowerRecord/page99", value, (1));
+                HandlerNewDic("menu/social/flowerRecord/page99", value, 1);
                 UpdateMessageByName("menu/social/flowerRecord/page99");
                 UpdateMessageByName("menu/social/flowerRecord");
                 UpdateMessageByName("menu/social");
@@ -817,19 +816,19 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("guild");
                 break;
             case "guild/info/sign":
-                HandlerNewDic("guild/info/sign", value, (1));
+                HandlerNewDic("guild/info/sign", value, 1);
                 UpdateMessageByName("guild/info/sign");
                 UpdateMessageByName("guild/info");
                 UpdateMessageByName("guild");
                 break;
             case "guild/member/apply":
-                HandlerNewDic("guild/member/apply", value, (1));
+                HandlerNewDic("guild/member/apply", value, 1);
                 UpdateMessageByName("guild/member/apply");
                 UpdateMessageByName("guild/member");
                 UpdateMessageByName("guild");
                 break;
             case "guild":
-                HandlerNewDic("guild", value, (1));
+                HandlerNewDic("guild", value, 1);
                 UpdateMessageByName("guild");
                 break;
             case "guild/science":
@@ -1372,9 +1371,9 @@ public class Port_RedMessage : IPort
                     int spanMin = Math.Abs((curTime - dayZero) - slot);
                     if (spanMin <= 1)
                     {
-                        SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                        SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                         index = 1;
-                        HandlerNewDic(name, index, (1));
+                        HandlerNewDic(name, index, 1);
                         HasNew = true;
                     }
                 }
@@ -2596,7 +2595,7 @@ public class Port_RedMessage : IPort
                 }
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidFreeSuperGiftNew != null)
         {
             rma.onMaidFreeSuperGiftNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2632,7 +2631,7 @@ public class Port_RedMessage : IPort
                 }
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidFreeHighGiftNew != null)
         {
             rma.onMaidFreeHighGiftNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2657,7 +2656,7 @@ public class Port_RedMessage : IPort
                 break;
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidNewNew != null)
         {
             rma.onMaidNewNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2685,7 +2684,7 @@ public class Port_RedMessage : IPort
         {
             HasNew = false;
         }
-        HandlerNewDic(name, HasNew ? 1 : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidOutNew != null)
         {
             rma.onMaidOutNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -3902,9 +3901,9 @@ public class Port_RedMessage : IPort
                 {
                     // Persists the re-lit badge so that a restart after the refresh slot still
                     // shows it.
-                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                     index = 1;
-                    HandlerNewDic(name, index, (1));
+                    HandlerNewDic(name, index, 1);
                 }
             }
         }
@@ -3948,9 +3947,9 @@ public class Port_RedMessage : IPort
                 int spanMin = Math.Abs((curTime - dayZero) - slot);
                 if (spanMin <= 1)
                 {
-                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                     index = 1;
-                    HandlerNewDic(name, index, (1));
+                    HandlerNewDic(name, index, 1);
                 }
             }
         }
@@ -4783,7 +4782,7 @@ public class Port_RedMessage : IPort
             }
         }
 
-        HandlerNewDic(name, HasNew ? 1 : 0, (0));
+        HandlerNewDic(name, HasNew ? 1 : 0, 0);
         if (rma.onFirstChargeNew != null)
         {
             rma.onFirstChargeNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5052,7 +5051,7 @@ public class Port_RedMessage : IPort
         }
         string name = "guild/game/mantio";
         bool HasNew = GetRedStatus(RedType.GuildWorship);
-        HandlerNewDic(name, HasNew ? 1 : (-1));
+        HandlerNewDic(name, HasNew ? 1 : -1);
         if (rma.onGuildGameManitoNew != null)
         {
             rma.onGuildGameManitoNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5075,7 +5074,7 @@ public class Port_RedMessage : IPort
                 break;
             }
         }
-        HandlerNewDic(name, HasNew ? 1 : (-1));
+        HandlerNewDic(name, HasNew ? 1 : -1);
         if (rma.onGuildChatNew != null)
         {
             rma.onGuildChatNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5098,8 +5097,8 @@ public class Port_RedMessage : IPort
                 RedIndex = 1;
             }
         }
-        HandlerNewDic(name, RedIndex != -1 ? 1 : (-1), 0);
-        HandlerNewDic(name2, RedIndex != -1 ? 1 : (-1), 0);
+        HandlerNewDic(name, RedIndex != -1 ? 1 : -1, 0);
+        HandlerNewDic(name2, RedIndex != -1 ? 1 : -1, 0);
         if (rma.onGuildChatGLineNew != null)
         {
             rma.onGuildChatGLineNew(RedIndex == 1 ? true : false, -1);
@@ -5110,7 +5109,7 @@ public class Port_RedMessage : IPort
     {
         string name = "actionGet";
         bool HasNew = GetRedStatus(RedType.ActionGet);
-        HandlerNewDic(name, HasNew ? 1 : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onActionGetNew != null)
         {
             rma.onActionGetNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5286,7 +5285,7 @@ public class Port_RedMessage : IPort
             dic.Add(name, 0);
         }
         // Assigning through the indexer replaces any earlier value for the name.
-        dic[name] = (int)value;
+        dic[name] = value;
     }
 
     public bool IsEnoughLvOpen(BtnFuncCellType bfct)
@@ -5375,7 +5374,7 @@ public class Port_RedMessage : IPort
     /// </summary>
     void onUpdateReceiveChatPrivate(string arg1, string arg2, string arg3)
     {
-        HandlerNewDic("chat", 1, (1));
+        HandlerNewDic("chat", 1, 1);
         UpdateMessageByName("chat");
     }
 
