@@ -4231,9 +4231,6 @@ public class Port_RedMessage : IPort
 
     public void UpdateMenuRideReadMessage()
     {
-        // A node is red while any key containing "menu" holds 1. This includes "menu/mail",
-        // "menu/social/...", "menu/ride/..." and "menu/title/...", so those must be refreshed
-        // before this one.
         if (!IsEnoughLvOpen(BtnFuncCellType.z坐骑))
         {
             return;
@@ -4285,6 +4282,9 @@ public class Port_RedMessage : IPort
 
     public void UpdateMenuReadMessage()
     {
+        // A node is red while any key containing "menu" holds 1. This includes "menu/mail",
+        // "menu/social/...", "menu/ride/..." and "menu/title/...", so those must be refreshed
+        // before this one.
         bool HasNew = false;
         foreach (var item in dicHasRed.Keys)
         {
