@@ -54,10 +54,10 @@ public class Port_RedMessage : IPort
         {
             isListener = true;
         }
-        ResuemListener();
+        ResumeListener();
     }
 
-    void ResuemListener()
+    void ResumeListener()
     {
         int curTime = Singleton.Instance.curServerTime;
 
@@ -83,7 +83,7 @@ public class Port_RedMessage : IPort
     {
         if (DataPort.chat != null)
         {
-            DataPort.chat.MyReceived += onRecieveChatNotice;
+            DataPort.chat.MyReceived += onReceiveChatNotice;
         }
         if (DataPort.title != null)
         {
@@ -91,7 +91,7 @@ public class Port_RedMessage : IPort
         }
 		if(DataPort.mail!=null)
 		{
-			DataPort.mail.actionGetMailPrize += OnRecieveMail;
+			DataPort.mail.actionGetMailPrize += OnReceiveMail;
 		}
 		if (DataPort.equip != null)
 		{
@@ -108,7 +108,7 @@ public class Port_RedMessage : IPort
         }
         if (DataPort.chat != null)
         {
-            DataPort.chat.onReceivedPrivate += onUpdateReceiveChatPrivte;
+            DataPort.chat.onReceivedPrivate += onUpdateReceiveChatPrivate;
         }
         if (DataPort.user != null)
         {
@@ -150,14 +150,14 @@ public class Port_RedMessage : IPort
     {
         if (value == "1")
         {
-            HandlerNewDic("menu/social/flowerRecord/page1", 1, (1));
+            HandlerNewDic("menu/social/flowerRecord/page1", 1, 1);
             UpdateMessageByName("menu/social/flowerRecord");
             UpdateMessageByName("menu/social");
             UpdateMessageByName("menu");
         }
         else if (value == "99")
         {
-            HandlerNewDic("menu/social/flowerRecord/page99", 1, (1));
+            HandlerNewDic("menu/social/flowerRecord/page99", 1, 1);
             UpdateMessageByName("menu/social/flowerRecord");
             UpdateMessageByName("menu/social");
             UpdateMessageByName("menu");
@@ -188,7 +188,7 @@ public class Port_RedMessage : IPort
         UpdateMessageByName("role");
     }
 
-    void OnRecieveMail()
+    void OnReceiveMail()
     {
         UpdateMessageByName("menu/mail");
         UpdateMessageByName("menu");
@@ -220,7 +220,7 @@ public class Port_RedMessage : IPort
     /// The pushed chat type is first stored as a one-shot flag, then refreshed, and "chat" is
     /// recomputed after either branch.
     /// </summary>
-    void onRecieveChatNotice(string type)
+    void onReceiveChatNotice(string type)
     {
         if (type == "sysChat")
         {
@@ -463,7 +463,7 @@ public class Port_RedMessage : IPort
             // OnRedNodeClick stores 0 under the same day key.
             if (firstChargeSign == -1)
             {
-               SaveRedRecord(uid.ToString(), "activity/firstCharge", Singleton.Instance.dayZero.ToString(), (1));
+               SaveRedRecord(uid.ToString(), "activity/firstCharge", Singleton.Instance.dayZero.ToString(), 1);
             }
 			}
 
@@ -471,19 +471,19 @@ public class Port_RedMessage : IPort
 			int missionSign = ReadRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString());
 			if (missionSign == -1)
 			{
-				SaveRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString(), (1));
+				SaveRedRecord(uid.ToString(), "mission/buyBack", Singleton.Instance.dayZero.ToString(), 1);
 			}
 
 			int actSeven = ReadRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString());
 			if (actSeven == -1)
 			{
-				SaveRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), (1));
+				SaveRedRecord(uid.ToString(), "actSeven", Singleton.Instance.dayZero.ToString(), 1);
 			}
 
-			int copyist = ReadRedRecord(uid.ToString(), "copyAct", string.Empty);
+			int copyAct = ReadRedRecord(uid.ToString(), "copyAct", string.Empty);
 			if (IsEnoughLvOpen(BtnFuncCellType.t特惠))
 			{
-				HandlerNewDic("copyAct",GetRed(copyist),1);
+				HandlerNewDic("copyAct",GetRed(copyAct),1);
 			}
 
 			initAllUpdateTimerData();
@@ -492,7 +492,7 @@ public class Port_RedMessage : IPort
 			int title = ReadRedRecord(uid.ToString(), "role/property/title", string.Empty);
 			// A stored 1 relights the title badge in the one-shot table. A missing record is
 			// stored as 0, so a fresh player starts with it off.
-			if( title == (1)) 
+			if( title == 1) 
             {
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
@@ -503,13 +503,13 @@ public class Port_RedMessage : IPort
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
-					SaveRedRecord(uid.ToString(), "role/property/title", string.Empty, (0));
+					SaveRedRecord(uid.ToString(), "role/property/title", string.Empty, 0);
 				}
 			}
 
 			//初始化花魁称号红点
 			int titleFlower = ReadRedRecord(uid.ToString(), "menu/title/flower", string.Empty);
-			if (titleFlower == (1))
+			if (titleFlower == 1)
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
@@ -520,14 +520,14 @@ public class Port_RedMessage : IPort
 			{
 				if(IsEnoughLvOpen(BtnFuncCellType.c称号))
 				{
-					SaveRedRecord(uid.ToString(), "menu/title/flower", string.Empty, (0));
+					SaveRedRecord(uid.ToString(), "menu/title/flower", string.Empty, 0);
 				}
 			}
 
             //初始化工会聊天线红点
             if (IsEnoughLvOpen(BtnFuncCellType.g公会) && DataPort.chat.guildChat != null && DataPort.chat.guildChat.Count > 0)
             {
-                HandlerNewDic("guild/chat/gline", 1, (1));
+                HandlerNewDic("guild/chat/gline", 1, 1);
             }
             // These user events are removed again in Destroy. Keep both lists in step, or
             // callbacks will reach a destroyed instance.
@@ -545,7 +545,7 @@ public class Port_RedMessage : IPort
 
     void onReceiveGuild(string v1, string v2, int v3)
     {
-        HandlerNewDic("guild/chat/gline", 1, (1));
+        HandlerNewDic("guild/chat/gline", 1, 1);
         UpdateMessageByName("guild/chat/gline");
         UpdateMessageByName("guild/chat");
         UpdateMessageByName("chat/guild");
@@ -600,8 +600,7 @@ public class Port_RedMessage : IPort
     //红点记录功能
     public int ReadRedRecord(string uid, string type,string data)
     {
-        int value = PlayerPrefs.GetInt(uid + ":" + type + ":"+data, -1);
-        return value;
+        return PlayerPrefs.GetInt(uid + ":" + type + ":"+data, -1);
     }
 
     /// <summary>
@@ -628,7 +627,7 @@ public class Port_RedMessage : IPort
     void initAllUpdateTimerData(object sender=null,object e=null)
     {
         TimerUpdateAll(0, "RedMessage_Total");
-        int time = GetLeasetTargetTime(totalRefresh);
+        int time = GetLeastTargetTime(totalRefresh);
         // When AddTimer returns false the existing "RedMessage_Total" timer is reused. Removing
         // the handler before adding it keeps this method from being attached twice when it is
         // re-entered from the timer's own end event.
@@ -657,7 +656,7 @@ public class Port_RedMessage : IPort
     /// </summary>
     /// <param name="times"></param>
     /// <returns></returns>
-    private int GetLeasetTargetTime(int[] times)
+    private int GetLeastTargetTime(int[] times)
     {
         int zeroTime = Singleton.Instance.dayZero;
         int n24 = 24 * 60 * 60;
@@ -743,24 +742,24 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("menu");
                 break;
             case "ladder/record":
-                HandlerNewDic("ladder/record", value, (1));
+                HandlerNewDic("ladder/record", value, 1);
                 UpdateMessageByName("ladder/record");
                 UpdateMessageByName("copyAct/ladder");
                 break;
             case "activity/new/addCharge":
-                HandlerNewDic("activity/new/addCharge", value, (1));
+                HandlerNewDic("activity/new/addCharge", value, 1);
                 UpdateMessageByName("activity/new/addCharge");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/addCost":
-                HandlerNewDic("activity/new/addCost", value, (1));
+                HandlerNewDic("activity/new/addCost", value, 1);
                 UpdateMessageByName("activity/new/addCost");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/serverSign":
-                HandlerNewDic("activity/new/serverSign", value, (1));
+                HandlerNewDic("activity/new/serverSign", value, 1);
                 UpdateMessageByName("activity/new/serverSign");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
@@ -771,26 +770,26 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("activity");
                 break;
             case "activity/new/luckMoney":
-                HandlerNewDic("activity/new/luckMoney", value, (1));
+                HandlerNewDic("activity/new/luckMoney", value, 1);
                 UpdateMessageByName("activity/new/luckMoney");
                 UpdateMessageByName("activity/new");
                 UpdateMessageByName("activity");
                 break;
             case "maid/out/record":
-                HandlerNewDic("maid/out/record", value, (1));
+                HandlerNewDic("maid/out/record", value, 1);
                 UpdateMessageByName("maid/out/record");
                 UpdateMessageByName("maid/out");
                 UpdateMessageByName("menu/maid");
                 break;
             case "menu/social/flowerRecord/page1":
-                HandlerNewDic("menu/social/flowerRecord/page1", value, (1));
+                HandlerNewDic("menu/social/flowerRecord/page1", value, 1);
                 UpdateMessageByName("menu/social/flowerRecord/page1");
                 UpdateMessageByName("menu/social/flowerRecord");
                 UpdateMessageByName("menu/social");
                 UpdateMessageByName("menu");
                 break;
             case "menu/social/flowerRecord/page99":
-                HandlerNewDic("menu/social/flowerRecord/page99", value, (1));
+                HandlerNewDic("menu/social/flowerRecord/page99", value, 1);
                 UpdateMessageByName("menu/social/flowerRecord/page99");
                 UpdateMessageByName("menu/social/flowerRecord");
                 UpdateMessageByName("menu/social");
@@ -817,19 +816,19 @@ public class Port_RedMessage : IPort
                 UpdateMessageByName("guild");
                 break;
             case "guild/info/sign":
-                HandlerNewDic("guild/info/sign", value, (1));
+                HandlerNewDic("guild/info/sign", value, 1);
                 UpdateMessageByName("guild/info/sign");
                 UpdateMessageByName("guild/info");
                 UpdateMessageByName("guild");
                 break;
             case "guild/member/apply":
-                HandlerNewDic("guild/member/apply", value, (1));
+                HandlerNewDic("guild/member/apply", value, 1);
                 UpdateMessageByName("guild/member/apply");
                 UpdateMessageByName("guild/member");
                 UpdateMessageByName("guild");
                 break;
             case "guild":
-                HandlerNewDic("guild", value, (1));
+                HandlerNewDic("guild", value, 1);
                 UpdateMessageByName("guild");
                 break;
             case "guild/science":
@@ -944,7 +943,7 @@ public class Port_RedMessage : IPort
                 UpdateMenuSocialRequestRedMessage();
                 break;
             case "menu/social/num":
-                UPdateMenuSocialNoticeNumReadMessage();
+                UpdateMenuSocialNoticeNumReadMessage();
                 break;
             case "menu/social/flowerRecord":
                 UpdateMenuSocialFlowerRecord();
@@ -1034,7 +1033,7 @@ public class Port_RedMessage : IPort
                 UpdateRoleUpgradeSkillRedMessage();
                 break;
             case "role/upgradeSkill/study":
-                UpgradeRoleUpgradeSkillStudyRedMessage();
+                UpdateRoleUpgradeSkillStudyRedMessage();
                 break;
             case "role/upgradeSkill/time":
                 UpdateRoleUpgradeSkillTimeRedMessage();
@@ -1055,10 +1054,10 @@ public class Port_RedMessage : IPort
                 UpdateRoleEquipStoneRedMessage();
                 break;
             case "role/oneEquip":  //一键装备
-                UpdateRoleOneEquipsStrengRedMessage();
+                UpdateRoleOneEquipRedMessage();
                 break;
             case "role/oneStrengthen":  //一键强化
-                UpdateRoleOneEquipReadMessage();
+                UpdateRoleOneStrengthenRedMessage();
                 break;
             case "role/property":
                 UpdateRolePropertyRedMessage();
@@ -1197,7 +1196,7 @@ public class Port_RedMessage : IPort
                 UpdateGuildGameGuessRedMessage();
                 break;
             case "guild/game/mantio":
-                UpdateGuildGameMonitoRedMessage();
+                UpdateGuildGameManitoRedMessage();
                 break;
             case "guild/game/worldBoss":
                 UpdateGuildGameWorldBossRedMessage();
@@ -1368,13 +1367,13 @@ public class Port_RedMessage : IPort
                 {
                     int curTime = Singleton.Instance.curServerTime;
                     int dayZero = Singleton.Instance.dayZero;
-                    int halfPer = activityNewRankListRefresh[i];
-                    int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                    int slot = activityNewRankListRefresh[i];
+                    int spanMin = Math.Abs((curTime - dayZero) - slot);
                     if (spanMin <= 1)
                     {
-                        SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                        SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                         index = 1;
-                        HandlerNewDic(name, index, (1));
+                        HandlerNewDic(name, index, 1);
                         HasNew = true;
                     }
                 }
@@ -2372,7 +2371,7 @@ public class Port_RedMessage : IPort
         UpdateRoleBagCardReadMessage();
         UpdateRoleBagReadMessage();
 
-        UpgradeRoleUpgradeSkillStudyRedMessage();
+        UpdateRoleUpgradeSkillStudyRedMessage();
         UpdateRoleUpgradeSkillTimeRedMessage();
         UpdateRoleUpgradeSkillRedMessage();
 
@@ -2436,7 +2435,7 @@ public class Port_RedMessage : IPort
         UpdateMenuSocialFlowerRecordPage99RedMessage();
         UpdateMenuSocialFlowerRecordPage1RedMessage();
         UpdateMenuSocialFlowerRecord();
-        UPdateMenuSocialNoticeNumReadMessage();
+        UpdateMenuSocialNoticeNumReadMessage();
         UpdateMenuSocialMakeFriendReadMessage();
         UpdateMenuSocialOneKeySendReadMessage();
         UpdateMenuSocialRequestRedMessage();
@@ -2451,13 +2450,13 @@ public class Port_RedMessage : IPort
         UpdateGuildChatGLineRedMessage();
         UpdateGuildChatRedMessage();
         UpdateChatReadMessage();
-        UpdaetGuildScienceRedMessage();
+        UpdateGuildScienceRedMessage();
 
         UpdateGuildGameBattleBatingRedMessage();
         UpdateGuildGameBattleEmptyRedMessage();
         UpdateGuildGameBattleRedMessage();
 
-        UpdateGuildGameMonitoRedMessage();
+        UpdateGuildGameManitoRedMessage();
         UpdateGuildGameWorldBossRedMessage();
         UpdateGuildGameGuessRedMessage();
         UpdateGuildGameRedMessage();
@@ -2513,7 +2512,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdaetGuildScienceRedMessage()
+    void UpdateGuildScienceRedMessage()
     {
     }
 
@@ -2596,7 +2595,7 @@ public class Port_RedMessage : IPort
                 }
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidFreeSuperGiftNew != null)
         {
             rma.onMaidFreeSuperGiftNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2632,7 +2631,7 @@ public class Port_RedMessage : IPort
                 }
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidFreeHighGiftNew != null)
         {
             rma.onMaidFreeHighGiftNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2657,7 +2656,7 @@ public class Port_RedMessage : IPort
                 break;
             }
         }
-        HandlerNewDic(name, HasNew ? (1) : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidNewNew != null)
         {
             rma.onMaidNewNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -2685,7 +2684,7 @@ public class Port_RedMessage : IPort
         {
             HasNew = false;
         }
-        HandlerNewDic(name, HasNew ? 1 : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onMaidOutNew != null)
         {
             rma.onMaidOutNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -3086,7 +3085,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UPdateMenuSocialNoticeNumReadMessage()
+    void UpdateMenuSocialNoticeNumReadMessage()
     {
         string name = "menu/social/num";
         int num = DataPort.social.GetSocialNoticeNum();
@@ -3409,7 +3408,7 @@ public class Port_RedMessage : IPort
         HandlerNewDic(name, RedIndex != -1 ? 1 : 0, 0);
     }
 
-    void UpdateRoleOneEquipReadMessage()
+    void UpdateRoleOneStrengthenRedMessage()
     {
         string name = "role/oneStrengthen";
         int RedIndex = -1;
@@ -3437,7 +3436,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdateRoleOneEquipsStrengRedMessage()
+    void UpdateRoleOneEquipRedMessage()
     {
         string name = "role/oneEquip";
         int RedIndex = -1;
@@ -3896,15 +3895,15 @@ public class Port_RedMessage : IPort
             {
                 int curTime = Singleton.Instance.curServerTime;
                 int dayZero = Singleton.Instance.dayZero;
-                int halfPer = SilverRefresh[i];
-                int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                int slot = SilverRefresh[i];
+                int spanMin = Math.Abs((curTime - dayZero) - slot);
                 if (spanMin <= 1)
                 {
                     // Persists the re-lit badge so that a restart after the refresh slot still
                     // shows it.
-                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                     index = 1;
-                    HandlerNewDic(name, index, (1));
+                    HandlerNewDic(name, index, 1);
                 }
             }
         }
@@ -3919,7 +3918,7 @@ public class Port_RedMessage : IPort
     /// <summary>
     /// 竞技商店
     /// </summary>
-    public void UpdateShopLadderReadMessage(bool forseRed = false)
+    public void UpdateShopLadderReadMessage(bool forceRed = false)
     {
         if (!IsEnoughLvOpen(BtnFuncCellType.j竞技商店))
         {
@@ -3944,13 +3943,13 @@ public class Port_RedMessage : IPort
             {
                 int curTime = Singleton.Instance.curServerTime;
                 int dayZero = Singleton.Instance.dayZero;
-                int halfPer = LadderRefresh[i];
-                int spanMin = Math.Abs((curTime - dayZero) - halfPer);
+                int slot = LadderRefresh[i];
+                int spanMin = Math.Abs((curTime - dayZero) - slot);
                 if (spanMin <= 1)
                 {
-                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, (1));
+                    SaveRedRecord(DataPort.user.GetUser().uid.ToString(), name, string.Empty, 1);
                     index = 1;
-                    HandlerNewDic(name, index, (1));
+                    HandlerNewDic(name, index, 1);
                 }
             }
         }
@@ -4232,9 +4231,6 @@ public class Port_RedMessage : IPort
 
     public void UpdateMenuRideReadMessage()
     {
-        // A node is red while any key containing "menu" holds 1. This includes "menu/mail",
-        // "menu/social/...", "menu/ride/..." and "menu/title/...", so those must be refreshed
-        // before this one.
         if (!IsEnoughLvOpen(BtnFuncCellType.z坐骑))
         {
             return;
@@ -4286,6 +4282,9 @@ public class Port_RedMessage : IPort
 
     public void UpdateMenuReadMessage()
     {
+        // A node is red while any key containing "menu" holds 1. This includes "menu/mail",
+        // "menu/social/...", "menu/ride/..." and "menu/title/...", so those must be refreshed
+        // before this one.
         bool HasNew = false;
         foreach (var item in dicHasRed.Keys)
         {
@@ -4783,7 +4782,7 @@ public class Port_RedMessage : IPort
             }
         }
 
-        HandlerNewDic(name, HasNew ? 1 : 0, (0));
+        HandlerNewDic(name, HasNew ? 1 : 0, 0);
         if (rma.onFirstChargeNew != null)
         {
             rma.onFirstChargeNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -4844,7 +4843,7 @@ public class Port_RedMessage : IPort
     bool roleCanStudy = false;
     bool roleAllSkillTop = false;
 
-    private void UpgradeRoleUpgradeSkillStudyRedMessage()
+    private void UpdateRoleUpgradeSkillStudyRedMessage()
     {
         if (!OpenFunc.IsOpen(BtnFuncCellType.z主角技能))
         {
@@ -5044,7 +5043,7 @@ public class Port_RedMessage : IPort
         }
     }
 
-    void UpdateGuildGameMonitoRedMessage()
+    void UpdateGuildGameManitoRedMessage()
     {
         if (!IsEnoughLvOpen(BtnFuncCellType.g公会))
         {
@@ -5052,7 +5051,7 @@ public class Port_RedMessage : IPort
         }
         string name = "guild/game/mantio";
         bool HasNew = GetRedStatus(RedType.GuildWorship);
-        HandlerNewDic(name, HasNew ? 1 : (-1));
+        HandlerNewDic(name, HasNew ? 1 : -1);
         if (rma.onGuildGameManitoNew != null)
         {
             rma.onGuildGameManitoNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5075,7 +5074,7 @@ public class Port_RedMessage : IPort
                 break;
             }
         }
-        HandlerNewDic(name, HasNew ? 1 : (-1));
+        HandlerNewDic(name, HasNew ? 1 : -1);
         if (rma.onGuildChatNew != null)
         {
             rma.onGuildChatNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5098,8 +5097,8 @@ public class Port_RedMessage : IPort
                 RedIndex = 1;
             }
         }
-        HandlerNewDic(name, RedIndex != -1 ? 1 : (-1), 0);
-        HandlerNewDic(name2, RedIndex != -1 ? 1 : (-1), 0);
+        HandlerNewDic(name, RedIndex != -1 ? 1 : -1, 0);
+        HandlerNewDic(name2, RedIndex != -1 ? 1 : -1, 0);
         if (rma.onGuildChatGLineNew != null)
         {
             rma.onGuildChatGLineNew(RedIndex == 1 ? true : false, -1);
@@ -5110,7 +5109,7 @@ public class Port_RedMessage : IPort
     {
         string name = "actionGet";
         bool HasNew = GetRedStatus(RedType.ActionGet);
-        HandlerNewDic(name, HasNew ? 1 : (-1), 0);
+        HandlerNewDic(name, HasNew ? 1 : -1, 0);
         if (rma.onActionGetNew != null)
         {
             rma.onActionGetNew(dicHasRed[name] == 1 ? true : false, -1);
@@ -5270,23 +5269,23 @@ public class Port_RedMessage : IPort
     /// </summary>
     public void HandlerNewDic(string name, int value, int type = 0)
     {
-        Dictionary<string, int> temp = null;
+        Dictionary<string, int> dic = null;
         if (type == 0)
         {
-            temp = this.dicHasRed;
+            dic = this.dicHasRed;
         }
         else if (type == 1)
         {
-            temp = this.dicOneHasRed;
+            dic = this.dicOneHasRed;
         }
         // The key is created on first use, so callers never need to seed either table before
         // writing.
-        if (!temp.ContainsKey(name))
+        if (!dic.ContainsKey(name))
         {
-            temp.Add(name, 0);
+            dic.Add(name, 0);
         }
         // Assigning through the indexer replaces any earlier value for the name.
-        temp[name] = (int)value;
+        dic[name] = value;
     }
 
     public bool IsEnoughLvOpen(BtnFuncCellType bfct)
@@ -5322,7 +5321,7 @@ public class Port_RedMessage : IPort
 
         if (DataPort.chat.MyReceived != null)
         {
-            DataPort.chat.MyReceived -= onRecieveChatNotice;
+            DataPort.chat.MyReceived -= onReceiveChatNotice;
         }
         if (DataPort.title.OnReceiveTitle != null)
         {
@@ -5331,7 +5330,7 @@ public class Port_RedMessage : IPort
 
         if (DataPort.mail.actionGetMailPrize != null)
         {
-            DataPort.mail.actionGetMailPrize -= OnRecieveMail;
+            DataPort.mail.actionGetMailPrize -= OnReceiveMail;
         }
         if (DataPort.equip.OnValueChange != null)
         {
@@ -5344,7 +5343,7 @@ public class Port_RedMessage : IPort
         }
         if (DataPort.chat.onReceivedPrivate != null)
         {
-            DataPort.chat.onReceivedPrivate -= onUpdateReceiveChatPrivte;
+            DataPort.chat.onReceivedPrivate -= onUpdateReceiveChatPrivate;
         }
         if (DataPort.pet != null)
         {
@@ -5373,9 +5372,9 @@ public class Port_RedMessage : IPort
     /// <summary>
     /// Marks "chat" in the one-shot table. The shown chat badge itself comes from its children.
     /// </summary>
-    void onUpdateReceiveChatPrivte(string arg1, string arg2, string arg3)
+    void onUpdateReceiveChatPrivate(string arg1, string arg2, string arg3)
     {
-        HandlerNewDic("chat", 1, (1));
+        HandlerNewDic("chat", 1, 1);
         UpdateMessageByName("chat");
     }
 
