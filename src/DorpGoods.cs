@@ -138,30 +138,30 @@ public class DorpGoods : MonoBehaviour
         ItemType itemTypes;
         itemTypes = new ItemType();
 
-        string[] itemAnalysisitemAnalysis = _str.ToArray(',');
+        string[] entries = _str.ToArray(',');
 
-        for (int i = 0; i < itemAnalysisitemAnalysis.Length; i++)
+        for (int i = 0; i < entries.Length; i++)
         {
-            string[] itemAnalysisitemAnalysis1 = itemAnalysisitemAnalysis[i].ToArray(':');
+            string[] parts = entries[i].ToArray(':');
 
 
             // Currency entries have the form name:id_min_max. Other entries have the form
             // type_id:count.
-            if (itemAnalysisitemAnalysis[i].Contains("gold") || itemAnalysisitemAnalysis[i].Contains("spar") || itemAnalysisitemAnalysis[i].Contains("badge"))
+            if (entries[i].Contains("gold") || entries[i].Contains("spar") || entries[i].Contains("badge"))
             {
-                itemTypes.name = itemAnalysisitemAnalysis1[0];
+                itemTypes.name = parts[0];
                 itemTypes.url = "icon/money";
-                itemTypes.id = int.Parse(itemAnalysisitemAnalysis1[1].ToArray('_')[0]);
-                itemTypes.num = int.Parse(itemAnalysisitemAnalysis1[1].ToArray('_')[1]);
-                itemTypes.cost = int.Parse(itemAnalysisitemAnalysis1[1].ToArray('_')[2]);
+                itemTypes.id = int.Parse(parts[1].ToArray('_')[0]);
+                itemTypes.num = int.Parse(parts[1].ToArray('_')[1]);
+                itemTypes.cost = int.Parse(parts[1].ToArray('_')[2]);
             }
             else
             {
-                CommonCellData data = new CommonCellData(itemAnalysisitemAnalysis[i]);
+                CommonCellData data = new CommonCellData(entries[i]);
                 itemTypes.url = data.urlPicBundle;
-                itemTypes.name = itemAnalysisitemAnalysis1[0].ToArray('_')[0];
-                itemTypes.id = int.Parse(itemAnalysisitemAnalysis1[0].ToArray('_')[1]);
-                itemTypes.num = int.Parse(itemAnalysisitemAnalysis1[1]);
+                itemTypes.name = parts[0].ToArray('_')[0];
+                itemTypes.id = int.Parse(parts[0].ToArray('_')[1]);
+                itemTypes.num = int.Parse(parts[1]);
                 itemTypes.cost = 0;
             }
             ItemArray.Add(itemTypes);
