@@ -61,7 +61,7 @@ public class DorpGoods : MonoBehaviour
 
             urls = itemType.url;
             // The last argument is id divided by the spawned count. A count of 0 spawns nothing.
-            InstantiateGoods(item, good0, itemType.name, urls, num, Id, controlNum, (float)itemType.id / (float)num, _position);
+            InstantiateGoods(item, good0, itemType.name, urls, num, Id, controlNum, (float)itemType.id / num, _position);
         }
     }
 
@@ -196,7 +196,7 @@ public class DorpGoods : MonoBehaviour
     public static void InstantiateGoods(Sprite Item, GameObject Rul, string _name, string rul, int num, int Id, int Pos, float coinPro, Vector3 _position)
     {
         // One pooled object per unit, so num is also the number of objects spawned.
-        for (int i = 0; i < (int)num; i++)
+        for (int i = 0; i < num; i++)
         {
             GoodsController dorpControl = GetGoodsController();
             _position = new Vector3(_position.x, _position.y, _position.z);

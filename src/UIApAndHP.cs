@@ -21,7 +21,6 @@ public class UIApAndHP : MonoBehaviour
         {
             text.text = current + "/" + total;
         }
-        float temcurrent = (float)(current )/ (float)(total);
-        gameObject.GetComponent<Slider>().value = temcurrent;
+        gameObject.GetComponent<Slider>().value = current / total;
     }
 }

@@ -75,7 +75,7 @@ public class WinLevelShow : MonoBehaviour {
         }
         currentExp = _cexp;
         nexttotExp = _nexttotExp;
-        lp.fillAmount = (float)_cexp / totExp;
+        lp.fillAmount = _cexp / totExp;
         // The fill tween starts after a 1.5 s delay.
         StartCoroutine("LevelProgress");
         transform.SetParent(GameObject.FindWithTag("FightUI").transform);
@@ -99,13 +99,13 @@ public class WinLevelShow : MonoBehaviour {
           .OnUpdate(() =>
           {
 
-              lp.fillAmount = (float)ht / totExp;
+              lp.fillAmount = ht / totExp;
           })
         .OnComplete(ValueTocomplet);
     }
     private void it_update(float alpha)
     {
-        lp.fillAmount = (float)alpha / totExp;
+        lp.fillAmount = alpha / totExp;
     }
     /// <summary>
     /// 完成值 处理
