@@ -72,12 +72,12 @@ public class HurtNumber : MonoBehaviour
         enabled = true;
 
         gameObject.transform.localScale = new Vector3(0.5f, 0.5f, 0);
-        ChageFont(id);
+        ChangeFont(id);
         _text.text = hurt;
         ITweenHurt();
     }
 
-    private void ChageFont(int fontId = 0)
+    private void ChangeFont(int fontId = 0)
     {
         _text.material = _customfont[fontId]._material;
         _text.font = _customfont[fontId]._font;
