@@ -26,7 +26,7 @@ public class GoodsController : MonoBehaviour
     private Transform tfContentMove;
     public static float Tot;
     private int df;
-    private Transform mirgameObject;
+    private Transform mainPlayer;
     private int f;
     static int num = 100;
     static float timeB = 5;
@@ -166,7 +166,7 @@ public class GoodsController : MonoBehaviour
         rigibody.gravityScale = 0; //关闭物理引擎
         transform.localScale = new Vector3(1f, 1f, 1f); //并且不能让其不启用，应该是隐藏又让其可视,并且不能让数值为0   
         AnalogStretch = 6;
-        mirgameObject = FightEntrance.MainPlayer.transform;
+        mainPlayer = FightEntrance.MainPlayer.transform;
         f = _index;
         // Stops any earlier delayStart, so a coin reused before launching does not launch twice.
         StopAllCoroutines();
@@ -278,7 +278,7 @@ public class GoodsController : MonoBehaviour
     {
         if (hitGoundState == CoinHitState.HitEndGound)
         {
-            if (Mathf.Abs(transform.position.x - mirgameObject.position.x) <= 0.5f)
+            if (Mathf.Abs(transform.position.x - mainPlayer.position.x) <= 0.5f)
             {
                 move();
                 num--;
