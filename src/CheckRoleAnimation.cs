@@ -24,7 +24,7 @@ public class CheckRoleAnimation
     /// </summary>
     public void CheckAnmationStuck()
     {
-        if (!needCheack)
+        if (!needCheck)
         {
             return;
         }
@@ -83,7 +83,7 @@ public class CheckRoleAnimation
         Reset(true);
     }
 
-    bool needCheack
+    bool needCheck
     {
         get
         {
