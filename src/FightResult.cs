@@ -118,7 +118,6 @@ public class FightResult
         }
         else if (GameInfo.fightSType.isBossGuild)
         {
-            FightStartBossGuild fightStartBossGuild = GameInfo.fightSType.fightStartBossGuild;
             if (data.state == ResultBtnState.ReFightBossGuild)
             {
                 DataPort.tip.ViewSys(Language.Get(44044), false);

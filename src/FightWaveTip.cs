@@ -25,7 +25,6 @@ public class FightWaveTip : BaseISingleton<FightWaveTip>
     /// </summary>
     public static WaveTipVo Json2Vo(string json)
     {
-        WaveTipVo vo = null;
         WaveTipType t;
         LitJson.JsonData data;
         if (!json.Contains("{"))
@@ -195,8 +194,6 @@ public class FightWaveTip : BaseISingleton<FightWaveTip>
                 an.Play("Base Layer.Disappear");
             }
         }
-
-        var anms = an.GetCurrentAnimatorStateInfo(0);
     }
     /// <summary>
     /// Hides every cached banner except save and unsubscribes from fight end, so a later fight end
