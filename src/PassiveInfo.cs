@@ -4,7 +4,7 @@
 public static class PassiveInfo
 {
     /// <summary>
-    /// Lets the fight's tips go: no line shows one yet, so there is none to let go.
+    /// Lets the fight's tips go: none is shown in a fight, so there is none to let go.
     /// </summary>
     public static void Destroy()
     {
