@@ -157,7 +157,7 @@ namespace UnityEngine
             if (type.IsEnum)
                 return v.ValueKind == JsonValueKind.String ? Enum.Parse(type, v.GetString()) : Enum.ToObject(type, v.GetInt32());
             if (type.IsPrimitive)
-                return System.Convert.ChangeType(v.ValueKind == JsonValueKind.True ? true : v.ValueKind == JsonValueKind.False ? (object)false : v.GetDouble(), type);
+                return System.Convert.ChangeType(v.ValueKind == JsonValueKind.True ? true : v.ValueKind == JsonValueKind.False ? false : v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
                 return Reference(v.GetString(), type, top);
             if (typeof(Events.UnityEventBase).IsAssignableFrom(type))
@@ -173,7 +173,7 @@ namespace UnityEngine
                     {
                         target = (GameObject)Reference(parts[0], typeof(GameObject), top),
                         method = parts[1],
-                        argument = parts.Length < 3 ? null : bool.TryParse(parts[2], out bool on) ? (object)on : int.TryParse(parts[2], out int n) ? n : Reference(parts[2], typeof(GameObject), top)
+                        argument = parts.Length < 3 ? null : bool.TryParse(parts[2], out bool on) ? on : int.TryParse(parts[2], out int n) ? n : Reference(parts[2], typeof(GameObject), top)
                     });
                 }
                 return ev;
