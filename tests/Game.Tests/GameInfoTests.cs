@@ -12,7 +12,7 @@ namespace Game.Tests
         const string Fight = "[{\"wave\":[{\"enemys\":[{\"eid\":70001,\"num\":2,\"hpR\":2,\"delay\":0,\"urlSwf\":\"Wolf\"},{\"eid\":70002,\"num\":1,\"delay\":3,\"boss\":1,\"appearTip\":\"Warning\"}],\"friends\":[{\"eid\":2003,\"isEnemy\":0}],\"isFirst\":1}],"
             + "\"trap\":[{\"enemys\":[{\"eid\":70001,\"num\":2}]}],\"thing\":[{\"key\":\"Transfer\",\"pos\":3,\"x\":7}],\"scene\":\"Scene_Fight_2\"},{\"wave\":[{\"enemys\":[{\"eid\":70002}]}]}]";
 
-        static World Open(FightStartTypeVo vo = null, string ratios = "2,0.5")
+        static World Open(FightStartTypeVo vo = null)
         {
             var world = new World();
             DataPort.Reset();
