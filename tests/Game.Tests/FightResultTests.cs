@@ -79,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void ResultButtonsNameTheirActionsAndSetTheViewToGoBackTo()
         {
-            var world = new World("ui");
+            new World("ui");
             DataPort.Reset();
             GameInfo.isLoadFight = false;
             World.Rows("base_language", "id,language", new object[] { 44034, "Again" }, new object[] { 44035, "Copies" }, new object[] { 44042, "Back" }, new object[] { 44043, "Pass chapter 1 first" });

@@ -250,7 +250,7 @@ namespace Game.Tests
         public void TheControlledHeroKeepsTheValuesThatThePowerRuleGaveHim()
         {
             // The tutorial stage as one of a later part, where the player's side, weaker than the stage's advice, is held down.
-            var world = Tutorial(out var servers, null, "UPDATE base_copy SET part = 5 WHERE id = 1011");
+            Tutorial(out var servers, null, "UPDATE base_copy SET part = 5 WHERE id = 1011");
             using (servers)
             {
                 FightRoleVo hero = FightEntrance.MainPlayer.Data;

@@ -12,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void GameResCopiesAPrefabWithItsInnerLinksPointingIntoTheCopy()
         {
-            var world = new World();
+            new World();
             var box = GameRes.Instance("Tests/Box", new Vector3(1, 2, 3), Quaternion.identity);
             var again = GameRes.Instance("Tests/Box");
             Assert.Equal("Box(Clone)", box.name);
