@@ -178,10 +178,10 @@ public class Cover : MonoBehaviour
         {
             yield return null;
         }
-        StartCoroutine(playMovice());
+        StartCoroutine(playMovie());
     }
 
-    IEnumerator playMovice()
+    IEnumerator playMovie()
     {
         if (GameConfig.playCoverFangChenMi)
         {
@@ -1250,7 +1250,7 @@ public class Cover : MonoBehaviour
     {
         var account = inputsRegister2[0].text;
         var pwd = inputsRegister2[2].text;
-        var pwd2 = inputsRegister2[1].text;
+        var token = inputsRegister2[1].text;
 
         if (!isMobile(inputsRegister2[0].text))
         {
@@ -1262,7 +1262,7 @@ public class Cover : MonoBehaviour
             DataPort.tip.ViewSys(LanguageCoverData.GetCover(50), false);
             return;
         }
-        if (pwd2.Length != 4)
+        if (token.Length != 4)
         {
             DataPort.tip.ViewSys(LanguageCoverData.GetCover(65), false);
             return;
@@ -1278,7 +1278,7 @@ public class Cover : MonoBehaviour
             return;
         }
 
-        SDK.Instance.Register2(account, pwd, pwd2, (openid, sessionkey) =>
+        SDK.Instance.Register2(account, pwd, token, (openid, sessionkey) =>
         {
             SDK.Instance.addHistory(account, pwd);
             Options.pwInit = pwd;
