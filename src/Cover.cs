@@ -856,7 +856,7 @@ public class Cover : MonoBehaviour
     	        servers[i]["isNew"] = "0";
     	    }
 
-    	    CellServers cell = Instantiate(this.cellServer) as CellServers;
+    	    CellServers cell = Instantiate(this.cellServer);
     	    cell.transform.SetParent(conServerCells, false);
     	    cell.gameObject.SetActive(true);
 

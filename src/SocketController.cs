@@ -679,7 +679,7 @@ public class SocketController : IAPIFlow
             loader = Resources.Load<GameObject>("Load/LoaderHant");
         else
             loader = Resources.Load<GameObject>("Load/Loader");
-        loader = UnityEngine.Object.Instantiate(loader) as GameObject;
+        loader = UnityEngine.Object.Instantiate(loader);
         loader.GetComponent<Loader>().setAfterTimeShow();
         UnityEngine.Object.DontDestroyOnLoad(loader);
     }

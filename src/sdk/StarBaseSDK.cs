@@ -21,7 +21,7 @@ namespace sdk {
         }
         public virtual void Init() {
             obj = (GameObject)Resources.Load("prefab/FuncModule/loginPanel");
-            curUI = (GameObject)Instantiate(obj);
+            curUI = Instantiate(obj);
             curUI.transform.SetParent(GameObject.Find("CanvasLogin").transform, false);
         }
         /// <summary>
