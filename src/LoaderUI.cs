@@ -40,8 +40,8 @@ public class LoaderUI : MonoBehaviour
 		}
 	}
 
-	public void SetLoaderUIShowHide(bool _type){
-		loaderUIObj.SetActive (_type);
+	public void SetLoaderUIShowHide(bool show){
+		loaderUIObj.SetActive (show);
 	}
 
 	void OnDestroy(){

@@ -671,7 +671,7 @@ public class SocketController : IAPIFlow
     /// prefab. The instance survives scene loads, so it is created once and then reused by
     /// showLoading.
     /// </summary>
-    private static void CreatLoader()
+    private static void CreateLoader()
     {
         if (LanguageConfig.ID == LanguageType.SIMP)
             loader = Resources.Load<GameObject>("Load/Loader");
@@ -756,7 +756,7 @@ public class SocketController : IAPIFlow
     {
         if (loader == null)
         {
-            CreatLoader();
+            CreateLoader();
         }
         else
         {

@@ -117,7 +117,7 @@ namespace sdk {
             apiName = "Login";
 			string url = host + "?api=User.login&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass);
             SocketController.showLoading();
-			rep.CallServer(url,wwwwCallBack);
+			rep.CallServer(url,wwwCallBack);
             return null;
         }
 
@@ -135,7 +135,7 @@ namespace sdk {
             apiName = "Register";
 			string url = host + "?api=User.register&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass) + "&email=" + Uri.EscapeDataString(email);
             SocketController.showLoading();
-			rep.CallServer(url,wwwwCallBack);
+			rep.CallServer(url,wwwCallBack);
 			return null;
         }
         /// <summary>
@@ -152,11 +152,11 @@ namespace sdk {
             apiName = "AddEmail";
 			string url = host + "?api=User.boundEmail&username=" + Uri.EscapeDataString(userName) + "&password=" + Uri.EscapeDataString(pass) + "&email=" + Uri.EscapeDataString(email);
             SocketController.showLoading();
-			rep.CallServer(url,wwwwCallBack);
+			rep.CallServer(url,wwwCallBack);
             return null;
         }
 
-        public void wwwwCallBack(string re){
+        public void wwwCallBack(string re){
             bool errBool = false;
             SocketController.hideLoading();
 
