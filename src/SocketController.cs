@@ -865,7 +865,7 @@ public class SocketController : IAPIFlow
             parms = new JsonData();
         // A single key is set so the object is not empty.
         parms["1"] = 1;
-        SocketServer.Call2(api, parms, callback);
+        SocketServer.Call(api, parms, callback);
     }
     /// <summary>
     /// 处理sig具体操作

@@ -77,7 +77,7 @@ namespace Server
         /// <summary>Connects to ip:port; callback gets each local_connect ({"state"}) until it is removed.</summary>
         public static void Connect(string ip, int port, Action<JsonData> callback)
         {
-            AddHandle("local_connect", callback);
+            AddHandleOnce("local_connect", callback);
             Open(ip, port);
         }
 
@@ -122,18 +122,6 @@ namespace Server
                 Raise("local_notconnect", new JsonData());
         }
 
-        /// <summary>As Call: the connecting overlay is the caller's (SocketController.api shows it, api2 does not).</summary>
-        public static void Call2(string api, JsonData parms, Action<JsonData> callback)
-        {
-            Call(api, parms, callback);
-        }
-
-        /// <summary>Adds a handle for the signal, once: adding the same again changes nothing, and it stays until removed.</summary>
-        public static void AddHandleOnce(string sig, Action<JsonData> callback)
-        {
-            AddHandle(sig, callback);
-        }
-
         public static void RemoveHandle(string sig, Action<JsonData> callback)
         {
             handles.RemoveAll(h => h.sig == sig && h.callback == callback);
@@ -151,7 +139,8 @@ namespace Server
             }
         }
 
-        static void AddHandle(string sig, Action<JsonData> callback)
+        /// <summary>Adds a handle for the signal, once: adding the same again changes nothing, and it stays until removed.</summary>
+        public static void AddHandleOnce(string sig, Action<JsonData> callback)
         {
             RemoveHandle(sig, callback);
             Handle h = new Handle();
