@@ -1,24 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// The maid's animated model on the maid view (modelSingel while it is alive), playing the action
+/// The maid's animated model on the maid view (modelSingle while it is alive), playing the action
 /// asked for.
 /// </summary>
 public class Proxy_BZHW : MonoBehaviour
 {
-    public static Proxy_BZHW modelSingel;
+    public static Proxy_BZHW modelSingle;
 
     [SerializeField]
     private Animator anim;
 
     private void Awake()
     {
-        modelSingel = this;
+        modelSingle = this;
     }
 
     private void OnDestroy()
     {
-        modelSingel = null;
+        modelSingle = null;
     }
 
     public void PlayBuyAction(string action)

@@ -73,9 +73,9 @@ namespace Maid
             {
                 PanelMaid.instance.showExpEff(obj);
             }
-            if (Proxy_BZHW.modelSingel != null)
+            if (Proxy_BZHW.modelSingle != null)
             {
-                Proxy_BZHW.modelSingel.PlayBuyAction("tap_head");
+                Proxy_BZHW.modelSingle.PlayBuyAction("tap_head");
             }
         }
 

@@ -61,9 +61,9 @@ namespace Maid
             }
             // PanelMaid.instance is dereferenced here without the null check used just below.
             PanelMaid.instance.playLove();
-            if (Proxy_BZHW.modelSingel != null)
+            if (Proxy_BZHW.modelSingle != null)
             {
-                Proxy_BZHW.modelSingel.PlayBuyAction("tap_head");
+                Proxy_BZHW.modelSingle.PlayBuyAction("tap_head");
             }
             if (PanelMaid.instance)
             {
