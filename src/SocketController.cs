@@ -702,7 +702,7 @@ public class SocketController : IAPIFlow
         SocketServer.ensureHost(ip, port);
     }
     /// <summary>
-    /// Once set, this blocks every connect and API call. Reset() is the only method shown that
+    /// Once set, this blocks every connect and API call. Reset() is the only method that
     /// clears it.
     /// </summary>
     static bool stopAll = false;
