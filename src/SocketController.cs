@@ -671,7 +671,7 @@ public class SocketController : IAPIFlow
     /// prefab. The instance survives scene loads, so it is created once and then reused by
     /// showLoading.
     /// </summary>
-    private static void CreatLoader()
+    private static void CreateLoader()
     {
         if (LanguageConfig.ID == LanguageType.SIMP)
             loader = Resources.Load<GameObject>("Load/Loader");
@@ -679,7 +679,7 @@ public class SocketController : IAPIFlow
             loader = Resources.Load<GameObject>("Load/LoaderHant");
         else
             loader = Resources.Load<GameObject>("Load/Loader");
-        loader = UnityEngine.Object.Instantiate(loader) as GameObject;
+        loader = UnityEngine.Object.Instantiate(loader);
         loader.GetComponent<Loader>().setAfterTimeShow();
         UnityEngine.Object.DontDestroyOnLoad(loader);
     }
@@ -702,7 +702,7 @@ public class SocketController : IAPIFlow
         SocketServer.ensureHost(ip, port);
     }
     /// <summary>
-    /// Once set, this blocks every connect and API call. Reset() is the only method shown that
+    /// Once set, this blocks every connect and API call. Reset() is the only method that
     /// clears it.
     /// </summary>
     static bool stopAll = false;
@@ -756,7 +756,7 @@ public class SocketController : IAPIFlow
     {
         if (loader == null)
         {
-            CreatLoader();
+            CreateLoader();
         }
         else
         {
@@ -865,7 +865,7 @@ public class SocketController : IAPIFlow
             parms = new JsonData();
         // A single key is set so the object is not empty.
         parms["1"] = 1;
-        SocketServer.Call2(api, parms, callback);
+        SocketServer.Call(api, parms, callback);
     }
     /// <summary>
     /// 处理sig具体操作
