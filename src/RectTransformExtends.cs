@@ -15,7 +15,7 @@ public static class RectTransformExtends
         rect.sizeDelta = new Vector2(width, height);
     }
 
-    public static void SetWdith(this RectTransform rect, float width)
+    public static void SetWidth(this RectTransform rect, float width)
     {
         rect.sizeDelta = new Vector2(width, rect.sizeDelta.y);
     }

@@ -35,9 +35,9 @@ public class TipEggGameAwardsController : UIViewController<string>
         if (num <= 5)
         {
             rectTrans.pivot = new Vector2(0f, 0.5f);
-            rectTrans.SetWdith(110 * num);
+            rectTrans.SetWidth(110 * num);
             rectTrans.SetAnchorPositionX(0f);
-            this.listCells.rectTransform().SetWdith(110 * num);
+            this.listCells.rectTransform().SetWidth(110 * num);
            
         }
         listCells.setData(Data, ',', true, true, true);
