@@ -23,9 +23,9 @@ public class CommonAPI {
             if (index == -1)
             {
                 // A fitting unworn item (position 0) also suppresses the suggestion.
-                int idex0 = listU.FindIndex(d => d.BaseEquip.career == career && d.BaseEquip.type == type && d.BaseEquip.quality >= bel.quality && d.position == 0);
+                int index0 = listU.FindIndex(d => d.BaseEquip.career == career && d.BaseEquip.type == type && d.BaseEquip.quality >= bel.quality && d.position == 0);
                 List<User_equip> listE = listU.FindAll(d => d.BaseEquip.career == career && d.BaseEquip.type == type);
-                if (idex0 == -1)
+                if (index0 == -1)
                 {
                     // A player with no equip of this career and type is shown quality 1; otherwise
                     // the band's quality.
@@ -36,9 +36,9 @@ public class CommonAPI {
         if (bbe != null)
         {
             //判断下有没有途径可以搞到装备
-            string[] reuslt = bbe.compose.ToArray(':');
+            string[] result = bbe.compose.ToArray(':');
             bool isOk = false;
-            Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> dic = DataPort.getWay.GetData(reuslt[0]);
+            Dictionary<GetWayTo.GoToType, List<GetWayTo.GetWayToVo>> dic = DataPort.getWay.GetData(result[0]);
             if (null == dic)
             {
                 return null;
@@ -85,7 +85,7 @@ public class CommonAPI {
             return true;
         }
 
-        clesrCB();
+        clearCB();
 
         return false;
     }
@@ -93,7 +93,7 @@ public class CommonAPI {
     /// <summary>
     /// 武将等页面--退出时清理静态变量
     /// </summary>
-    public static void clesrCB()
+    public static void clearCB()
     {
         CommonAPI.saveCallBack = null;
         CommonAPI.saveCallBackObj = null;
