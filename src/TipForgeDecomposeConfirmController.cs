@@ -49,25 +49,23 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
         vo = UIViewPipeline.Get(typeof(TipForgeDecomposeConfirm).Name) as TipForgeDecomposeConfirmVo;
         dataList = vo.data;
         Reload();
-        txtReminder.text = DecompRemider();
+        txtReminder.text = DecompReminder();
 
     }
 
     protected override void OnNewCell(RectTransform cell, int i)
     {
         base.OnNewCell(cell, i);
-        TipMaterialCell data = cell.GetComponent<TipMaterialCell>();
     }
 
     protected override void OnUpdateCell(RectTransform cell, int i)
     {
         base.OnUpdateCell(cell, i);
-        TipMaterialCell data = cell.GetComponent<TipMaterialCell>();
+        TipMaterialCell materialCell = cell.GetComponent<TipMaterialCell>();
 
-        CommonCellData commonData = dataList[i];
-        data.Data = commonData;
+        materialCell.Data = dataList[i];
         // Cells here only list materials, so the selection count is always reset to 0.
-        data.SetSelectNumber(0);
+        materialCell.SetSelectNumber(0);
     }
 
     void OnDestroy()
@@ -91,7 +89,7 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
     /// 分解的材料
     /// </summary>
     /// <returns></returns>
-    private string DecompRemider()
+    private string DecompReminder()
     {
 
         //获得资产
@@ -183,12 +181,12 @@ public class TipForgeDecomposeConfirmController :GridDataListController<CommonCe
             reward = ecoin > 0 ? "gold:" + ecoin + ", " : string.Empty;
             reward += "cristal:" + stone + ", ";
 
-            string temp=string.Empty;
+            string dust=string.Empty;
             foreach (var i in dic.Keys)
             {
-                temp += LanguageKit.GetLabel(i) + ":" + dic[i] + ", ";
+                dust += LanguageKit.GetLabel(i) + ":" + dic[i] + ", ";
             }
-            reward += temp;
+            reward += dust;
 
             
             if (reward.Length > 0)
