@@ -12,7 +12,7 @@ public class TipMaterialData
     public delegate Predicate<CommonCellData> MaterialClickFilter(CommonCellData d);/// 点击底部集合cell时筛选过滤器
 
     /// 点击底部集合cell时 限制选中数量
-    public delegate int MaertialClickSelectedLimitNum(CommonCellData d);
+    public delegate int MaterialClickSelectedLimitNum(CommonCellData d);
 
 	public string tabName;
 	public List<CommonCellData> dataList;  // 需要的材料总数
@@ -30,7 +30,7 @@ public class TipMaterialData
 	public int limit = 0;
     public MaterialClickFilter OnMaterialClickFilter;
     /// 点击底部集合cell时 限制选中数量
-    public MaertialClickSelectedLimitNum OnMaterialClickSelectedLimitNum;
+    public MaterialClickSelectedLimitNum OnMaterialClickSelectedLimitNum;
     /// <summary>
     /// 材料选择列表
     /// </summary>
