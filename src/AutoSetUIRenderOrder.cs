@@ -106,9 +106,9 @@ public class AutoSetUIRenderOrder : MonoBehaviour
                 renderers.Add(selfRenderer);
             }
 
-            foreach (Transform childTransfrom in transform)
+            foreach (Transform childTransform in transform)
             {
-                IterationSet(childTransfrom, renderers);
+                IterationSet(childTransform, renderers);
             }
 
             for (int i = 0; i < renderers.Count; i++)
@@ -158,9 +158,9 @@ public class AutoSetUIRenderOrder : MonoBehaviour
             renderers.Add(renderer);
         }
 
-        foreach (Transform childTransfrom in tr)
+        foreach (Transform childTransform in tr)
         {
-            IterationSet(childTransfrom, renderers);
+            IterationSet(childTransform, renderers);
         }
     }
 
