@@ -50,7 +50,7 @@ public class TipEquipStoneConfirmVo
 		position = _pos;
 	}
 
-	public void OnDestory()
+	public void OnDestroy()
 	{
 		OnComfirmSuccess = null;
 	}
@@ -128,26 +128,26 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 		Vector2 sizeDelta = rectBg.sizeDelta;
 		sizeDelta.y = txtContent.rectTransform.sizeDelta.y;
 		Vector2 anchoredPosition = rectBg.anchoredPosition;
-		Canvas componentInParent = GetComponentInParent<Canvas>();
-		Vector2 sizeDelta2 = componentInParent.transform.rectTransform().sizeDelta;
-		if (sizeDelta.x / 2f - anchoredPosition.x > sizeDelta2.x / 2f)
+		Canvas canvas = GetComponentInParent<Canvas>();
+		Vector2 canvasSize = canvas.transform.rectTransform().sizeDelta;
+		if (sizeDelta.x / 2f - anchoredPosition.x > canvasSize.x / 2f)
 		{
-			anchoredPosition.x = sizeDelta.x / 2f - sizeDelta2.x / 2f;
+			anchoredPosition.x = sizeDelta.x / 2f - canvasSize.x / 2f;
 			rectBg.anchoredPosition = anchoredPosition;
 		}
-		else if (sizeDelta.x / 2f + anchoredPosition.x > sizeDelta2.x / 2f)
+		else if (sizeDelta.x / 2f + anchoredPosition.x > canvasSize.x / 2f)
 		{
-			anchoredPosition.x = sizeDelta2.x / 2f - sizeDelta.x / 2f;
+			anchoredPosition.x = canvasSize.x / 2f - sizeDelta.x / 2f;
 			rectBg.anchoredPosition = anchoredPosition;
 		}
-		if (sizeDelta.y / 2f - anchoredPosition.y > sizeDelta2.y / 2f)
+		if (sizeDelta.y / 2f - anchoredPosition.y > canvasSize.y / 2f)
 		{
-			anchoredPosition.y = sizeDelta.y / 2f - sizeDelta2.y / 2f;
+			anchoredPosition.y = sizeDelta.y / 2f - canvasSize.y / 2f;
 			rectBg.anchoredPosition = anchoredPosition;
 		}
-		else if (sizeDelta.y / 2f + anchoredPosition.y > sizeDelta2.y / 2f)
+		else if (sizeDelta.y / 2f + anchoredPosition.y > canvasSize.y / 2f)
 		{
-			anchoredPosition.y = sizeDelta2.y / 2f - sizeDelta.y / 2f;
+			anchoredPosition.y = canvasSize.y / 2f - sizeDelta.y / 2f;
 			rectBg.anchoredPosition = anchoredPosition;
 		}
 	}
@@ -156,7 +156,7 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 	{
 		// Moves the guide tip on when this popup closes.
 		WeakTip.onClickBtnNext(null, "CloseStoneTip");
-		Data.OnDestory();
+		Data.OnDestroy();
 		if (listButton != null)
 		{
 			foreach (Button item in listButton)
