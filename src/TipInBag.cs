@@ -82,20 +82,20 @@ public class TipInBag : MonoBehaviour
         {
             rtfContent.pivot = new Vector2(0.5f, 0.5f);
         }
-        cellAwardList.newObjCB = tipVoCB1;
+        cellAwardList.newObjCB = awardCellCB;
         cellAwardList.setData(award);
     }
 
-    void tipVoCB1(GameObject arg1, CommonCell arg2, int arg3)
+    void awardCellCB(GameObject item, CommonCell cell, int index)
     {
-        Transform parent = arg1.transform.FindChild("contParent");
-        Transform txtUnlock = arg1.transform.FindChild("txt_unlock");
+        Transform parent = item.transform.FindChild("contParent");
+        Transform txtUnlock = item.transform.FindChild("txt_unlock");
         if (txtUnlock)
         {
             txtUnlock.gameObject.SetActive(false);
         }
         parent.gameObject.SetActive(true);
-        arg2.transform.SetParent(parent, false);
+        cell.transform.SetParent(parent, false);
     }
 
     void InitTowerBag()
@@ -103,7 +103,7 @@ public class TipInBag : MonoBehaviour
         txtInfo.gameObject.SetActive(true);
         txtInfo.text = tipVo.info;
         string awards = string.Empty;
-        // Locked awards go first, so indexes below listAwardLock.Length in tipVoCB2 are exactly
+        // Locked awards go first, so indexes below listAwardLock.Length in towerAwardCellCB are exactly
         // the locked cells.
         if (tipVo.listAwardLock != null && tipVo.listAwardLock.Length > 0)
         {
@@ -134,15 +134,15 @@ public class TipInBag : MonoBehaviour
         {
             rtfContent.pivot = new Vector2(0.5f, 0.5f);
         }
-        cellAwardList.newObjCB = tipVoCB2;
+        cellAwardList.newObjCB = towerAwardCellCB;
         cellAwardList.setData(awards);
     }
 
-    void tipVoCB2(GameObject arg1, CommonCell arg2, int arg3)
+    void towerAwardCellCB(GameObject item, CommonCell cell, int index)
     {
-        Transform parent = arg1.transform.FindChild("contParent");
-        Transform txtUnlock = arg1.transform.FindChild("txt_unlock");
-        if (tipVo.listAwardLock != null && arg3 < tipVo.listAwardLock.Length)
+        Transform parent = item.transform.FindChild("contParent");
+        Transform txtUnlock = item.transform.FindChild("txt_unlock");
+        if (tipVo.listAwardLock != null && index < tipVo.listAwardLock.Length)
         {
             if (txtUnlock)
             {
@@ -157,7 +157,7 @@ public class TipInBag : MonoBehaviour
             }
         }
         parent.gameObject.SetActive(true);
-        arg2.transform.SetParent(parent, false);
+        cell.transform.SetParent(parent, false);
     }
 
     public void OnEnter()
