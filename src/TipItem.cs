@@ -40,8 +40,7 @@ public class TipItem : UIViewController<object>
         {
             User_item userItem = data as User_item;
             txtName.text = userItem.BaseItem.name;
-            int num = userItem.num;
-            txtNum.text = Language.Get(107, new string[] { Func.NumAddUint(num) });
+            txtNum.text = Language.Get(107, new string[] { Func.NumAddUint(userItem.num) });
             txtInfo.text = userItem.BaseItem.info;
         }
         else if (data.GetType() == typeof(Base_item))
@@ -52,23 +51,23 @@ public class TipItem : UIViewController<object>
             User_item ubi = DataPort.item.GetUserBag(baseItem.id);
 
             // Ids 11, 10, 17 and 18 are counted from user or monster fields instead of the bag.
-            if (baseItem.id == 11)
+            if (baseItem.id == BaseIDSet.ITEM_FOOD)
             {
                 num = DataPort.user.data.food;
             }
-            else if (baseItem.id == 10)
+            else if (baseItem.id == BaseIDSet.ITEM_GIFT)
             {
                 num = DataPort.user.data.gift;
             }
-            else if (baseItem.id == 17)
+            else if (baseItem.id == BaseIDSet.ITEM_LOVE)
             {
                 num = DataPort.user.data.love;
             }
-            else if (baseItem.id == 18)
+            else if (baseItem.id == BaseIDSet.ITEM_MOF)
             {
                 num = DataPort.monsterC.userInfo.num;
             }
-            else if (baseItem.id == 17002 || baseItem.id == 17001)
+            else if (baseItem.id == BaseIDSet.ITEM_POOL_20 || baseItem.id == BaseIDSet.ITEM_POOL_100)
             {
                 //宝箱内部的宝箱作为普通道具不显示数量
                 num = 0;
@@ -130,8 +129,8 @@ public class TipItem : UIViewController<object>
             DataPort.tip.ViewGetWayTo(comCell.Data.originData);
         }
         // Underlying panels that would cover the get-way target are closed before this tip closes.
-        UIView hero2 = UIViewManager.FindPanel(typeof(HeroUpExp).Name);
-        if (hero2 != null)
+        UIView heroUpExp = UIViewManager.FindPanel(typeof(HeroUpExp).Name);
+        if (heroUpExp != null)
         {
             MainController.CloseUI(typeof(HeroUpExp).Name, true);
         }
