@@ -137,16 +137,16 @@ public class TipGoto : MonoBehaviour
 	/// <summary>
 	/// TIP的开关
 	/// </summary>
-	/// <param name="_type">If set to <c>true</c> _type.</param>
-	public static void SetShowHide(bool _type)
+	/// <param name="_isShow">If set to <c>true</c> _isShow.</param>
+	public static void SetShowHide(bool _isShow)
 	{
 		// isHide is set even when no instance exists, so it also applies to a view created later.
-		isHide = !_type;
+		isHide = !_isShow;
 		if (instance == null)
 		{
 			return;
 		}
-		if(_type)
+		if(_isShow)
 		{
 			if ( queueData.Count > 0)
 			{
@@ -158,7 +158,7 @@ public class TipGoto : MonoBehaviour
                 // Otherwise the view is closed.
                 if (GulfTreasure.instance != null && GulfTreasure.instance.IsCheckShowTipGoto())
                 {
-                    instance.gameObject.SetActive(_type);
+                    instance.gameObject.SetActive(_isShow);
                 }
                 else
                 {
@@ -168,7 +168,7 @@ public class TipGoto : MonoBehaviour
 		}
 		else
 		{
-			instance.gameObject.SetActive(_type);
+			instance.gameObject.SetActive(_isShow);
 		}
 	}
 
