@@ -16,7 +16,7 @@ public class Port_tip : IPort
         vo.isShowBtn = false;
         if (isQueue && UIViewManager.FindPanel(typeof(TipGoto).Name) != null)
         {
-            TipGoto.instance.EnequeueData(vo);
+            TipGoto.instance.EnqueueData(vo);
             return;
         }
         UIViewSwitcher.LoadToState(Front(), typeof(TipGoto).Name, ViewState.Show, vo);

@@ -102,7 +102,7 @@ public class TipGoto : MonoBehaviour
 	/// 把数据压入到Queue列队
 	/// </summary>
 	/// <param name="_vo"></param>
-	public void EnequeueData(TipGotoData _vo)
+	public void EnqueueData(TipGotoData _vo)
 	{
 		// Tips enqueued while hidden are discarded, not kept.
 		if (isHide)
