@@ -23,7 +23,7 @@ public class MissionTableViewController : MonoBehaviour
         tbView.delegateSizeOfIndex = (t, i) => 120f;
         tbView.delegateTransformOfIndex = (t, i) =>
         {
-            RectTransform cell = t.DequeueReusabelCell(i);
+            RectTransform cell = t.DequeueReusableCell(i);
             if (cell == null)
             {
                 cell = Instantiate(cellRES).GetComponent<RectTransform>();

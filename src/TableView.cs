@@ -23,7 +23,7 @@ public class TableView : MonoBehaviour
     /// <summary>
     /// A row kept from the last reload, or null.
     /// </summary>
-    public RectTransform DequeueReusabelCell(int index)
+    public RectTransform DequeueReusableCell(int index)
     {
         return reusable.Count > 0 ? reusable.Dequeue() : null;
     }

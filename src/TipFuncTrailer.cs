@@ -36,7 +36,7 @@ public class TipFuncTrailer : MonoBehaviour
 			return 130f;
 		};
 		tbView.delegateTransformOfIndex = delegate(TableView t, int i) {
-			RectTransform rectTransform = t.DequeueReusabelCell(i);
+			RectTransform rectTransform = t.DequeueReusableCell(i);
 			if (rectTransform == null) {
 				rectTransform = GameObject.Instantiate(cellRES).GetComponent<RectTransform>();
 			}
