@@ -103,12 +103,12 @@ public class TipFuncTrailer : MonoBehaviour
 			// built in the callback. If the asset is still missing, Instantiate fails.
 			AppLoad.LoadAsset("town/ui", "TipFuncTrailer", delegate {
 				gameObject = LoadManager.GetBundleAsset<GameObject>("town/ui", "TipFuncTrailer");
-				GameObject _view = (GameObject)Instantiate(gameObject);
+				GameObject _view = Instantiate(gameObject);
 				_view.transform.SetParent(_parent, false);
 				_view.GetComponent<TipFuncTrailer>().setData(_voList);
 			});
 		} else {
-			GameObject _view = (GameObject)Instantiate(gameObject);
+			GameObject _view = Instantiate(gameObject);
 			_view.transform.SetParent(_parent, false);
 			_view.GetComponent<TipFuncTrailer>().setData(_voList);
 		}
