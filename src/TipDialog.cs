@@ -50,7 +50,7 @@ public class TipDialog : MonoBehaviour
     private void Reset(TipDialogVo vo)
     {
         tipVo = vo;
-        string empty = string.Empty;
+        string label = string.Empty;
         if (SceneManager.GetActiveScene().name.Equals(DataConfig.coverName))
         {
             txtTitle.font = LanguageCoverData.GetFontLanguage(0);
@@ -60,8 +60,8 @@ public class TipDialog : MonoBehaviour
         // vo.title must not be null; only an empty string selects the default title.
         if (vo.title.Equals(string.Empty))
         {
-            empty = Language.Get(38, null, '#');
-            txtTitle.text = ((!empty.Equals(string.Empty)) ? Language.Get(38, null, '#') : LanguageCoverData.GetCover(93, null, '#'));
+            label = Language.Get(38, null, '#');
+            txtTitle.text = ((!label.Equals(string.Empty)) ? Language.Get(38, null, '#') : LanguageCoverData.GetCover(93, null, '#'));
         }
         else
         {
@@ -79,8 +79,8 @@ public class TipDialog : MonoBehaviour
         }
         else
         {
-            empty = Language.Get(1, null, '#');
-            txtEnter.text = ((!empty.Equals(string.Empty)) ? Language.Get(1, null, '#') : LanguageCoverData.GetCover(94, null, '#'));
+            label = Language.Get(1, null, '#');
+            txtEnter.text = ((!label.Equals(string.Empty)) ? Language.Get(1, null, '#') : LanguageCoverData.GetCover(94, null, '#'));
         }
         if (tipVo.cancelBtnName != string.Empty)
         {
@@ -88,8 +88,8 @@ public class TipDialog : MonoBehaviour
         }
         else
         {
-            empty = Language.Get(2, null, '#');
-            txtCancel.text = ((!empty.Equals(string.Empty)) ? Language.Get(2, null, '#') : LanguageCoverData.GetCover(95, null, '#'));
+            label = Language.Get(2, null, '#');
+            txtCancel.text = ((!label.Equals(string.Empty)) ? Language.Get(2, null, '#') : LanguageCoverData.GetCover(95, null, '#'));
         }
         TipDialogVoType type = tipVo.type;
         btnRichEnter.gameObject.SetActive(false);

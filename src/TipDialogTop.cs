@@ -45,7 +45,7 @@ public class TipDialogTop : MonoBehaviour
   private void Reset(TipDialogVo vo)
     {
         tipVo = vo;
-        string empty = string.Empty;
+        string label = string.Empty;
         txtTitle.text = vo.title;
         txtContent.text = vo.content;
         btnEnter.gameObject.SetActive(vo.isAnswer);
@@ -57,15 +57,15 @@ public class TipDialogTop : MonoBehaviour
             txtTitleLeft.font = LanguageCoverData.GetFontLanguage(0);
             txtCancel.font = LanguageCoverData.GetFontLanguage(1);
         }
-        empty = string.Empty;
+        label = string.Empty;
         if (tipVo.enterBtnName != string.Empty)
         {
             txtEnter.text = tipVo.enterBtnName;
         }
         else
         {
-            empty = Language.Get(1, null, '#');
-            txtEnter.text = ((!empty.Equals(string.Empty)) ? Language.Get(1, null, '#') : LanguageCoverData.GetCover(94, null, '#'));
+            label = Language.Get(1, null, '#');
+            txtEnter.text = ((!label.Equals(string.Empty)) ? Language.Get(1, null, '#') : LanguageCoverData.GetCover(94, null, '#'));
         }
         if (tipVo.cancelBtnName != string.Empty)
         {
