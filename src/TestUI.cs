@@ -59,7 +59,7 @@ public class TestUI : MonoBehaviour {
     {
         string str = obj.text.ToString();
         string[] role = str.Split(',');
-        DemoInitVo[]  TDele = new DemoInitVo[Mathf.Min(role.Length, 4)];
+        DemoInitVo[] vos = new DemoInitVo[Mathf.Min(role.Length, 4)];
         for (int i = 0; i < role.Length; i++)
         {
             DemoInitVo vo = new DemoInitVo();
@@ -67,10 +67,10 @@ public class TestUI : MonoBehaviour {
             vo.id = int.Parse(str2[0]);
             vo.grow = int.Parse(str2[1]);
             vo.hitRecover = int.Parse(str2[2]);
-            TDele[i] = vo;
+            vos[i] = vo;
         }
 
-        TextData.role = TDele;
+        TextData.role = vos;
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ public class TestUI : MonoBehaviour {
     {
         string str = obj.text.ToString();
         string[] role = str.Split(',');
-        DemoInitVo[] TDele = new DemoInitVo[Mathf.Min(role.Length, 5)];
+        DemoInitVo[] vos = new DemoInitVo[Mathf.Min(role.Length, 5)];
         for (int i = 0; i < role.Length; i++)
         {
             DemoInitVo vo = new DemoInitVo();
@@ -88,10 +88,10 @@ public class TestUI : MonoBehaviour {
             vo.id = int.Parse(str2[0]);
             vo.grow = int.Parse(str2[1]);
             vo.hitRecover = int.Parse(str2[2]);
-            TDele[i] = vo;
+            vos[i] = vo;
         }
 
-        TextData.enemy = TDele;
+        TextData.enemy = vos;
     }
 
     public void EnemyData(InputField obj)
