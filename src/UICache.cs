@@ -4,7 +4,7 @@
 public static class UICache
 {
     /// <summary>
-    /// Lets the kept views go before a fight loads: no line keeps one yet, so there is none.
+    /// Lets the kept views go before a fight loads: no view is kept, so there is none.
     /// </summary>
     public static void ClearCache()
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// How a kept view is cached (ICacheObj.CacheVo): no line reads a value of it yet, so it holds none.
+/// How a kept view is cached (ICacheObj.CacheVo): no line reads a value of it, so it holds none.
 /// </summary>
 public class UICacheVo
 {
