@@ -16,9 +16,6 @@ public static class WeakTip
     }
 
     /// <summary>
-    /// Tells the guide that the object of a step was reached; a guide waiting for it goes on.
-    /// </summary>
-    /// <summary>
     /// The guide's step is done: a guide waiting for it goes on.
     /// </summary>
     public static void NextStep(string step, bool isNext)
@@ -26,6 +23,9 @@ public static class WeakTip
         onClickBtnNext(null, step);
     }
 
+    /// <summary>
+    /// Tells the guide that the object of a step was reached; a guide waiting for it goes on.
+    /// </summary>
     public static void onClickBtnNext(GameObject go, string step)
     {
         if (waitStep == step)
