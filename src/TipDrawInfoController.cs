@@ -107,9 +107,9 @@ public class TipDrawInfoController : UIViewController<Dictionary<string,object>>
 			Base_dress base_dress = commonCellData.originData as Base_dress;
 			txt_title.text = base_dress.name;
 			txt_info.text = base_dress.info;
-			Property property2 = new Property();
-			property2.InitValueFromJson(base_dress.property, string.Empty, false, false);
-			tipPropertyVo.propData = property2;
+			Property property = new Property();
+			property.InitValueFromJson(base_dress.property, string.Empty, false, false);
+			tipPropertyVo.propData = property;
 			tipProperty.Data = tipPropertyVo;
 		}
 		// The callback is set before Data, because assigning Data starts the load that calls it.
