@@ -67,7 +67,7 @@ public class Port_artifact : IPort
     /// </summary>
     public Base_artifact_soul SelectFirstBaseSoul(int aid, int lv)
     {
-        return BaseSoul(aid, lv);
+        return Singleton.Instance.DBH.SelectDB<Base_artifact_soul>("base_artifact_soul", string.Empty, string.Empty).Find(d => d.aid == aid && d.lv == lv);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public class Port_artifact : IPort
     {
         return queueNotSort.Exists(d =>
         {
-            Base_artifact_soul row = BaseSoul(d.aid, d.slv);
+            Base_artifact_soul row = SelectFirstBaseSoul(d.aid, d.slv);
             return (aid == 0 || d.aid == aid) && IsSoulActived(d.aid) && row != null && d.soul >= row.soul;
         });
     }
@@ -169,7 +169,7 @@ public class Port_artifact : IPort
     public bool IsChectSoulLvMax(int aid)
     {
         User_artifact ua = queueNotSort.Find(d => d.aid == aid);
-        return ua != null && BaseSoul(aid, ua.slv + 1) == null;
+        return ua != null && SelectFirstBaseSoul(aid, ua.slv + 1) == null;
     }
 
     /// <summary>
@@ -210,11 +210,6 @@ public class Port_artifact : IPort
     public User_artifact_wish_log GetUserArtifactWishOnWished()
     {
         return wishLog.Find(d => d.status == 1);
-    }
-
-    Base_artifact_soul BaseSoul(int aid, int lv)
-    {
-        return Singleton.Instance.DBH.SelectDB<Base_artifact_soul>("base_artifact_soul", string.Empty, string.Empty).Find(d => d.aid == aid && d.lv == lv);
     }
 
     public void Load(JsonData json)
