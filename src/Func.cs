@@ -53,7 +53,7 @@ public static class Func
     public static string dateFormatDay(int seconds)
     {
         TimeSpan t = TimeSpan.FromSeconds(seconds);
-        string time = ((int)t.Hours).ToString("00") + ":" + t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
+        string time = t.Hours.ToString("00") + ":" + t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
         return t.Days > 0 ? t.Days + "天" + time : time;
     }
 
