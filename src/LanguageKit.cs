@@ -57,11 +57,10 @@ public class LanguageKit{
 		// Returns the load handle for the caller to yield. When loading finishes the handle object
 		// is destroyed.
 		string[] fonts = new string[]{"font"};
-		AssetBundleUpdate ru = LoadManager.LoadAssetBundle(fonts,"FONT",
+		return LoadManager.LoadAssetBundle(fonts,"FONT",
 			delegate(AssetBundleUpdate arg1,String[] arg2){
 				UnityEngine.Object.Destroy(arg1);
 			});
-		return ru;
 	}
 
 	public static void GetLabel(UnityEngine.UI.Text label,string fontName,string key){
@@ -96,12 +95,10 @@ public class LanguageKit{
 	//获得字体
 	public static Font GetFont(string fontName){
 		// Fonts and sprites both come from the "font" bundle.
-		Font font = LoadManager.GetBundleAsset<Font>("font",fontName);
-		return font;
+		return LoadManager.GetBundleAsset<Font>("font",fontName);
 	}
 
 	public static Sprite GetSprite(string key){
-		Sprite font = LoadManager.GetBundleAsset<Sprite>("font",key);
-		return font;
+		return LoadManager.GetBundleAsset<Sprite>("font",key);
 	}
 }
