@@ -18,18 +18,18 @@ public class Language : MonoBehaviour
 		// Loads once, and later calls keep this table until Destroy.
 		if(dic==null)
 		{
-			List<Base_language> tt = Singleton.Instance.DBH.SelectDB<Base_language> ("base_language", "id", string.Empty);
+			List<Base_language> rows = Singleton.Instance.DBH.SelectDB<Base_language> ("base_language", "id", string.Empty);
 			dic=new Dictionary<int, Base_language> ();
-			for(int i=0;i<tt.Count;i++)
+			for(int i=0;i<rows.Count;i++)
 			{
 				// On a duplicate id the first row is kept and later rows are only logged.
-				if(dic.ContainsKey(tt[i].id))
+				if(dic.ContainsKey(rows[i].id))
 				{
-					Debug.LogError("Base_language中的id "+tt[i].id +"冲突，请发到群内告知程序猿");
+					Debug.LogError("Base_language中的id "+rows[i].id +"冲突，请发到群内告知程序猿");
 				}
 				else
 				{
-					dic.Add (tt[i].id,tt[i]);
+					dic.Add (rows[i].id,rows[i]);
 				}
 			}
 
@@ -56,14 +56,14 @@ public class Language : MonoBehaviour
 			return string.Empty;
 		}
 
-		int kk=-1;
-		bool ii=int.TryParse (key,out kk);
-		if(!ii||!dic.ContainsKey (kk))
+		int id=-1;
+		bool isNumber=int.TryParse (key,out id);
+		if(!isNumber||!dic.ContainsKey (id))
 		{
 			return string.Empty;
 		}
 
-		Base_language bas = dic[kk];
+		Base_language bas = dic[id];
 		if (bas == null)
 			return string.Empty;
 
