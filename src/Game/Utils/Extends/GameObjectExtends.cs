@@ -36,10 +36,10 @@ namespace Game.Utils.Extends
 		public static void AddComponentOnce<T>(this GameObject obj,System.Action<T> setter ) where T:Component
 		{
 			// The setter always gets a component, either the existing one or a newly added one.
-			T notNull=obj.GetComponent<T>();
-			if(notNull!=null)
+			T component=obj.GetComponent<T>();
+			if(component!=null)
 			{
-				setter(notNull);
+				setter(component);
 			}
 			else
 			{
@@ -48,13 +48,13 @@ namespace Game.Utils.Extends
 		}
 		public static T AddComponentOnce<T>(this GameObject obj) where T:Component
 		{
-			T notNull=obj.GetComponent<T>();
+			T component=obj.GetComponent<T>();
 
-			if(notNull==null)
+			if(component==null)
 			{
-				notNull=obj.AddComponent<T>();
+				component=obj.AddComponent<T>();
 			}
-			return notNull;
+			return component;
 
 		}
 		//删除游戏对象上的指定组件
@@ -69,8 +69,8 @@ namespace Game.Utils.Extends
 		public static void MapComponent<T>(this GameObject obj,System.Action<T> action) where T:Component
 		{
 			// This includes components on obj itself. Inactive children are skipped.
-			T[] drs=obj.GetComponentsInChildren<T>();
-			foreach(var e in drs)
+			T[] components=obj.GetComponentsInChildren<T>();
+			foreach(var e in components)
 			{
 				action( e);
 			} 
