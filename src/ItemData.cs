@@ -1,5 +1,5 @@
 /// <summary>
-/// What an item cell shows (IItemCells.Data): no line reads a value of it yet, so it holds none.
+/// What an item cell shows (IItemCells.Data): no line reads a value of it, so it holds none.
 /// </summary>
 public class ItemData
 {

@@ -279,8 +279,7 @@ public class Port_pet : IPort
     }
 
     /// <summary>
-    /// A god's war soul that can rise. No row of the build keeps a god's level or its costs (the god
-    /// panels are not in it), so none is seen to.
+    /// A god's war soul that can rise. No row keeps a god's level or its costs, so none is seen to.
     /// </summary>
     public bool IsGodCanUpgrade(User_pet up)
     {
@@ -288,7 +287,7 @@ public class Port_pet : IPort
     }
 
     /// <summary>
-    /// A god of the hero that can rise a level: as IsGodCanUpgrade, nothing in the build keeps it.
+    /// A god of the hero that can rise a level: as IsGodCanUpgrade, no row keeps it.
     /// </summary>
     public bool IsPetGodCanUpgrade(User_pet up)
     {
@@ -321,9 +320,6 @@ public class Port_pet : IPort
     }
 
     /// <summary>
-    /// Merges the rows, tells onValueChanged of each hero in the reply, then onUpdateUserFightPower.
-    /// </summary>
-    /// <summary>
     /// After a reply changed what the heroes' values come from (the keywords), their values are
     /// worked out anew, and the listeners of the power told.
     /// </summary>
@@ -343,6 +339,9 @@ public class Port_pet : IPort
         }
     }
 
+    /// <summary>
+    /// Merges the rows, tells onValueChanged of each hero in the reply, then onUpdateUserFightPower.
+    /// </summary>
     public void Load(JsonData json)
     {
         JsonRow.Merge(list, json, d => d.pid);
