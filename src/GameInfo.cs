@@ -1081,7 +1081,7 @@ public class GameInfo
             List<User_skill> skills = pet.EquipedSkills;
             foreach (User_skill s in skills)
             {
-                if (string.IsNullOrEmpty(s.BSkill.state))
+                if (string.IsNullOrEmpty(s.BaseSkill.state))
                 {
                     continue;
                 }
@@ -1089,14 +1089,14 @@ public class GameInfo
                 // fight.
                 if (s.equip != 5)
                 {
-                    _fightRoleVo.skills[s.BSkill.state] = new SkillData(s, cdR);
-                    if (s.BSkill.priority <= 0)
+                    _fightRoleVo.skills[s.BaseSkill.state] = new SkillData(s, cdR);
+                    if (s.BaseSkill.priority <= 0)
                     {
                         continue;
                     }
                     // Skills with positive priority can be used immediately at the start
                     // regardless of cdR.
-                    _fightRoleVo.skills[s.BSkill.state].cdRestFirst = 0;
+                    _fightRoleVo.skills[s.BaseSkill.state].cdRestFirst = 0;
                 }
                 else if (rideUIId > 0)
                 {
@@ -2502,7 +2502,7 @@ public class GameInfo
                         {
                             if (s.equip <= 3)
                             {
-                                uiSkillsMainRole[s.equip - 1] = s.BSkill.state;
+                                uiSkillsMainRole[s.equip - 1] = s.BaseSkill.state;
                             }
                         });
                     }

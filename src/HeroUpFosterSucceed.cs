@@ -52,7 +52,7 @@ public class HeroUpFosterSucceed : UIViewController<User_pet>
             skillObj.SetActive(true);
             // sort is 1-based, so a sort of 1 maps to Skills[0].
             var uSkill = data.Skills[baseSkillOpen.sort - 1];
-            var bSkill = uSkill.BSkill;
+            var bSkill = uSkill.BaseSkill;
             icon.sprite = LoadManager.GetBundleAsset<Sprite>("icon/skill", bSkill.urlPic);
             txtInfo.text = uSkill.Info;
             txtInfo.text = txtInfo.text.Replace("\\n", "\n");

@@ -15,7 +15,7 @@ public class TipSkillInfo : MonoBehaviour
     {
         gameObject.SetActive(true);
         transform.position = vo.position;
-        txtName.text = vo.uSkill.BSkill.name + " L" + vo.uSkill.lv;
+        txtName.text = vo.uSkill.BaseSkill.name + " L" + vo.uSkill.lv;
         txtInfo.text = vo.uSkill.Info;
     }
 

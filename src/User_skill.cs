@@ -35,11 +35,6 @@ public class User_skill
         }
     }
 
-    public Base_skill BSkill
-    {
-        get { return BaseSkill; }
-    }
-
     /// <summary>
     /// The buffs its skill gives (the skill's buffIds).
     /// </summary>
