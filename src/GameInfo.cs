@@ -1375,7 +1375,7 @@ public class GameInfo
         _fightRoleVoEne.change = _fightEnemy.change;
         if (_fightEnemy.changePro != null)
         {
-            _fightRoleVoEne.changePro = _fightEnemy.changePro.Clone();
+            _fightRoleVoEne.changePro = _fightEnemy.changePro.Copy();
         }
         _fightRoleVoEne.RP = _fightEnemy.RP;
         _fightRoleVoEne.isForwardInSrart = _fightEnemy.isForwardInSrart;

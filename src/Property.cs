@@ -75,11 +75,6 @@ public class Property
         return this * 1f;
     }
 
-    public Property Clone()
-    {
-        return Copy();
-    }
-
     public float GetValue(PropertyField field)
     {
         float value;
