@@ -241,7 +241,7 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 
 	private int FindIndex(User_equip ue, User_gem gem)
 	{
-		string[] array = ue.GemData();
+		string[] array = ue.gem;
 		string b = gem.gid.ToString();
 		int result = -1;
 		for (int i = 0; i < array.Length; i++)

@@ -18,11 +18,6 @@ public class User_equip
     /// </summary>
     public string[] gem { get; set; } = new string[0];
 
-    public string[] GemData()
-    {
-        return gem;
-    }
-
     /// <summary>
     /// The gems set in it, by slot.
     /// </summary>
