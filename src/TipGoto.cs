@@ -60,7 +60,7 @@ public class TipGoto : MonoBehaviour
 		txtInfo.alignment = TextAnchor.MiddleLeft;
 		switch (tipVo.tipGotoType)
 		{
-            case TipGotoType.藏宝海湾:
+            case TipGotoType.GulfTreasure:
                 break;
 		case TipGotoType.Flower999:
 			imgIcon.gameObject.SetActive(false);
@@ -117,7 +117,7 @@ public class TipGoto : MonoBehaviour
 	{
 		switch (tipVo.tipGotoType)
 		{
-		case TipGotoType.藏宝海湾:
+		case TipGotoType.GulfTreasure:
 			if (!OpenFunc.IsOpen(BtnFuncCellType.c藏宝海湾)) {
 				
 				DataPort.tip.ViewSys("藏宝海湾未开放");
@@ -191,5 +191,5 @@ public class TipGotoData
 	public string info = string.Empty;
 	public int closeTime = 2;
 	public bool isShowBtn = true;
-	public TipGotoType tipGotoType = TipGotoType.藏宝海湾;
+	public TipGotoType tipGotoType = TipGotoType.GulfTreasure;
 }

@@ -5,6 +5,5 @@ public enum TipGotoType
 {
     GulfTreasure,
     Flower999,
-    三国历练,
-    藏宝海湾 = GulfTreasure
+    三国历练
 }
