@@ -14,7 +14,7 @@ namespace U3D
 				GameObject preb = Resources.Load<GameObject>(path);
 				if (preb)
 				{
-					return GameObject.Instantiate(preb) as GameObject;
+					return GameObject.Instantiate(preb);
 				}
 				return null;
 			}
