@@ -86,8 +86,8 @@ public class Base_skill
         get {
             if (_listHurts == null)
             {
-                string[] hui = hurts.ToArray(',');
-                _listHurts = Array.ConvertAll(hui, x => int.Parse(x));
+                string[] parts = hurts.ToArray(',');
+                _listHurts = Array.ConvertAll(parts, x => int.Parse(x));
                 hurtTotal = 0;
                 Array.ForEach(_listHurts, x => hurtTotal += x);
             }
@@ -102,8 +102,8 @@ public class Base_skill
     {
         get {
             if (_listBuffs == null) {
-                string[] hui = buffIds.ToArray(',');
-                _listBuffs = Array.ConvertAll(hui, x => int.Parse(x));
+                string[] parts = buffIds.ToArray(',');
+                _listBuffs = Array.ConvertAll(parts, x => int.Parse(x));
             }
             return _listBuffs;
         }
