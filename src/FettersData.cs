@@ -42,7 +42,7 @@ public class FettersData
         // built below.
         var fetterPro = DataPort.pet.GetLadderPosAddProperty(listL, listR);
 
-        Action<string, FightRoleVo> t = (k, v) =>
+        Action<string, FightRoleVo> apply = (k, v) =>
         {
             // Max hp is read before the property is rebuilt, to tell whether the bonus raised it.
             float lastHp = v.property.hp;
@@ -73,13 +73,13 @@ public class FettersData
         foreach (var role in left)
         {
             string key = "L" + role.userPet.pid;
-            t.Invoke(key, role);
+            apply.Invoke(key, role);
         }
 
         foreach (var role in right)
         {
             string key = "R" + role.userPet.pid;
-            t.Invoke(key, role);
+            apply.Invoke(key, role);
         }
     }
 }
