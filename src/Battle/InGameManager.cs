@@ -64,8 +64,6 @@ namespace Battle
 
         public GameObject uiPanel;
 
-        private static TweenCallback azf;
-
         public void EndLoadUI()
         {
             if (BaseISingleton<DefalutBg>.IsValid())
@@ -182,12 +180,10 @@ namespace Battle
             if (waveManager == null)
                 waveManager = gameObject.AddComponent<FightWaveManager>();
 
-            var temp = GetComponent<FightChangePlay>();
-            if (temp == null)
+            if (GetComponent<FightChangePlay>() == null)
                 gameObject.AddComponent<FightChangePlay>();
 
-            var temp1 = GetComponent<RolePool>();
-            if (temp1 == null)
+            if (GetComponent<RolePool>() == null)
                 gameObject.AddComponent<RolePool>();
 
             if (!BaseISingleton<RoleEffPreb>.IsValid())
@@ -208,18 +204,18 @@ namespace Battle
             // across scenes.
             if (MasterAudio.SafeInstance == null)
             {
-                GameObject gameObject = Resources.Load<GameObject>("MasterAudio/MasterAudio");
+                GameObject go = Resources.Load<GameObject>("MasterAudio/MasterAudio");
 
-                gameObject = Instantiate(gameObject);
-                gameObject.name = "MasterAudio";
+                go = Instantiate(go);
+                go.name = "MasterAudio";
 
-                var m = gameObject.GetComponent<MasterAudio>();
+                var m = go.GetComponent<MasterAudio>();
 
                 m.mixerSpatialBlendType = MasterAudio.AllMixerSpatialBlendType.ForceTo3D;
      
                 DontDestroyOnLoad(m.gameObject);
                 
-                gameObject.gameObject.AddComponent<SoundManager>();
+                go.AddComponent<SoundManager>();
             }
 
             // Replaces any EasyTouch from an earlier scene with a fresh one that persists.
@@ -305,7 +301,7 @@ namespace Battle
     
             appearVo.isFirst = IsFitst;
             var pos = AppearManager.AppearPos(roleVo, appearVo, i);
-            RoleBase r = AddCommonRole(roleVo, "Enemy", isStart, pos, IsFitst,isActive);
+            AddCommonRole(roleVo, "Enemy", isStart, pos, IsFitst,isActive);
             // Cycles the enemy y slot index, going back to 0 at the end of enemyYArray.
             fightEntrance.enemyYindex++;
             if (fightEntrance.enemyYindex >= fightEntrance.enemyYArray.Length)
@@ -321,7 +317,7 @@ namespace Battle
         
             appearVo.isFirst = true;            
             var pos = AppearManager.AppearPos(roleVo, appearVo, i);
-            RoleBase r = AddCommonRole(roleVo, "Enemy",isStart, pos);
+            AddCommonRole(roleVo, "Enemy",isStart, pos);
         }
         public RoleBase AddFriendEnemys(FightRoleVo roleVo, int i)
         {
@@ -363,9 +359,7 @@ namespace Battle
         /// </summary>
         public RoleBase AddCommonRole(FightRoleVo roleVo, string tag, bool isStart, Vector3 pos,bool IsFirst = false, bool isActive = false)
         {
-            var name = roleVo.name;
-            var assetBundle = roleVo.assetBundle;
-            RoleBase r = BaseISingleton<RolePool>.I.Pop(assetBundle, name);
+            RoleBase r = BaseISingleton<RolePool>.I.Pop(roleVo.assetBundle, roleVo.name);
             // A size of 0 is treated as 1 so the scale never collapses to zero.
             if (roleVo.size == 0)
                 roleVo.size = 1;
