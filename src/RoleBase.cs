@@ -220,7 +220,7 @@ public class RoleBase : BattleStageObject, IAIRole
         }
         if (!vo.controlRole)
         {
-            StartSelet(true);
+            StartSelect(true);
         }
     }
 
@@ -241,7 +241,7 @@ public class RoleBase : BattleStageObject, IAIRole
     /// <summary>
     /// Lets its AI choose targets, or stops it.
     /// </summary>
-    public void StartSelet(bool value)
+    public void StartSelect(bool value)
     {
         if (aiM != null)
         {
@@ -558,7 +558,7 @@ public class RoleBase : BattleStageObject, IAIRole
         }
         IsInDie = true;
         _data.hp = 0;
-        StartSelet(false);
+        StartSelect(false);
         moveVelocity = Vector2.zero;
         SetStatusNow("Die");
         GameInfo.listRoleDie.Add(this);

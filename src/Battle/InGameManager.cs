@@ -294,14 +294,14 @@ namespace Battle
             FightChangePlay.I.AddRole(r);
         }
 
-        public void AddEnemy(FightRoleVo roleVo, int i = 0, bool isStart = false, bool IsFitst = false,
+        public void AddEnemy(FightRoleVo roleVo, int i = 0, bool isStart = false, bool IsFirst = false,
             bool isActive = false)
         {
             var appearVo = new AppearVo();
     
-            appearVo.isFirst = IsFitst;
+            appearVo.isFirst = IsFirst;
             var pos = AppearManager.AppearPos(roleVo, appearVo, i);
-            AddCommonRole(roleVo, "Enemy", isStart, pos, IsFitst,isActive);
+            AddCommonRole(roleVo, "Enemy", isStart, pos, IsFirst,isActive);
             // Cycles the enemy y slot index, going back to 0 at the end of enemyYArray.
             fightEntrance.enemyYindex++;
             if (fightEntrance.enemyYindex >= fightEntrance.enemyYArray.Length)
@@ -427,7 +427,7 @@ namespace Battle
             
             if (isStart)
             {
-                r.StartSelet(true);
+                r.StartSelect(true);
             }
 
             if (GameInfo.fightSType.isCopy && tag == "Enemy")
