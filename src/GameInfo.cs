@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using HedgehogTeam.EasyTouch;
 using Battle.AI;
-using LitJson;
 
 //战斗信息
 public class GameInfo
@@ -1025,11 +1024,9 @@ public class GameInfo
     #region User_pet ->FightRoleVo
     public static FightRoleVo Pet2FightRoleVo(User_pet pet, string roleType, bool firstMainRole)
     {
-        FightRoleVo _fightRoleVo;
-        _fightRoleVo = new FightRoleVo();
+        FightRoleVo _fightRoleVo = new FightRoleVo();
         _fightRoleVo.type = roleType;
-        bool isMainPet = false;
-        isMainPet = pet.IsRole();
+        bool isMainPet = pet.IsRole();
         _fightRoleVo.controlRole = firstMainRole;
         _fightRoleVo.mainRole = isMainPet;
         _fightRoleVo.nameInfo = pet.BasePet.name;
@@ -1504,7 +1501,6 @@ public class GameInfo
             sb = s.UserSkillBuffs[j].BaseSkillBuff;
             if (sb.type == 31)
             {
-                JsonData jd = JsonMapper.ToObject(sb.data);
                 List<string> urls = Battle.Buff.CallBuffData.GetResources(sb.data);
                 // Call-buff resources come in triples (bundle, asset, id); a trailing partial
                 // triple is ignored by the max/3 bound. The third entry must parse as an int.
@@ -1652,13 +1648,11 @@ public class GameInfo
     public static List<FightRoleVo> FightwaveListFriendEnemy(FightWave _list)
     {
         List<FightRoleVo> _listRole = new List<FightRoleVo>();
-        FightRoleVo fightRole;
         foreach (FightEnemy fe in _list.listFriendEnemy)
         {
             for (int num = fe.num; num > 0; num--)
             {
-                fightRole = Fe2FightRoleVo(fe, "Role");
-                _listRole.Add(fightRole);
+                _listRole.Add(Fe2FightRoleVo(fe, "Role"));
             }
         }
         return _listRole;
@@ -1682,10 +1676,9 @@ public class GameInfo
         helpList.Clear();
         // With three or more on the field, the weakest by fight power is replaced; eids 1001 and
         // 3000 are passed over for the second weakest.
-        bool has3 = SelfSideStageObjects.RoleList.Count >= 3 ? true : false;
+        bool has3 = SelfSideStageObjects.RoleList.Count >= 3;
         RoleBase target = null;
-        HelpRole help;
-        help = new HelpRole();
+        HelpRole help = new HelpRole();
         for (int i = 0; i < _listMyChange.Count; i++)
         {
             if (_listMyChange[i].IsTraget)
@@ -2015,7 +2008,7 @@ public class GameInfo
             }
         }
 
-        GameObject _GameObject = (GameObject)GameObject.Instantiate(LoadManager.GetBundleAsset<GameObject>("fight/ui", "hurtnumber"));
+        GameObject _GameObject = GameObject.Instantiate(LoadManager.GetBundleAsset<GameObject>("fight/ui", "hurtnumber"));
         
         if (LayerM.LayerManager.valid)
         {
@@ -2158,8 +2151,7 @@ public class GameInfo
         // round(50)=50; with baseData=100, P1=10, P2=0.01 the result is (int)(10*0.5)=5. Levels
         // past 210 keep reducing the cooldown and can make it negative once 100*lv/210*P2 exceeds
         // 1.
-        int time = (int)(baseData / P1 * (1 - Mathf.RoundToInt((lv / 210f) * 100) * P2));
-        return time;
+        return (int)(baseData / P1 * (1 - Mathf.RoundToInt((lv / 210f) * 100) * P2));
     }
     #endregion
 
