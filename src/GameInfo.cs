@@ -1803,11 +1803,11 @@ public class GameInfo
     {
         float MAXA = DataPort.gameConfig.GetFloatValue(GameConfigName.RATIO2_ATK_FIGHT, 0);
         float D = DataPort.gameConfig.GetFloatValue(GameConfigName.RATIO_ATK_FIGHT, 0);
-        // Suppression ratio is a logistic curve in the relative power gap, reusing COIN_DELAY (10)
+        // Suppression ratio is a logistic curve in the relative power gap, with 10
         // as the base. Example: MAXA=2, D=0.5, atkF=800, defF=1000 gives exponent
         // (200/1000)/0.5=0.4, 10^0.4≈2.51, ratio≈2/3.51≈0.57. Equal power gives MAXA/2. defF of 0
         // or D of 0 divides by zero.
-        return MAXA / (1 + Mathf.Pow(COIN_DELAY, (defF - atkF) / defF / D));
+        return MAXA / (1 + Mathf.Pow(10f, (defF - atkF) / defF / D));
     }
 
     #region 计算伤害值，是否暴击，是否闪避，是否破防,是否输出为负数（治疗)
