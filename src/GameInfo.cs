@@ -1683,22 +1683,22 @@ public class GameInfo
         {
             if (_listMyChange[i].IsTraget)
             {
-                List<RoleBase> tagetroleList = GameInfo.SelfSideStageObjects.RoleList;
+                List<RoleBase> targetRoleList = GameInfo.SelfSideStageObjects.RoleList;
                 if (has3)
                 {
                     // This sorts SelfSideStageObjects.RoleList in place, changing the order seen
                     // by every other user of that list.
-                    tagetroleList.Sort((x, y) =>
+                    targetRoleList.Sort((x, y) =>
                     {
                         return x.Data.userPet.FightPower.CompareTo(y.Data.userPet.FightPower);
                     });
-                    if (tagetroleList[0].Data.eid == 1001 || tagetroleList[0].Data.eid == 3000)
+                    if (targetRoleList[0].Data.eid == 1001 || targetRoleList[0].Data.eid == 3000)
                     {
-                        target = tagetroleList[1];
+                        target = targetRoleList[1];
                     }
                     else
                     {
-                        target = tagetroleList[0];
+                        target = targetRoleList[0];
                     }
                     help.pos = target.m_transform.position;
                     help.c = _listMyChange[i];
@@ -1754,10 +1754,10 @@ public class GameInfo
     {
         if (fightSType.isCopy)
         {
-            FightStartCommon tmp = fightSType.fightStartCommon;
-            if (!tmp.isAct)
+            FightStartCommon fsc = fightSType.fightStartCommon;
+            if (!fsc.isAct)
             {
-                User_copy copy = tmp.data as User_copy;
+                User_copy copy = fsc.data as User_copy;
                 if (copy.baseData.part <= 4)
                 {
                     return;
