@@ -80,8 +80,6 @@ namespace Battle
             }
         }
 
-        public bool isGamePause => FightPause.isPause;
-
         public static void CheckNetWorkDownload(AssetBundleUpdate update)
         {
             // Once set, this stays true until LoadBattleScene resets it.
