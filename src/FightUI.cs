@@ -27,7 +27,7 @@ public class FightUI : MonoBehaviour
 
     public void OnClickPause()
     {
-        GameInfo.Pause(!FightPause.isPause);
+        FightPause.Pause(!FightPause.isPause);
     }
 
     public void SetSkillButtonData(RoleBase r)

@@ -1919,11 +1919,6 @@ public class GameInfo
     }
     #endregion
 
-    public static void Pause(bool pause, PauseType type = PauseType.Handle)
-    {
-        FightPause.Pause(pause, type);
-    }
-
     #region 临时变身    
     public static FightRoleVo AddRide(FightRoleVo vo, int rid, SkillData s)
     {
