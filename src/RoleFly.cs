@@ -12,10 +12,6 @@ using Commom = Battle.Commom;
 
 public class RoleFly : RoleBase
 {
-    public RoleFly()
-    {
-    }
-
     public override GetHitResult GetHit(UnityEngine.Object fromAttack, object data, Vector3 position, Quaternion rotation)
     {
         GetHitResult result = new GetHitResult();
@@ -1070,7 +1066,7 @@ public class RoleFly : RoleBase
                 {
                     // During skills and attacks, only weight is cancelled, using the rig's base
                     // gravity scale, so the current height is kept.
-                    pdn.y = pdn.y = -Physics2D.gravity.y * m_rig_gravityScale * m_rigidbody2d.mass;
+                    pdn.y = -Physics2D.gravity.y * m_rig_gravityScale * m_rigidbody2d.mass;
                 }
             }
         }
