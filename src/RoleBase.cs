@@ -100,7 +100,7 @@ public class RoleBase : BattleStageObject, IAIRole
     protected AIChangeVo curAiCvo;
     protected Force pushForce;
     protected readonly List<Force> mAppliedForces = new List<Force>();
-    protected readonly List<RoleBase> pushForceTargetOnThisFixedUpdate1 = new List<RoleBase>();
+    protected readonly List<RoleBase> pushForceTargetOnThisFixedUpdate = new List<RoleBase>();
     protected RaycastHitGround[] raycastHitGroundInfo = { new RaycastHitGround() };
     protected int raycastHitGroundInfoNum;
 
@@ -430,7 +430,7 @@ public class RoleBase : BattleStageObject, IAIRole
         return IsAttackAniIng;
     }
 
-    protected void BreakeSkillAndAttack()
+    protected void BreakSkillAndAttack()
     {
         IsAttackAniIng = false;
     }
@@ -506,7 +506,7 @@ public class RoleBase : BattleStageObject, IAIRole
     /// <summary>
     /// Takes the hurt: hp goes down to no less than 0, the number shows, the bar follows.
     /// </summary>
-    protected void Hurt(HurtVo hurtVo, RoleBase attactor)
+    protected void Hurt(HurtVo hurtVo, RoleBase attacker)
     {
         _data.hp = Mathf.Max(0, _data.hp - hurtVo.hurt);
         SetUIBloodHurt(hurtVo.hurt, hurtVo.crit ? GameInfo.HurtType.Crit : GameInfo.HurtType.Ordinary, false);
@@ -703,7 +703,7 @@ public class RoleBase : BattleStageObject, IAIRole
     /// </summary>
     protected void ApplyTargetPush()
     {
-        foreach (RoleBase r in pushForceTargetOnThisFixedUpdate1)
+        foreach (RoleBase r in pushForceTargetOnThisFixedUpdate)
         {
             r.m_rigidbody2d.velocity = new Vector2(m_rigidbody2d.velocity.x, r.m_rigidbody2d.velocity.y);
         }
@@ -712,7 +712,7 @@ public class RoleBase : BattleStageObject, IAIRole
     /// <summary>
     /// Whether x lies beyond the camera's bounds (none set: no bounds).
     /// </summary>
-    protected bool ReachbBorder(Vector2 p)
+    protected bool ReachBorder(Vector2 p)
     {
         if (!CameraManager.IsValid() || CameraManager.I.borderLeft == CameraManager.I.borderRight)
         {

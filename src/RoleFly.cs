@@ -146,12 +146,12 @@ public class RoleFly : RoleBase
                     : null;
             }
 
-            RoleBase attactor = fromAttack as RoleBase;
+            RoleBase attacker = fromAttack as RoleBase;
             bool mainEffect = true;
             // Damage and the knock-back direction are set before the armour check, so even
             // armoured fighters take them.
-            Hurt(hurtVo, attactor);
-            HurtRepelDir = attactor.Face;
+            Hurt(hurtVo, attacker);
+            HurtRepelDir = attacker.Face;
             if (_data.type == "enemy")
             {
                 if (InGameComboManager.IsValid())
@@ -539,7 +539,7 @@ public class RoleFly : RoleBase
                                 Debug.Log("连击被打断了");
                             }
 
-                            BreakeSkillAndAttack();
+                            BreakSkillAndAttack();
                             if (animator.speed == 0 && curretStuts != hitAnimation)
                             {
                                 SetAnimationSpeed(1f);
@@ -581,7 +581,7 @@ public class RoleFly : RoleBase
                             SetStatusNow(hitAnimation);
 
                             if (_data.type == "enemy")
-                                BreakeSkillAndAttack();
+                                BreakSkillAndAttack();
 
                             // 击飞播动画
                             stunTime1 = Mathf.Max(veffect == null ? 0.8f :veffect.freezingTime, stunTime1);
@@ -1097,7 +1097,7 @@ public class RoleFly : RoleBase
 
             // The fighter's position after this step is predicted. If it would cross the stage
             // border, the horizontal speed is dropped and the vertical speed is kept.
-            if (ReachbBorder(m_rigidbody2d.position + m_rigidbody2d.velocity * Time.fixedDeltaTime))
+            if (ReachBorder(m_rigidbody2d.position + m_rigidbody2d.velocity * Time.fixedDeltaTime))
             {
                 m_rigidbody2d.velocity = new Vector2(0, m_rigidbody2d.velocity.y);
             }
@@ -1107,7 +1107,7 @@ public class RoleFly : RoleBase
 
             ApplyTargetPush();
 
-            pushForceTargetOnThisFixedUpdate1.Clear();
+            pushForceTargetOnThisFixedUpdate.Clear();
 
             // Any vertical push refreshes the remaining air time. verticalTotalForce then marks
             // that a landing is pending.
