@@ -301,31 +301,31 @@ public class RoleFly : RoleBase
                     // turns the hit into KnockBack1.
                     if (hitAirUpTime > 0.1f)
                     {
-                        var airSeathVelocity = 0f;
+                        var airDrift = 0f;
                         if (hit.pushForce.Type == ForceMode.Force)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
+                                airDrift = 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                             else
-                                airSeathVelocity = m_rigidbody2d.velocity.x * hitAirTime +
+                                airDrift = m_rigidbody2d.velocity.x * hitAirTime +
                                                    0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                         }
                         else if (hit.pushForce.Type == ForceMode.Impulse)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = hit.pushForce.Value.x / m_rigidbody2d.mass * hitAirTime;
+                                airDrift = hit.pushForce.Value.x / m_rigidbody2d.mass * hitAirTime;
                             else
-                                airSeathVelocity = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
+                                airDrift = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                         }
                         else if (hit.pushForce.Type == ForceMode.VelocityChange)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = hit.pushForce.Value.x * hitAirTime;
+                                airDrift = hit.pushForce.Value.x * hitAirTime;
                             else
-                                airSeathVelocity = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x) * hitAirTime;
+                                airDrift = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x) * hitAirTime;
                         }
 
-                        if (Mathf.Abs(airSeathVelocity) > 1.0f)
+                        if (Mathf.Abs(airDrift) > 1.0f)
                         {
                             hitAnimation = "KnockBack1";
                         }
@@ -911,21 +911,21 @@ public class RoleFly : RoleBase
 
         if (curretStuts != "Run" && curretStuts != "Back" && curretStuts != "Rush")
         {
-            bool ifA = false;
+            bool stopMove = false;
             if (curretStuts == "Attack5" && career != 2)
             {
-                ifA = true;
+                stopMove = true;
             }
 
-            if (!ifA)
+            if (!stopMove)
             {
                 if (!IsMoveArrow && career != 1)//射手
                 {
-                    ifA = true;
+                    stopMove = true;
                 }
             }
 
-            if (ifA)
+            if (stopMove)
             {
                 np = Vector2.zero;
             }
