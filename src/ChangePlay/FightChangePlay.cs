@@ -9,7 +9,7 @@ namespace ChangePlay
     /// </summary>
     public class FightChangePlay : BaseISingleton<FightChangePlay>
     {
-        const float CD = 3f;
+        public const float CD = 3f;
 
         public bool isChanging;
         public float cd { get; private set; }

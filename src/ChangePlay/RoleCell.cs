@@ -82,7 +82,7 @@ namespace ChangePlay
             }
             txtCd.text = cdText;
             // Assumes a full cooldown of 3 seconds, so the mask is full at cd 3.
-            imgMask.fillAmount = BaseISingleton<FightChangePlay>.I.cd / 3f;
+            imgMask.fillAmount = BaseISingleton<FightChangePlay>.I.cd / FightChangePlay.CD;
         }
 
         bool isDie
