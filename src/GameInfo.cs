@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using HedgehogTeam.EasyTouch;
 using Battle.AI;
-using LitJson;
 
 //战斗信息
 public class GameInfo
@@ -1025,11 +1024,9 @@ public class GameInfo
     #region User_pet ->FightRoleVo
     public static FightRoleVo Pet2FightRoleVo(User_pet pet, string roleType, bool firstMainRole)
     {
-        FightRoleVo _fightRoleVo;
-        _fightRoleVo = new FightRoleVo();
+        FightRoleVo _fightRoleVo = new FightRoleVo();
         _fightRoleVo.type = roleType;
-        bool isMainPet = false;
-        isMainPet = pet.IsRole();
+        bool isMainPet = pet.IsRole();
         _fightRoleVo.controlRole = firstMainRole;
         _fightRoleVo.mainRole = isMainPet;
         _fightRoleVo.nameInfo = pet.BasePet.name;
@@ -1504,7 +1501,6 @@ public class GameInfo
             sb = s.UserSkillBuffs[j].BaseSkillBuff;
             if (sb.type == 31)
             {
-                JsonData jd = JsonMapper.ToObject(sb.data);
                 List<string> urls = Battle.Buff.CallBuffData.GetResources(sb.data);
                 // Call-buff resources come in triples (bundle, asset, id); a trailing partial
                 // triple is ignored by the max/3 bound. The third entry must parse as an int.
@@ -1652,13 +1648,11 @@ public class GameInfo
     public static List<FightRoleVo> FightwaveListFriendEnemy(FightWave _list)
     {
         List<FightRoleVo> _listRole = new List<FightRoleVo>();
-        FightRoleVo fightRole;
         foreach (FightEnemy fe in _list.listFriendEnemy)
         {
             for (int num = fe.num; num > 0; num--)
             {
-                fightRole = Fe2FightRoleVo(fe, "Role");
-                _listRole.Add(fightRole);
+                _listRole.Add(Fe2FightRoleVo(fe, "Role"));
             }
         }
         return _listRole;
@@ -1682,30 +1676,29 @@ public class GameInfo
         helpList.Clear();
         // With three or more on the field, the weakest by fight power is replaced; eids 1001 and
         // 3000 are passed over for the second weakest.
-        bool has3 = SelfSideStageObjects.RoleList.Count >= 3 ? true : false;
+        bool has3 = SelfSideStageObjects.RoleList.Count >= 3;
         RoleBase target = null;
-        HelpRole help;
-        help = new HelpRole();
+        HelpRole help = new HelpRole();
         for (int i = 0; i < _listMyChange.Count; i++)
         {
             if (_listMyChange[i].IsTraget)
             {
-                List<RoleBase> tagetroleList = GameInfo.SelfSideStageObjects.RoleList;
+                List<RoleBase> targetRoleList = GameInfo.SelfSideStageObjects.RoleList;
                 if (has3)
                 {
                     // This sorts SelfSideStageObjects.RoleList in place, changing the order seen
                     // by every other user of that list.
-                    tagetroleList.Sort((x, y) =>
+                    targetRoleList.Sort((x, y) =>
                     {
                         return x.Data.userPet.FightPower.CompareTo(y.Data.userPet.FightPower);
                     });
-                    if (tagetroleList[0].Data.eid == 1001 || tagetroleList[0].Data.eid == 3000)
+                    if (targetRoleList[0].Data.eid == 1001 || targetRoleList[0].Data.eid == 3000)
                     {
-                        target = tagetroleList[1];
+                        target = targetRoleList[1];
                     }
                     else
                     {
-                        target = tagetroleList[0];
+                        target = targetRoleList[0];
                     }
                     help.pos = target.m_transform.position;
                     help.c = _listMyChange[i];
@@ -1761,10 +1754,10 @@ public class GameInfo
     {
         if (fightSType.isCopy)
         {
-            FightStartCommon tmp = fightSType.fightStartCommon;
-            if (!tmp.isAct)
+            FightStartCommon fsc = fightSType.fightStartCommon;
+            if (!fsc.isAct)
             {
-                User_copy copy = tmp.data as User_copy;
+                User_copy copy = fsc.data as User_copy;
                 if (copy.baseData.part <= 4)
                 {
                     return;
@@ -1810,11 +1803,11 @@ public class GameInfo
     {
         float MAXA = DataPort.gameConfig.GetFloatValue(GameConfigName.RATIO2_ATK_FIGHT, 0);
         float D = DataPort.gameConfig.GetFloatValue(GameConfigName.RATIO_ATK_FIGHT, 0);
-        // Suppression ratio is a logistic curve in the relative power gap, reusing COIN_DELAY (10)
+        // Suppression ratio is a logistic curve in the relative power gap, with 10
         // as the base. Example: MAXA=2, D=0.5, atkF=800, defF=1000 gives exponent
         // (200/1000)/0.5=0.4, 10^0.4≈2.51, ratio≈2/3.51≈0.57. Equal power gives MAXA/2. defF of 0
         // or D of 0 divides by zero.
-        return MAXA / (1 + Mathf.Pow(COIN_DELAY, (defF - atkF) / defF / D));
+        return MAXA / (1 + Mathf.Pow(10f, (defF - atkF) / defF / D));
     }
 
     #region 计算伤害值，是否暴击，是否闪避，是否破防,是否输出为负数（治疗)
@@ -1926,11 +1919,6 @@ public class GameInfo
     }
     #endregion
 
-    public static void Pause(bool pause, PauseType type = PauseType.Handle)
-    {
-        FightPause.Pause(pause, type);
-    }
-
     #region 临时变身    
     public static FightRoleVo AddRide(FightRoleVo vo, int rid, SkillData s)
     {
@@ -2015,7 +2003,7 @@ public class GameInfo
             }
         }
 
-        GameObject _GameObject = (GameObject)GameObject.Instantiate(LoadManager.GetBundleAsset<GameObject>("fight/ui", "hurtnumber"));
+        GameObject _GameObject = GameObject.Instantiate(LoadManager.GetBundleAsset<GameObject>("fight/ui", "hurtnumber"));
         
         if (LayerM.LayerManager.valid)
         {
@@ -2158,8 +2146,7 @@ public class GameInfo
         // round(50)=50; with baseData=100, P1=10, P2=0.01 the result is (int)(10*0.5)=5. Levels
         // past 210 keep reducing the cooldown and can make it negative once 100*lv/210*P2 exceeds
         // 1.
-        int time = (int)(baseData / P1 * (1 - Mathf.RoundToInt((lv / 210f) * 100) * P2));
-        return time;
+        return (int)(baseData / P1 * (1 - Mathf.RoundToInt((lv / 210f) * 100) * P2));
     }
     #endregion
 

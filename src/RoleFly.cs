@@ -12,10 +12,6 @@ using Commom = Battle.Commom;
 
 public class RoleFly : RoleBase
 {
-    public RoleFly()
-    {
-    }
-
     public override GetHitResult GetHit(UnityEngine.Object fromAttack, object data, Vector3 position, Quaternion rotation)
     {
         GetHitResult result = new GetHitResult();
@@ -150,12 +146,12 @@ public class RoleFly : RoleBase
                     : null;
             }
 
-            RoleBase attactor = fromAttack as RoleBase;
+            RoleBase attacker = fromAttack as RoleBase;
             bool mainEffect = true;
             // Damage and the knock-back direction are set before the armour check, so even
             // armoured fighters take them.
-            Hurt(hurtVo, attactor);
-            HurtRepelDir = attactor.Face;
+            Hurt(hurtVo, attacker);
+            HurtRepelDir = attacker.Face;
             if (_data.type == "enemy")
             {
                 if (InGameComboManager.IsValid())
@@ -305,31 +301,31 @@ public class RoleFly : RoleBase
                     // turns the hit into KnockBack1.
                     if (hitAirUpTime > 0.1f)
                     {
-                        var airSeathVelocity = 0f;
+                        var airDrift = 0f;
                         if (hit.pushForce.Type == ForceMode.Force)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
+                                airDrift = 0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                             else
-                                airSeathVelocity = m_rigidbody2d.velocity.x * hitAirTime +
+                                airDrift = m_rigidbody2d.velocity.x * hitAirTime +
                                                    0.5f * (hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                         }
                         else if (hit.pushForce.Type == ForceMode.Impulse)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = hit.pushForce.Value.x / m_rigidbody2d.mass * hitAirTime;
+                                airDrift = hit.pushForce.Value.x / m_rigidbody2d.mass * hitAirTime;
                             else
-                                airSeathVelocity = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
+                                airDrift = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x / m_rigidbody2d.mass) * hitAirTime;
                         }
                         else if (hit.pushForce.Type == ForceMode.VelocityChange)
                         {
                             if (hit.resetPreviousXPush)
-                                airSeathVelocity = hit.pushForce.Value.x * hitAirTime;
+                                airDrift = hit.pushForce.Value.x * hitAirTime;
                             else
-                                airSeathVelocity = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x) * hitAirTime;
+                                airDrift = (m_rigidbody2d.velocity.x + hit.pushForce.Value.x) * hitAirTime;
                         }
 
-                        if (Mathf.Abs(airSeathVelocity) > 1.0f)
+                        if (Mathf.Abs(airDrift) > 1.0f)
                         {
                             hitAnimation = "KnockBack1";
                         }
@@ -543,7 +539,7 @@ public class RoleFly : RoleBase
                                 Debug.Log("连击被打断了");
                             }
 
-                            BreakeSkillAndAttack();
+                            BreakSkillAndAttack();
                             if (animator.speed == 0 && curretStuts != hitAnimation)
                             {
                                 SetAnimationSpeed(1f);
@@ -585,7 +581,7 @@ public class RoleFly : RoleBase
                             SetStatusNow(hitAnimation);
 
                             if (_data.type == "enemy")
-                                BreakeSkillAndAttack();
+                                BreakSkillAndAttack();
 
                             // 击飞播动画
                             stunTime1 = Mathf.Max(veffect == null ? 0.8f :veffect.freezingTime, stunTime1);
@@ -915,21 +911,21 @@ public class RoleFly : RoleBase
 
         if (curretStuts != "Run" && curretStuts != "Back" && curretStuts != "Rush")
         {
-            bool ifA = false;
+            bool stopMove = false;
             if (curretStuts == "Attack5" && career != 2)
             {
-                ifA = true;
+                stopMove = true;
             }
 
-            if (!ifA)
+            if (!stopMove)
             {
                 if (!IsMoveArrow && career != 1)//射手
                 {
-                    ifA = true;
+                    stopMove = true;
                 }
             }
 
-            if (ifA)
+            if (stopMove)
             {
                 np = Vector2.zero;
             }
@@ -1070,7 +1066,7 @@ public class RoleFly : RoleBase
                 {
                     // During skills and attacks, only weight is cancelled, using the rig's base
                     // gravity scale, so the current height is kept.
-                    pdn.y = pdn.y = -Physics2D.gravity.y * m_rig_gravityScale * m_rigidbody2d.mass;
+                    pdn.y = -Physics2D.gravity.y * m_rig_gravityScale * m_rigidbody2d.mass;
                 }
             }
         }
@@ -1101,7 +1097,7 @@ public class RoleFly : RoleBase
 
             // The fighter's position after this step is predicted. If it would cross the stage
             // border, the horizontal speed is dropped and the vertical speed is kept.
-            if (ReachbBorder(m_rigidbody2d.position + m_rigidbody2d.velocity * Time.fixedDeltaTime))
+            if (ReachBorder(m_rigidbody2d.position + m_rigidbody2d.velocity * Time.fixedDeltaTime))
             {
                 m_rigidbody2d.velocity = new Vector2(0, m_rigidbody2d.velocity.y);
             }
@@ -1111,7 +1107,7 @@ public class RoleFly : RoleBase
 
             ApplyTargetPush();
 
-            pushForceTargetOnThisFixedUpdate1.Clear();
+            pushForceTargetOnThisFixedUpdate.Clear();
 
             // Any vertical push refreshes the remaining air time. verticalTotalForce then marks
             // that a landing is pending.

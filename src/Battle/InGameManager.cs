@@ -64,8 +64,6 @@ namespace Battle
 
         public GameObject uiPanel;
 
-        private static TweenCallback azf;
-
         public void EndLoadUI()
         {
             if (BaseISingleton<DefalutBg>.IsValid())
@@ -81,8 +79,6 @@ namespace Battle
                 loadProgressInfo = null;
             }
         }
-
-        public bool isGamePause => FightPause.isPause;
 
         public static void CheckNetWorkDownload(AssetBundleUpdate update)
         {
@@ -182,12 +178,10 @@ namespace Battle
             if (waveManager == null)
                 waveManager = gameObject.AddComponent<FightWaveManager>();
 
-            var temp = GetComponent<FightChangePlay>();
-            if (temp == null)
+            if (GetComponent<FightChangePlay>() == null)
                 gameObject.AddComponent<FightChangePlay>();
 
-            var temp1 = GetComponent<RolePool>();
-            if (temp1 == null)
+            if (GetComponent<RolePool>() == null)
                 gameObject.AddComponent<RolePool>();
 
             if (!BaseISingleton<RoleEffPreb>.IsValid())
@@ -208,18 +202,18 @@ namespace Battle
             // across scenes.
             if (MasterAudio.SafeInstance == null)
             {
-                GameObject gameObject = Resources.Load<GameObject>("MasterAudio/MasterAudio");
+                GameObject go = Resources.Load<GameObject>("MasterAudio/MasterAudio");
 
-                gameObject = Instantiate(gameObject);
-                gameObject.name = "MasterAudio";
+                go = Instantiate(go);
+                go.name = "MasterAudio";
 
-                var m = gameObject.GetComponent<MasterAudio>();
+                var m = go.GetComponent<MasterAudio>();
 
                 m.mixerSpatialBlendType = MasterAudio.AllMixerSpatialBlendType.ForceTo3D;
      
                 DontDestroyOnLoad(m.gameObject);
                 
-                gameObject.gameObject.AddComponent<SoundManager>();
+                go.AddComponent<SoundManager>();
             }
 
             // Replaces any EasyTouch from an earlier scene with a fresh one that persists.
@@ -298,14 +292,14 @@ namespace Battle
             FightChangePlay.I.AddRole(r);
         }
 
-        public void AddEnemy(FightRoleVo roleVo, int i = 0, bool isStart = false, bool IsFitst = false,
+        public void AddEnemy(FightRoleVo roleVo, int i = 0, bool isStart = false, bool IsFirst = false,
             bool isActive = false)
         {
             var appearVo = new AppearVo();
     
-            appearVo.isFirst = IsFitst;
+            appearVo.isFirst = IsFirst;
             var pos = AppearManager.AppearPos(roleVo, appearVo, i);
-            RoleBase r = AddCommonRole(roleVo, "Enemy", isStart, pos, IsFitst,isActive);
+            AddCommonRole(roleVo, "Enemy", isStart, pos, IsFirst,isActive);
             // Cycles the enemy y slot index, going back to 0 at the end of enemyYArray.
             fightEntrance.enemyYindex++;
             if (fightEntrance.enemyYindex >= fightEntrance.enemyYArray.Length)
@@ -321,7 +315,7 @@ namespace Battle
         
             appearVo.isFirst = true;            
             var pos = AppearManager.AppearPos(roleVo, appearVo, i);
-            RoleBase r = AddCommonRole(roleVo, "Enemy",isStart, pos);
+            AddCommonRole(roleVo, "Enemy",isStart, pos);
         }
         public RoleBase AddFriendEnemys(FightRoleVo roleVo, int i)
         {
@@ -363,9 +357,7 @@ namespace Battle
         /// </summary>
         public RoleBase AddCommonRole(FightRoleVo roleVo, string tag, bool isStart, Vector3 pos,bool IsFirst = false, bool isActive = false)
         {
-            var name = roleVo.name;
-            var assetBundle = roleVo.assetBundle;
-            RoleBase r = BaseISingleton<RolePool>.I.Pop(assetBundle, name);
+            RoleBase r = BaseISingleton<RolePool>.I.Pop(roleVo.assetBundle, roleVo.name);
             // A size of 0 is treated as 1 so the scale never collapses to zero.
             if (roleVo.size == 0)
                 roleVo.size = 1;
@@ -433,7 +425,7 @@ namespace Battle
             
             if (isStart)
             {
-                r.StartSelet(true);
+                r.StartSelect(true);
             }
 
             if (GameInfo.fightSType.isCopy && tag == "Enemy")
