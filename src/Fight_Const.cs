@@ -6,7 +6,7 @@ public class Fight_Const
     {
         public  const float startWait = 1.5f;
         public static int CurrentRound = 1;
-        public static int TtotalRound = 4;
+        public static int TotalRound = 4;
             public const string FightSTAND = "Stand";
             public const string FightStart = "start";
             public const string FightWin = "win";

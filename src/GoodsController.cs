@@ -18,8 +18,8 @@ public class GoodsController : MonoBehaviour
     private Camera uiCamera;
     private float coinNum;
     private int type;
-    private Rigidbody2D rigibody;
-    private CoinHitState hitGoundState;
+    private Rigidbody2D rigidbody;
+    private CoinHitState hitGroundState;
     //存储金币的容器
     private Transform tfContentDrop;
     //存储金币容器
@@ -40,7 +40,7 @@ public class GoodsController : MonoBehaviour
     private void Awake()
     {
         uiCamera = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
-        rigibody = gameObject.GetComponent<Rigidbody2D>();
+        rigidbody = gameObject.GetComponent<Rigidbody2D>();
         tfContentDrop = GameObject.FindWithTag("GoodsContent").transform;
         tfContentMove = GameObject.FindWithTag("container").transform;
     }
@@ -57,7 +57,7 @@ public class GoodsController : MonoBehaviour
     /// </summary>
     private void move()
     {
-        if (hitGoundState == CoinHitState.HitEndGound)
+        if (hitGroundState == CoinHitState.HitEndGound)
         {
             gameObject.transform.SetParent(tfContentMove); //金币不在受到废墟影响
 
@@ -71,9 +71,9 @@ public class GoodsController : MonoBehaviour
                 .SetEase(Ease.OutCubic)
                 .OnComplete(Movecomplete1)
                 .SetTarget(gameObject);
-            if (rigibody)
+            if (rigidbody)
             {
-                rigibody.gravityScale = 0;
+                rigidbody.gravityScale = 0;
             }
         }
     }
@@ -88,7 +88,7 @@ public class GoodsController : MonoBehaviour
         value.a = 1;
         DOTween.ToAlpha(() => value, x => value = x, 0, 0.5f)
             .OnUpdate(() => { sr.color = value; })
-            .OnComplete(Movecomplet2)
+            .OnComplete(Movecomplete2)
             .SetTarget(gameObject);
         //粒子
         if (type == 1)
@@ -106,7 +106,7 @@ public class GoodsController : MonoBehaviour
     /// <summary>
     /// Zero scale plus a disabled component is how a pooled coin is marked as free.
     /// </summary>
-    private void Movecomplet2()
+    private void Movecomplete2()
     {
         gameObject.transform.localScale = new Vector3(0, 0, 0);
         gameObject.transform.SetParent(tfContentDrop); //金币受到废墟影响
@@ -143,9 +143,9 @@ public class GoodsController : MonoBehaviour
         if (Random.value <= 0.5f)
             v *= -1;
 
-        rigibody.velocity = new Vector2(v, v2);
+        rigidbody.velocity = new Vector2(v, v2);
 
-        hitGoundState = CoinHitState.HitStartGound;
+        hitGroundState = CoinHitState.HitStartGound;
     }
 
     /// <summary>
@@ -162,8 +162,8 @@ public class GoodsController : MonoBehaviour
         coinNum = cost;
         num = 100;
         transform.SetParent(tfContentDrop);
-        rigibody.isKinematic = false;
-        rigibody.gravityScale = 0; //关闭物理引擎
+        rigidbody.isKinematic = false;
+        rigidbody.gravityScale = 0; //关闭物理引擎
         transform.localScale = new Vector3(1f, 1f, 1f); //并且不能让其不启用，应该是隐藏又让其可视,并且不能让数值为0   
         AnalogStretch = 6;
         mainPlayer = FightEntrance.MainPlayer.transform;
@@ -191,7 +191,7 @@ public class GoodsController : MonoBehaviour
     {
         float v = Random.Range(0.01f, 0.03f);
         yield return new WaitForSeconds(v * f);
-        rigibody.gravityScale = 5;
+        rigidbody.gravityScale = 5;
 
         value_complete2();
         chestburst2();
@@ -206,7 +206,7 @@ public class GoodsController : MonoBehaviour
     {
         gameObject.layer = LayerMask.NameToLayer("DorpItem");
         sr.gameObject.layer = LayerMask.NameToLayer("Eff");
-        hitGoundState = CoinHitState.Init;
+        hitGroundState = CoinHitState.Init;
     }
 
     public void delet()
@@ -221,11 +221,11 @@ public class GoodsController : MonoBehaviour
     /// </summary>
     void Fly()
     {
-        if (hitGoundState == CoinHitState.HitEndGound)
+        if (hitGroundState == CoinHitState.HitEndGound)
         {
             move();
             num--;
-            hitGoundState = CoinHitState.HItEndRole;
+            hitGroundState = CoinHitState.HItEndRole;
         }
 
         CancelInvoke(FLY_FUNCTION);
@@ -238,24 +238,24 @@ public class GoodsController : MonoBehaviour
     /// </summary>
     void HitGound()
     {
-        if (hitGoundState == CoinHitState.HitStartGound)
+        if (hitGroundState == CoinHitState.HitStartGound)
         {
-            if (rigibody.velocity.y < -5) //主角撞击的位点
+            if (rigidbody.velocity.y < -5) //主角撞击的位点
             {
                 if (transform.position.y <= 1)
                 {
-                    rigibody.velocity = Vector2.zero;
+                    rigidbody.velocity = Vector2.zero;
 
                     if (AnalogStretch <= 0)
                     {
-                        rigibody.gravityScale = 0;
+                        rigidbody.gravityScale = 0;
                         Invoke(FLY_FUNCTION, 1.5f); //飞向目标区域
-                        rigibody.isKinematic = true;
-                        hitGoundState = CoinHitState.HitEndGound;
+                        rigidbody.isKinematic = true;
+                        hitGroundState = CoinHitState.HitEndGound;
                     }
                     else
                     {
-                        rigibody.velocity = new Vector2(0, AnalogStretch);
+                        rigidbody.velocity = new Vector2(0, AnalogStretch);
 
                         AnalogStretch = 0;
 
@@ -276,13 +276,13 @@ public class GoodsController : MonoBehaviour
     /// </summary>
     void HitRole()
     {
-        if (hitGoundState == CoinHitState.HitEndGound)
+        if (hitGroundState == CoinHitState.HitEndGound)
         {
             if (Mathf.Abs(transform.position.x - mainPlayer.position.x) <= 0.5f)
             {
                 move();
                 num--;
-                hitGoundState = CoinHitState.HItEndRole;
+                hitGroundState = CoinHitState.HItEndRole;
                 MasterAudio.PlaySound("coin");
             }
         }

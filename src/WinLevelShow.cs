@@ -101,7 +101,7 @@ public class WinLevelShow : MonoBehaviour {
 
               lp.fillAmount = ht / totExp;
           })
-        .OnComplete(ValueTocomplet);
+        .OnComplete(ValueToComplete);
     }
     private void it_update(float alpha)
     {
@@ -110,7 +110,7 @@ public class WinLevelShow : MonoBehaviour {
     /// <summary>
     /// 完成值 处理
     /// </summary>
-    private void ValueTocomplet()
+    private void ValueToComplete()
     {
         // Only a full bar triggers the level-up effect and the second fill; a partial fill just
         // stops.
