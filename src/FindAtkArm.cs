@@ -315,7 +315,7 @@ public class FindAtkArm : MonoBehaviour
     bool canSelect
     {
         get {
-            return ((curRole.curretStuts == "Idle") || (curRole.curretStuts == "Run") || (curRole.curretStuts == "Back") || (curRole.curretStuts == ""));
+            return ((curRole.currentStatus == "Idle") || (curRole.currentStatus == "Run") || (curRole.currentStatus == "Back") || (curRole.currentStatus == ""));
         }
     }
     /// <summary>

@@ -57,7 +57,7 @@ public class RoleBase : BattleStageObject, IAIRole
     public float skillGravityScale = 1f;
     public float pullInGravityScale = 1f;
 
-    public string curretStuts { get; private set; }
+    public string currentStatus { get; private set; }
     public Animator animator { get; private set; }
     public FindAtkArm findAtkArm { get; private set; }
     public AIManager aiM { get; private set; }
@@ -124,7 +124,7 @@ public class RoleBase : BattleStageObject, IAIRole
         animator = GetComponent<Animator>();
         findAtkArm = GetComponent<FindAtkArm>();
         checkRoleAnimation = new CheckRoleAnimation(this);
-        curretStuts = string.Empty;
+        currentStatus = string.Empty;
         Face = 1;
     }
 
@@ -338,7 +338,7 @@ public class RoleBase : BattleStageObject, IAIRole
                 Stand();
                 Face = arm.m_transform.position.x >= m_transform.position.x ? 1 : -1;
                 IsAttackAniIng = true;
-                SetStutus("Attack1");
+                SetStatus("Attack1");
                 break;
             default:
                 Stand();
@@ -349,9 +349,9 @@ public class RoleBase : BattleStageObject, IAIRole
     void Stand()
     {
         moveVelocity = Vector2.zero;
-        if (curretStuts != "Idle")
+        if (currentStatus != "Idle")
         {
-            SetStutus("Idle");
+            SetStatus("Idle");
         }
     }
 
@@ -387,9 +387,9 @@ public class RoleBase : BattleStageObject, IAIRole
     {
         Face = x >= m_transform.position.x ? 1 : -1;
         moveVelocity = new Vector2(Face * Mathf.Max(_data.speedX, 1f), 0);
-        if (curretStuts != "Run")
+        if (currentStatus != "Run")
         {
-            SetStutus("Run");
+            SetStatus("Run");
         }
     }
 
@@ -421,7 +421,7 @@ public class RoleBase : BattleStageObject, IAIRole
     protected void AttackEnd()
     {
         IsAttackAniIng = false;
-        SetStutus("Idle");
+        SetStatus("Idle");
         ChangeAI();
     }
 
@@ -447,15 +447,15 @@ public class RoleBase : BattleStageObject, IAIRole
         return animator.HasState(0, Animator.StringToHash(s));
     }
 
-    protected void SetStutus(string s)
+    protected void SetStatus(string s)
     {
-        curretStuts = s;
+        currentStatus = s;
         animator.Play(s);
     }
 
     public void SetStatusNow(string s, float normalizedTime = 0f)
     {
-        curretStuts = s;
+        currentStatus = s;
         animator.Play(s, 0, normalizedTime);
     }
 

@@ -470,7 +470,7 @@ public class RoleFly : RoleBase
 
             // When idle or moving, the fighter's own walk speed is taken out of the push, down to
             // zero, so walking does not add to or cancel the knock-back.
-            if (curretStuts == "Idle" || curretStuts == "Run" || curretStuts == "Back")
+            if (currentStatus == "Idle" || currentStatus == "Run" || currentStatus == "Back")
             {
                 Vector3 v = m_rigidbody2d.velocity;
                 if (moveVelocity.x > 0f && v.x > 0f)
@@ -540,12 +540,12 @@ public class RoleFly : RoleBase
                             }
 
                             BreakSkillAndAttack();
-                            if (animator.speed == 0 && curretStuts != hitAnimation)
+                            if (animator.speed == 0 && currentStatus != hitAnimation)
                             {
                                 SetAnimationSpeed(1f);
                             }
 
-                            SetStutus(hitAnimation);
+                            SetStatus(hitAnimation);
                             // 如果击打断技能并且再次播放动画就停掉涅槃
                             BackLongPress();
                             stunTime1 = Mathf.Max(veffect == null ? 0.6f :veffect.freezingTime, stunTime1);
@@ -850,7 +850,7 @@ public class RoleFly : RoleBase
                 // The timer is set 1% under the stand-up length. For example, st = 0.5 gives
                 // 0.495, so the stun ends just before the stand-up clip would finish.
                 stunTime2 = st - st * 0.01f;
-                SetStutus(standUpAnimation);
+                SetStatus(standUpAnimation);
                 currentHitAnimationSpeed = 1f;
                 currentHitAnimation = string.Empty;
             }
@@ -890,7 +890,7 @@ public class RoleFly : RoleBase
         IsHurt = false;
         IsHitBack = false;
         SetAnimationSpeed(1f);
-        SetStutus("Idle");
+        SetStatus("Idle");
 
         if (IsCut == true)
         {
@@ -909,10 +909,10 @@ public class RoleFly : RoleBase
 
         Vector2 np = moveVelocity;
 
-        if (curretStuts != "Run" && curretStuts != "Back" && curretStuts != "Rush")
+        if (currentStatus != "Run" && currentStatus != "Back" && currentStatus != "Rush")
         {
             bool stopMove = false;
-            if (curretStuts == "Attack5" && career != 2)
+            if (currentStatus == "Attack5" && career != 2)
             {
                 stopMove = true;
             }
@@ -1121,7 +1121,7 @@ public class RoleFly : RoleBase
         }
 
         // 根据高度让动画加速
-        var currentAnimatrions = animator.GetCurrentAnimatorStateInfo(0);
+        var currentAnimations = animator.GetCurrentAnimatorStateInfo(0);
 
         if (currentFallAnimationSpeed == float.PositiveInfinity)
         {
@@ -1135,10 +1135,10 @@ public class RoleFly : RoleBase
                     // The fall clip is scaled to end exactly on landing. For example, a 1 s clip
                     // at speed 1 with 0.5 s of air time plays at speed 2. An infinite speed value
                     // only requests this rescale.
-                    currentFallAnimationSpeed = currentAnimatrions.length * animator.speed /
+                    currentFallAnimationSpeed = currentAnimations.length * animator.speed /
                                                 (airTime > 0 ? airTime : 0.025f);
                     SetAnimationSpeed(currentFallAnimationSpeed);
-                    currentAnimatrions = animator.GetCurrentAnimatorStateInfo(0);
+                    currentAnimations = animator.GetCurrentAnimatorStateInfo(0);
                 }
                 else
                 {
@@ -1163,8 +1163,8 @@ public class RoleFly : RoleBase
                      currentAirAnimation == "Fall3";
 
             if (!doHitAnimation && (verticalTotalForce != 0 || (ab &&
-                                                                currentAnimatrions.IsName(currentAirAnimation) &&
-                                                                currentAnimatrions.normalizedTime >= 0.99f)))
+                                                                currentAnimations.IsName(currentAirAnimation) &&
+                                                                currentAnimations.normalizedTime >= 0.99f)))
             {
                 // A landing counts only once the fighter is not moving upward. A fall clip then
                 // goes to its fall-down clip when it is at least 99% played.
@@ -1178,7 +1178,7 @@ public class RoleFly : RoleBase
                               currentAirAnimation == "Fall3";
                     if (af || ab)
                     {
-                        if (currentAnimatrions.normalizedTime > 0.99f)
+                        if (currentAnimations.normalizedTime > 0.99f)
                         {
                             if (currentAirAnimation == "Fall1")
                             {
@@ -1199,9 +1199,9 @@ public class RoleFly : RoleBase
                         }
                     }
                     
-                    if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimatrions.IsName(nextAirAnimation))
+                    if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimations.IsName(nextAirAnimation))
                     {
-                        SetStutus(nextAirAnimation);
+                        SetStatus(nextAirAnimation);
                         currentAirAnimation = nextAirAnimation;
                         checkAirAnimation = true;
                     }
@@ -1212,8 +1212,8 @@ public class RoleFly : RoleBase
 
             // On the ground, a finished knock-back clip moves on to its fall clip at the
             // landing-timed speed.
-            if (!string.IsNullOrEmpty(currentHitAnimation) && currentAnimatrions.normalizedTime >= 0.99f &&
-                currentAnimatrions.IsName(currentHitAnimation))
+            if (!string.IsNullOrEmpty(currentHitAnimation) && currentAnimations.normalizedTime >= 0.99f &&
+                currentAnimations.IsName(currentHitAnimation))
             {
                 if (currentHitAnimation == "KnockBack1" || currentHitAnimation == "KnockBack2" ||
                     currentHitAnimation == "KnockBack2")
@@ -1234,9 +1234,9 @@ public class RoleFly : RoleBase
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimatrions.IsName(nextAirAnimation))
+                    if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimations.IsName(nextAirAnimation))
                     {
-                        SetStutus(nextAirAnimation);
+                        SetStatus(nextAirAnimation);
                         currentFallAnimationSpeed = float.PositiveInfinity;
                         checkAirAnimation = true;
                         currentAirAnimation = nextAirAnimation;
@@ -1247,7 +1247,7 @@ public class RoleFly : RoleBase
         else if (m_rigidbody2d.velocity.y > 0 || !isInGround)
         {
             if (!string.IsNullOrEmpty(currentHitAnimation) && !doHitAnimation &&
-                currentAnimatrions.normalizedTime >= 0.99f)
+                currentAnimations.normalizedTime >= 0.99f)
             {
                 // In the air, the fall clip only starts once the fighter is coming down, after the
                 // hit clip has played.
@@ -1268,9 +1268,9 @@ public class RoleFly : RoleBase
                 }
             }
 
-            if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimatrions.IsName(nextAirAnimation))
+            if (!string.IsNullOrEmpty(nextAirAnimation) && !currentAnimations.IsName(nextAirAnimation))
             {
-                SetStutus(nextAirAnimation);
+                SetStatus(nextAirAnimation);
                 currentFallAnimationSpeed = float.PositiveInfinity;
                 checkAirAnimation = true;
                 currentAirAnimation = nextAirAnimation;

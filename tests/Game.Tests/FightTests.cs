@@ -179,7 +179,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "ForestRoad" }, MasterAudio.Played);
                 // The player's hero waits for him, until he lets it fight on its own.
                 world.Run("wait 1");
-                Assert.Equal("Idle", Roles("Hero_1")[0].curretStuts);
+                Assert.Equal("Idle", Roles("Hero_1")[0].currentStatus);
                 world.Run("click " + Fight + "Auto");
                 world.WaitFor(() => World.Find("Artifact(Clone)") != null, 60);
                 Assert.True(GameInfo.isWin);
@@ -285,9 +285,9 @@ namespace Game.Tests
             Vector3 start = wolf.m_transform.position;
             world.WaitFor(() =>
             {
-                if (wolf.curretStuts != "KnockBack2")
+                if (wolf.currentStatus != "KnockBack2")
                     start = wolf.m_transform.position;
-                return wolf.curretStuts == "KnockBack2";
+                return wolf.currentStatus == "KnockBack2";
             });
             world.Run("click " + UI + "Auto");
             Assert.True(wolf.Data.hp < 1000);
@@ -297,9 +297,9 @@ namespace Game.Tests
             {
                 top = Mathf.Max(top, wolf.m_transform.position.y);
                 far = Mathf.Max(far, Mathf.Abs(wolf.m_transform.position.x - start.x));
-                if (states.LastOrDefault() != wolf.curretStuts)
-                    states.Add(wolf.curretStuts);
-                return wolf.curretStuts == "Run" || wolf.curretStuts == "Attack1";
+                if (states.LastOrDefault() != wolf.currentStatus)
+                    states.Add(wolf.currentStatus);
+                return wolf.currentStatus == "Run" || wolf.currentStatus == "Attack1";
             }, 10);
             Assert.True(top > start.y + 1f, top + " " + start.y + " " + wolf.m_transform.position.x + " " + start.x + " " + string.Join(",", states));
             Assert.True(far > 0.5f);
@@ -309,7 +309,7 @@ namespace Game.Tests
             // A plain hit staggers it, and for its recover time the next one hurts but throws nothing.
             var light = new Hit();
             Assert.True(wolf.GetHit(hero, light, wolf.ActorCenter, Quaternion.identity).isPlayAnimation);
-            Assert.Equal("Hit1", wolf.curretStuts);
+            Assert.Equal("Hit1", wolf.currentStatus);
             float hp = wolf.Data.hp;
             var hit = new Hit { hitAnimation = HitAnimation.KnockBack, hitStrength = HitStrengh.Heavy };
             var result = wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
@@ -318,7 +318,7 @@ namespace Game.Tests
             // A knock-back that kills it as it stands up throws it once more, and it dies where it lands.
             world.Run("wait 2.5");
             wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
-            world.WaitFor(() => wolf.curretStuts == "StandUp2");
+            world.WaitFor(() => wolf.currentStatus == "StandUp2");
             wolf.Data.hp = 1;
             wolf.GetHit(hero, hit, wolf.ActorCenter, Quaternion.identity);
             world.WaitFor(() => wolf.IsInDie);
@@ -333,7 +333,7 @@ namespace Game.Tests
             // A light hit's force of 60 for 0.1 s lifts it for over a second, and nothing pushes it sideways.
             var lift = new Hit { resetPreviousXPush = true, pushForce = new com.ootii.Physics.Force { Value = new Vector3(0, 60, 0), Duration = 0.1f } };
             wolf.GetHit(Roles("Hero_1")[0], lift, wolf.ActorCenter, Quaternion.identity);
-            Assert.Equal("AirHit1", wolf.curretStuts);
+            Assert.Equal("AirHit1", wolf.currentStatus);
         }
     
         [Fact]
