@@ -41,7 +41,7 @@ public class GameInfo
     /*战斗奖励提示*/
     public static List<int> awardsNum;
     //战斗中所有敵方
-    public static List<FightRoleVo> _totWaveEmeny;
+    public static List<FightRoleVo> _totWaveEnemy;
     //战斗中场景提示语句
     public static FightReturnVo fightReturnVo;
     //战斗是否开始
@@ -83,7 +83,7 @@ public class GameInfo
 
     public static int BloodSubNum = 0;
 
-    public static bool IsFristBoss = false;
+    public static bool IsFirstBoss = false;
 
     public static bool changePlayTest = false;
 
@@ -305,7 +305,7 @@ public class GameInfo
         isLoadFight = true;
         isLoadingFight = true;
         isStartFight = false;
-        IsFristBoss = false;
+        IsFirstBoss = false;
         isReadyToCloseFight = false;
         // Reset turns off isFirstLost although its initial value is true.
         isFirstLost = false;
@@ -420,7 +420,7 @@ public class GameInfo
         }
 
         listSelfBuildings = FightwaveListSelfBuilding(_data.listWave[0]);
-        _totWaveEmeny = FightTotWaveEmneyList(_fightStart);
+        _totWaveEnemy = FightTotWaveEnemyList(_fightStart);
 
         SetThing(_data);
 
@@ -428,17 +428,17 @@ public class GameInfo
 
         if (_data.listWave[0].haveBoss)
         {
-            IsFristBoss = true;
+            IsFirstBoss = true;
         }
 
         FightMission.InitData(fightSType.fightStartType.listStarMission);
 
-        for (int i = 0, max = _totWaveEmeny.Count; i < max; i++)
+        for (int i = 0, max = _totWaveEnemy.Count; i < max; i++)
         {
             // Registers assets and attack states for every enemy of every wave, not just the
             // first.
-            AddRoleStartData(_totWaveEmeny[i].assetBundle, _totWaveEmeny[i].name, false, _totWaveEmeny[i].eid, false);
-            EffManagers.SetAtkState(_totWaveEmeny[i].name, new List<string>(_totWaveEmeny[i].skills.Keys));
+            AddRoleStartData(_totWaveEnemy[i].assetBundle, _totWaveEnemy[i].name, false, _totWaveEnemy[i].eid, false);
+            EffManagers.SetAtkState(_totWaveEnemy[i].name, new List<string>(_totWaveEnemy[i].skills.Keys));
         }
         if (_data.haveBoss || fightSType.isTowerDefense)
         {
@@ -509,9 +509,9 @@ public class GameInfo
         {
             CheckVoResources(listSelfBuildings[i]);
         }
-        for (int i = 0, max = _totWaveEmeny.Count; i < max; i++)
+        for (int i = 0, max = _totWaveEnemy.Count; i < max; i++)
         {
-            CheckVoResources(_totWaveEmeny[i]);
+            CheckVoResources(_totWaveEnemy[i]);
         }
 
         UICache.ClearCache();
@@ -605,7 +605,7 @@ public class GameInfo
         onFightEnd = null;
         onStartControl = null;
 
-        _totWaveEmeny = null;
+        _totWaveEnemy = null;
 
         curProcessType = FightProcessType.Other;
 
@@ -733,7 +733,7 @@ public class GameInfo
         SortRoleForFight(listEnemy);
 
         // In pvp the enemy team is the whole enemy set.
-        _totWaveEmeny = listEnemy;
+        _totWaveEnemy = listEnemy;
 
         FettersData.ChangeData(listRole, listEnemy);
 
@@ -749,7 +749,7 @@ public class GameInfo
         if (fightSType.isLadder)
         {
             fightSType.fightStartLadder.extra.Preparation();
-            RestranitData = DataPort.pet.GetRestraint(data.pets, data.enemy);
+            RestraintData = DataPort.pet.GetRestraint(data.pets, data.enemy);
         }
         resourcesOthers.Add("fight/ui");
         InitBeforeLoadScene();
@@ -1578,7 +1578,7 @@ public class GameInfo
     #endregion
 
     #region FightData->FightRoleVo
-    public static List<FightRoleVo> FightTotWaveEmneyList(FightStartPve _data)
+    public static List<FightRoleVo> FightTotWaveEnemyList(FightStartPve _data)
     {
         List<FightRoleVo> listRole = new List<FightRoleVo>();
         System.Action<FightData> HandleFightAddRole = (FightData f) =>
@@ -2155,10 +2155,10 @@ public class GameInfo
         // Resets wave tracking and camera depth limits for the next battle.
         CurrentWaveList.Clear();
         currentWaveId = 0;
-        IsFristBoss = false;
+        IsFirstBoss = false;
         MaxRZ = -10;
         MaxEZ = 20;
-        emenyZ = 18f;
+        enemyZ = 18f;
         IsFariy = false;
 
         // HurtList is nulled in CloseBattleScene, so this must run before it.
@@ -2191,7 +2191,7 @@ public class GameInfo
     public static int MaxRZ = -10;
     public static int MaxEZ = 20;
 
-    public static float emenyZ = 18;
+    public static float enemyZ = 18;
 
     public static bool IsFariy = false;
     public static bool IsOut = false;
@@ -2573,8 +2573,8 @@ public class GameInfo
         }
         return data.ai;
     }
-    public static Dictionary<string, List<string>> RestranitData;
-    public static RestraintUI resraint;
+    public static Dictionary<string, List<string>> RestraintData;
+    public static RestraintUI restraint;
     #endregion
 
     #region 战斗保护

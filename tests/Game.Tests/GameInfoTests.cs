@@ -145,9 +145,9 @@ namespace Game.Tests
             Assert.Equal(("Transfer", "fight/ui", 3, 7f), (gate.name, gate.assetBundle, gate.posId, gate.RP.x));
 
             FightTypeFights.OnLoadBattleScene(0, 1);
-            Assert.Equal(3, GameInfo.FightTotWaveEmneyList(start).Count);
+            Assert.Equal(3, GameInfo.FightTotWaveEnemyList(start).Count);
             FightTypeFights.OnLoadBattleScene(0, 2);
-            Assert.Equal(4, GameInfo.FightTotWaveEmneyList(start).Count);
+            Assert.Equal(4, GameInfo.FightTotWaveEnemyList(start).Count);
 
             FightWaveManager.InitWaveData(fight.listWave);
             var first = FightWaveManager.I.GetPartData(0, 0);
