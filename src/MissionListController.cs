@@ -741,7 +741,7 @@ public class MissionListController : MissionList
     {
         if (missionType == 22)  //炼魂任务
         {
-            return !DataPort.pet.ChectEquipRuneed();
+            return !DataPort.pet.CheckEquipRuned();
         }
         if (missionType == 5)  //宠物升阶
         {

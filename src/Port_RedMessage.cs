@@ -2538,7 +2538,7 @@ public class Port_RedMessage : IPort
         // Only maids already above level 0 count, and one is enough once the player's gift stock
         // covers its giftNum.
         if (DataPort.maid.IsHasLeastOneMaid()
-               && DataPort.maid.IsHasLeasetOneCanLvUpMaid())
+               && DataPort.maid.IsHasLeastOneCanLvUpMaid())
         {
 
             List<User_maid> listData = DataPort.maid.GetDataAll();
@@ -2576,7 +2576,7 @@ public class Port_RedMessage : IPort
         string name = "maid/freeSuperGift";
         bool HasNew = false;
         if (DataPort.maid.IsHasLeastOneMaid()
-            && DataPort.maid.IsHasLeasetOneCanLvUpMaid())
+            && DataPort.maid.IsHasLeastOneCanLvUpMaid())
         {
             Base_maidOther bm = Singleton.Instance.DBH.SelectFirstDB<Base_maidOther>("base_maid_other", "1", string.Empty);
             User u = DataPort.user.GetUser();
@@ -2611,7 +2611,7 @@ public class Port_RedMessage : IPort
         string name = "maid/freeHighGift";
         bool HasNew = false;
         if (DataPort.maid.IsHasLeastOneMaid()
-            && DataPort.maid.IsHasLeasetOneCanLvUpMaid())
+            && DataPort.maid.IsHasLeastOneCanLvUpMaid())
         {
             Base_maidOther bm = Singleton.Instance.DBH.SelectFirstDB<Base_maidOther>("base_maid_other", "1", string.Empty);
             User u = DataPort.user.GetUser();
@@ -2950,7 +2950,7 @@ public class Port_RedMessage : IPort
                 continue;
             }
             if (DataPort.equip.IsCanRiseEquip(ue)
-               && DataPort.equip.IsEquipMatrialAllEnough(ue))
+               && DataPort.equip.IsEquipMaterialAllEnough(ue))
             {
                 RedIndex = 1;
                 break;
@@ -3395,7 +3395,7 @@ public class Port_RedMessage : IPort
             for (int i = 0; i < 6; i++)
             {
                 int type = i + 1;
-                List<User_equip> equipsDonning = DataPort.equip.GetUserEqlipListOrderByFightPower(career, type);
+                List<User_equip> equipsDonning = DataPort.equip.GetUserEquipListOrderByFightPower(career, type);
                 Base_equip be = CommonAPI.GetRecommonBaseEquip(equipsDonning, career, type, position);
                 if (be != null)
                 {
@@ -4364,7 +4364,7 @@ public class Port_RedMessage : IPort
             return;
         }
         string name = "farm";
-        bool HasNew = DataPort.farm.isCanGaher();
+        bool HasNew = DataPort.farm.isCanGather();
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
         if (rma.onFarmNew != null)
         {
@@ -5166,7 +5166,7 @@ public class Port_RedMessage : IPort
 
         for (int i = 1; i <= 4; i++)
         {
-            bool fu = DataPort.artifact.IsChectSoulLvMax(i) && DataPort.artifact.IsSoulActived(i);
+            bool fu = DataPort.artifact.IsSoulLvMax(i) && DataPort.artifact.IsSoulActived(i);
             if (fu)
             {
                 had = true;

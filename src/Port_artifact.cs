@@ -48,7 +48,7 @@ public class Port_artifact : IPort
     /// <summary>
     /// The artifact held, by its base id, or null.
     /// </summary>
-    public User_artifact GetUserAritfact(int aid)
+    public User_artifact GetUserArtifact(int aid)
     {
         return queueNotSort.Find(d => d.aid == aid);
     }
@@ -58,7 +58,7 @@ public class Port_artifact : IPort
     /// </summary>
     public int GetActivityNum(int aid)
     {
-        User_artifact ua = GetUserAritfact(aid);
+        User_artifact ua = GetUserArtifact(aid);
         return ua == null ? 0 : ua.lv;
     }
 
@@ -166,7 +166,7 @@ public class Port_artifact : IPort
     /// <summary>
     /// The artifact's soul level is the last its soul rows have.
     /// </summary>
-    public bool IsChectSoulLvMax(int aid)
+    public bool IsSoulLvMax(int aid)
     {
         User_artifact ua = queueNotSort.Find(d => d.aid == aid);
         return ua != null && SelectFirstBaseSoul(aid, ua.slv + 1) == null;
@@ -185,7 +185,7 @@ public class Port_artifact : IPort
     /// </summary>
     public bool IsCheckSoulSave()
     {
-        return DataPort.user.data.soul > 0 && queueNotSort.Exists(d => IsSoulActived(d.aid) && !IsChectSoulLvMax(d.aid));
+        return DataPort.user.data.soul > 0 && queueNotSort.Exists(d => IsSoulActived(d.aid) && !IsSoulLvMax(d.aid));
     }
 
     /// <summary>

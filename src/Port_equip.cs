@@ -60,7 +60,7 @@ public class Port_equip : IPort
     /// <summary>
     /// All the pieces of that career and slot type, strongest (SortOrder) first.
     /// </summary>
-    public List<User_equip> GetUserEqlipListOrderByFightPower(int career, int type)
+    public List<User_equip> GetUserEquipListOrderByFightPower(int career, int type)
     {
         List<User_equip> pieces = list.FindAll(d => d.BaseEquip.career == career && d.BaseEquip.type == type);
         pieces.Sort((a, b) => b.SortOrder.CompareTo(a.SortOrder));
@@ -118,7 +118,7 @@ public class Port_equip : IPort
     /// <summary>
     /// The gold covers the piece's next level: its level row's coin, growing by coe a level.
     /// </summary>
-    public bool IsEquipMatrialAllEnough(User_equip ue)
+    public bool IsEquipMaterialAllEnough(User_equip ue)
     {
         Base_equip_lv row = ue.BaseEquipLv;
         return DataPort.user.data.gold >= row.coin * Mathf.Pow(row.coe, ue.lv);

@@ -12,7 +12,7 @@ public class Port_farm : IPort
     /// <summary>
     /// A field whose crop is ripe: sown (time above 0) and its time come.
     /// </summary>
-    public bool isCanGaher()
+    public bool isCanGather()
     {
         return list.Exists(d => d.time > 0 && d.time <= Singleton.Instance.curServerTime);
     }

@@ -41,7 +41,7 @@ public class Port_maid : IPort
     /// <summary>
     /// An unlocked maid below her base max level.
     /// </summary>
-    public bool IsHasLeasetOneCanLvUpMaid()
+    public bool IsHasLeastOneCanLvUpMaid()
     {
         return list.Exists(d => d.lv > 0 && d.lv < d.baseData.max);
     }

@@ -273,7 +273,7 @@ public class Port_pet : IPort
     /// <summary>
     /// The player's own hero has a rune in every slot.
     /// </summary>
-    public bool ChectEquipRuneed()
+    public bool CheckEquipRuned()
     {
         return Array.IndexOf(DataPort.user.Role.rune, "0") == -1;
     }

@@ -82,7 +82,7 @@ public class SuperEquipWishCell : UIDataController<Base_artifact_wish>
         // Only the first entry of the '|'-separated chance reward list is shown.
         cell_rateGet.Data = new CommonCellData(arr_rateGet[0]);
 
-        User_artifact ua = DataPort.artifact.GetUserAritfact(Data.aid);
+        User_artifact ua = DataPort.artifact.GetUserArtifact(Data.aid);
         // The row stays locked until the artifact level reaches Data.open. The locked text shows
         // open − 1.
         if (Data.open > ua.lv)

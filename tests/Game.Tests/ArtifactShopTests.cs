@@ -41,7 +41,7 @@ namespace Game.Tests
                 Assert.Equal("3", Sent(servers, "Artifact.update_soul", out _)["number"].ToString());
                 world.Run("wait 0.5");
                 Assert.Equal(("60/80", "Soul 10/100"), (Text(Soul + "NeedSoul"), Text(Soul + "Soul")));
-                Assert.Equal((3, 60), (DataPort.artifact.GetUserAritfact(1).slv, DataPort.artifact.GetUserAritfact(1).soul));
+                Assert.Equal((3, 60), (DataPort.artifact.GetUserArtifact(1).slv, DataPort.artifact.GetUserArtifact(1).soul));
 
                 // A second of regeneration missed (its time passed) still regenerates: soulSP 5 under soulMax 100.
                 DataPort.user.data.soulTime = Singleton.Instance.curServerTime - 1;
