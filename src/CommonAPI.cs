@@ -8,7 +8,7 @@ public class CommonAPI {
     /// Returns a suggested equip only when the player owns nothing good enough for this slot and an
     /// open Copy source exists; otherwise it returns null.
     /// </summary>
-    public static Base_equip GetRecommonBaseEquip(List<User_equip> userEquips,int career,int type,int position) {
+    public static Base_equip GetRecommendBaseEquip(List<User_equip> userEquips,int career,int type,int position) {
         Base_equip bestBe = null;
         Base_equip bbe = null;
         List<User_equip> listU = userEquips;

@@ -301,7 +301,7 @@ public class Port_RedMessage : IPort
                 if (rma.onMaidOutRecordNew != null) rma.onMaidOutRecordNew(v, -1);
                 break;
             case "menu/social/flowerRecord/page99":
-                if (rma.onMenuSoicalFlowerRecordPage99New != null) rma.onMenuSoicalFlowerRecordPage99New(v, -1);
+                if (rma.onMenuSocialFlowerRecordPage99New != null) rma.onMenuSocialFlowerRecordPage99New(v, -1);
                 break;
             case "guild/game/guess":
                 if (rma.onGuildGameGuessNew != null) rma.onGuildGameGuessNew(v, -1);
@@ -1633,9 +1633,9 @@ public class Port_RedMessage : IPort
             HasNew = true;
         }
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
-        if (rma.onMenuSoicalFlowerRecordWeekAwardGetNew != null)
+        if (rma.onMenuSocialFlowerRecordWeekAwardGetNew != null)
         {
-            rma.onMenuSoicalFlowerRecordWeekAwardGetNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialFlowerRecordWeekAwardGetNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
     private void UpdateMenuSocialFlowerRecordWeekAwardRedMessage()
@@ -1655,9 +1655,9 @@ public class Port_RedMessage : IPort
             }
         }
         HandlerNewDic(name, HasNew ? 1 : 0,0);
-        if (rma.onMenuSoicalFlowerRecordWeekAwardNew != null)
+        if (rma.onMenuSocialFlowerRecordWeekAwardNew != null)
         {
-            rma.onMenuSoicalFlowerRecordWeekAwardNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialFlowerRecordWeekAwardNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -1672,9 +1672,9 @@ public class Port_RedMessage : IPort
         bool HasNew = false;
         HasNew = GetRedStatus(RedType.Flower99);
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
-        if (rma.onMenuSoicalFlowerRecordPage99New != null)
+        if (rma.onMenuSocialFlowerRecordPage99New != null)
         {
-            rma.onMenuSoicalFlowerRecordPage99New(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialFlowerRecordPage99New(dicHasRed[name] == 1 ? true : false, -1);
         }
 
     }
@@ -1688,9 +1688,9 @@ public class Port_RedMessage : IPort
         bool HasNew = false;
         HasNew = GetRedStatus(RedType.Flower1);
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
-        if (rma.onMenuSoicalFlowerRecordPage1New != null)
+        if (rma.onMenuSocialFlowerRecordPage1New != null)
         {
-            rma.onMenuSoicalFlowerRecordPage1New(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialFlowerRecordPage1New(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
     private void UpdateMenuSocialFlowerRecord()
@@ -1710,9 +1710,9 @@ public class Port_RedMessage : IPort
             }
         }
         HandlerNewDic(name, HasNew ? 1 : 0, 0);
-        if (rma.onMenuSoicalFlowerRecordNew != null)
+        if (rma.onMenuSocialFlowerRecordNew != null)
         {
-            rma.onMenuSoicalFlowerRecordNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialFlowerRecordNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 
@@ -1830,22 +1830,22 @@ public class Port_RedMessage : IPort
 	            OperatorNode(ref rma.onMenuSocialRequestNew, onNewUpdate, operatortion);
 	            break;
             case "menu/social/num":
-                OperatorNode(ref rma.onMenumSocialNumNew, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialNumNew, onNewUpdate, operatortion);
                 break;
             case "menu/social/flowerRecord":
-                OperatorNode(ref rma.onMenuSoicalFlowerRecordNew, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialFlowerRecordNew, onNewUpdate, operatortion);
                 break;
             case "menu/social/flowerRecord/page1":
-                OperatorNode(ref rma.onMenuSoicalFlowerRecordPage1New, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialFlowerRecordPage1New, onNewUpdate, operatortion);
                 break;
             case "menu/social/flowerRecord/page99":
-                OperatorNode(ref rma.onMenuSoicalFlowerRecordPage99New, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialFlowerRecordPage99New, onNewUpdate, operatortion);
 	            break;
             case "menu/social/flowerRecord/weekAward":
-                OperatorNode(ref rma.onMenuSoicalFlowerRecordWeekAwardNew, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialFlowerRecordWeekAwardNew, onNewUpdate, operatortion);
                 break;
             case "menu/social/flowerRecord/weekAward/get":
-                OperatorNode(ref rma.onMenuSoicalFlowerRecordWeekAwardGetNew, onNewUpdate, operatortion);
+                OperatorNode(ref rma.onMenuSocialFlowerRecordWeekAwardGetNew, onNewUpdate, operatortion);
                 break;
             case "vip":
 	            OperatorNode(ref rma.onVipNew,onNewUpdate,operatortion);
@@ -3090,9 +3090,9 @@ public class Port_RedMessage : IPort
         string name = "menu/social/num";
         int num = DataPort.social.GetSocialNoticeNum();
         HandlerNewDic(name, num > 0 ? 1 : 0, 0);
-        if (rma.onMenumSocialNumNew != null)
+        if (rma.onMenuSocialNumNew != null)
         {
-            rma.onMenumSocialNumNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onMenuSocialNumNew(dicHasRed[name] == 1 ? true : false, -1);
         }
 
     }
@@ -3396,7 +3396,7 @@ public class Port_RedMessage : IPort
             {
                 int type = i + 1;
                 List<User_equip> equipsDonning = DataPort.equip.GetUserEquipListOrderByFightPower(career, type);
-                Base_equip be = CommonAPI.GetRecommonBaseEquip(equipsDonning, career, type, position);
+                Base_equip be = CommonAPI.GetRecommendBaseEquip(equipsDonning, career, type, position);
                 if (be != null)
                 {
                     RedIndex = 1;
@@ -3430,9 +3430,9 @@ public class Port_RedMessage : IPort
             }
         }
         HandlerNewDic(name, RedIndex != -1 ? 1 : 0, 0);
-        if (rma.onRoleOneStrenthenNew != null)
+        if (rma.onRoleOneStrengthenNew != null)
         {
-            rma.onRoleOneStrenthenNew(dicHasRed[name] == 1 ? true : false, -1);
+            rma.onRoleOneStrengthenNew(dicHasRed[name] == 1 ? true : false, -1);
         }
     }
 

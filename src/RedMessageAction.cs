@@ -95,7 +95,7 @@ public class RedMessageAction
     public Action<bool, int> onMaidOutOneKeyNew;
     public Action<bool, int> onMaidOutRecordNew;
     public Action<bool, int> onMailNew;
-    public Action<bool, int> onMenumSocialNumNew;
+    public Action<bool, int> onMenuSocialNumNew;
     public Action<bool, int> onMenuNew;
     public Action<bool, int> onMenuRideHatchNew;
     public Action<bool, int> onMenuRideNew;
@@ -104,11 +104,11 @@ public class RedMessageAction
     public Action<bool, int> onMenuSocialNew;
     public Action<bool, int> onMenuSocialOneKeySendNew;
     public Action<bool, int> onMenuSocialRequestNew;
-    public Action<bool, int> onMenuSoicalFlowerRecordNew;
-    public Action<bool, int> onMenuSoicalFlowerRecordPage1New;
-    public Action<bool, int> onMenuSoicalFlowerRecordPage99New;
-    public Action<bool, int> onMenuSoicalFlowerRecordWeekAwardGetNew;
-    public Action<bool, int> onMenuSoicalFlowerRecordWeekAwardNew;
+    public Action<bool, int> onMenuSocialFlowerRecordNew;
+    public Action<bool, int> onMenuSocialFlowerRecordPage1New;
+    public Action<bool, int> onMenuSocialFlowerRecordPage99New;
+    public Action<bool, int> onMenuSocialFlowerRecordWeekAwardGetNew;
+    public Action<bool, int> onMenuSocialFlowerRecordWeekAwardNew;
     public Action<bool, int> onMenuTitleFlowerNew;
     public Action<bool, int> onMenuTitleNew;
     public Action<bool, int> onMissionNew;
@@ -122,7 +122,7 @@ public class RedMessageAction
     public Action<bool, int> onRoleEquipStrengthenNew;
     public Action<bool, int> onRoleNew;
     public Action<bool, int> onRoleOneEquipNew;
-    public Action<bool, int> onRoleOneStrenthenNew;
+    public Action<bool, int> onRoleOneStrengthenNew;
     public Action<bool, int> onRolePropertyGrowNew;
     public Action<bool, int> onRolePropertyNew;
     public Action<bool, int> onRolePropertyTitleNew;

@@ -15,12 +15,12 @@ namespace Game.Tests
             DataPort.Reset();
             DataPort.getWay.Load(JsonMapper.ToObject("{\"getWays\":[{\"award\":\"i_900\",\"type\":0,\"lv\":1},{\"award\":\"i_901\",\"type\":0,\"lv\":9}]}"));
             DataPort.user.Load(JsonMapper.ToObject("{\"lv\":5}"));
-            Assert.Equal(501, CommonAPI.GetRecommonBaseEquip(new System.Collections.Generic.List<User_equip>(), 1, 1, 1).id);
+            Assert.Equal(501, CommonAPI.GetRecommendBaseEquip(new System.Collections.Generic.List<User_equip>(), 1, 1, 1).id);
             var spare = new User_equip { eid = 501 };
-            Assert.Null(CommonAPI.GetRecommonBaseEquip(new System.Collections.Generic.List<User_equip> { spare }, 1, 1, 1));
+            Assert.Null(CommonAPI.GetRecommendBaseEquip(new System.Collections.Generic.List<User_equip> { spare }, 1, 1, 1));
             DataPort.user.Load(JsonMapper.ToObject("{\"lv\":9}"));
-            Assert.Equal(502, CommonAPI.GetRecommonBaseEquip(new System.Collections.Generic.List<User_equip> { spare }, 1, 1, 1).id);
-            Assert.Null(CommonAPI.GetRecommonBaseEquip(new System.Collections.Generic.List<User_equip> { new User_equip { eid = 502, position = 1 } }, 1, 1, 1));
+            Assert.Equal(502, CommonAPI.GetRecommendBaseEquip(new System.Collections.Generic.List<User_equip> { spare }, 1, 1, 1).id);
+            Assert.Null(CommonAPI.GetRecommendBaseEquip(new System.Collections.Generic.List<User_equip> { new User_equip { eid = 502, position = 1 } }, 1, 1, 1));
         }
 
         [Fact]
