@@ -25,7 +25,7 @@ public class TipEquipStoneConfirmVo
 
 	public int gemPosition;
 
-	public System.Action OnComfirmSuccess;
+	public System.Action OnConfirmSuccess;
 
 	public string title;
 
@@ -52,7 +52,7 @@ public class TipEquipStoneConfirmVo
 
 	public void OnDestroy()
 	{
-		OnComfirmSuccess = null;
+		OnConfirmSuccess = null;
 	}
 }
 
@@ -176,9 +176,9 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 		jsonData["index"] = base.Data.gemPosition;
 		SocketController.api("Gem.Lvup", jsonData, delegate
 		{
-			if (base.Data.OnComfirmSuccess != null)
+			if (base.Data.OnConfirmSuccess != null)
 			{
-				base.Data.OnComfirmSuccess();
+				base.Data.OnConfirmSuccess();
 			}
             MainController.CloseUI("tipEquipStoneConfirm", true);
         }, true);
@@ -192,9 +192,9 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 		jsonData["index"] = base.Data.gemPosition;
 		SocketController.api("Gem.Mosaic", jsonData, delegate
 		{
-			if (base.Data.OnComfirmSuccess != null)
+			if (base.Data.OnConfirmSuccess != null)
 			{
-				base.Data.OnComfirmSuccess();
+				base.Data.OnConfirmSuccess();
 			}
             MainController.CloseUI("tipEquipStoneConfirm", true);
         }, true);
@@ -212,9 +212,9 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 			jsonData["type"] = 0;
 			SocketController.api("Gem.Composite", jsonData, delegate
 			{
-				if (base.Data.OnComfirmSuccess != null)
+				if (base.Data.OnConfirmSuccess != null)
 				{
-					base.Data.OnComfirmSuccess();
+					base.Data.OnConfirmSuccess();
 				}
                 MainController.CloseUI("tipEquipStoneConfirm", true);
             }, true);
@@ -231,9 +231,9 @@ public class TipEquipStoneConfirmController : UIViewController<TipEquipStoneConf
 		jsonData["index"] = FindIndex(base.Data.equip, base.Data.gem);
 		SocketController.api("Gem.TakeOff", jsonData, delegate
 		{
-			if (base.Data.OnComfirmSuccess != null)
+			if (base.Data.OnConfirmSuccess != null)
 			{
-				base.Data.OnComfirmSuccess();
+				base.Data.OnConfirmSuccess();
 			}
             MainController.CloseUI("tipEquipStoneConfirm", true);
         }, true);

@@ -23,7 +23,7 @@ namespace Game.Tests
                 foreach (var (button, api) in new[] { ("TakeOff", "Gem.TakeOff"), ("Upgrade", "Gem.Lvup"), ("Mosaic", "Gem.Mosaic"), ("Compose", "Gem.Composite") })
                 {
                     var vo = new TipEquipStoneConfirmVo(1, DataPort.equip.GetUserEquipList(1)[0], DataPort.gem.GetUserGemByGid(401), Vector3.zero, 2);
-                    vo.OnComfirmSuccess = () => done++;
+                    vo.OnConfirmSuccess = () => done++;
                     MainController.OpenUI("tipEquipStoneConfirm", null, vo);
                     world.Run("wait 0.1");
                     Assert.Equal(44f, ((RectTransform)World.Find(Tip.TrimEnd('/')).transform).anchoredPosition.y);
